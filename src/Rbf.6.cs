@@ -8,7 +8,6 @@ using System.Management;
 using System.Text.RegularExpressions;
 using System.Net.Mail;
 using Microsoft.VisualBasic;
-using DxfCore;
 
 namespace RebarFactory
 {

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Data;
 using SYRALIO;
-using ClosedXML.Excel;
 
 namespace RebarFactory
 {

@@ -13,7 +13,7 @@ namespace RebarFactory
     /// data. The constructors that take a unit line create the parts and cut tables before calling
     /// Load, because Load fills those tables through SetPartsTable and SetCutTable.
     /// </summary>
-    public class UnitObject : IDisposable
+    public partial class UnitObject : IDisposable
     {
         #region 
 

@@ -397,7 +397,7 @@ namespace RebarFactory
                 glc.MakeCurrent();
                 GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit);
 
-                GL.MatrixMode(MatrixMode.Modelview);
+                GL.MatrixMode(OpenTK.Graphics.OpenGL.MatrixMode.Modelview);
                 // Z is up. The matrix is kept so that a click is tested against the view that was
                 // actually drawn.
                 Matrix4 view = Matrix4.LookAt(m_Eye, m_Target, Vector3.UnitZ);
@@ -3632,7 +3632,7 @@ namespace RebarFactory
         {
             // Leaves the matrix mode at Projection; glc_Paint and PickRebar select Modelview
             // before loading the view.
-            GL.MatrixMode(MatrixMode.Projection);
+            GL.MatrixMode(OpenTK.Graphics.OpenGL.MatrixMode.Projection);
             GL.LoadIdentity();
 
             // The aspect follows the control size. Near 10 and far 50000 give a ratio of 5000, and
@@ -3692,7 +3692,7 @@ namespace RebarFactory
             GL.BindRenderbuffer(RenderbufferTarget.Renderbuffer, m_PickDepthRbo);
             GL.RenderbufferStorage(
                 RenderbufferTarget.Renderbuffer,
-                RenderbufferStorage.DepthComponent24,
+                OpenTK.Graphics.OpenGL.RenderbufferStorage.DepthComponent24,
                 width,
                 height);
             GL.FramebufferRenderbuffer(
@@ -3789,10 +3789,10 @@ namespace RebarFactory
                 GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit);
 
                 // 2) カメラ行列はメイン描画と同じものを設定する
-                GL.MatrixMode(MatrixMode.Projection);
+                GL.MatrixMode(OpenTK.Graphics.OpenGL.MatrixMode.Projection);
                 GL.LoadMatrix(ref projection);
 
-                GL.MatrixMode(MatrixMode.Modelview);
+                GL.MatrixMode(OpenTK.Graphics.OpenGL.MatrixMode.Modelview);
                 GL.LoadMatrix(ref view);
 
                 // 3) 色ID付きで描画

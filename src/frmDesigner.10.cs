@@ -10,18 +10,11 @@ using System.Drawing.Printing;
 using System.Media;
 using System.Linq;
 using System.Windows.Forms;
-using C1.Win.FlexGrid;
 using OpenTK.Graphics.OpenGL;
 using OpenTK.Mathematics;
-using ClosedXML.Excel;
-using CustomLib;
-using FieldFactory;
-using FlexGridEx;
 using OpenTK;
 using OpenTK.Windowing.Common;
 using SYRALIO;
-using DLRLib;
-using Shape = SYRALIO.Shape;
 
 
 namespace RebarFactory

@@ -84,10 +84,10 @@ namespace RebarFactory
                 // numbered before foundation points. Within each of those, points on closed
                 // outline sides come first, then points on open outlines, then any points on
                 // neither.
-                polygon_outline_beam = this.m_Rbf.GetOutlinePolygons(dp, blnBeam: true);
-                polygon_outline_base = this.m_Rbf.GetOutlinePolygons(dp, blnBeam: false);
-                outline_beam = this.m_Rbf.GetOutlines(dp, blnBeam: true);
-                outline_base = this.m_Rbf.GetOutlines(dp, blnBeam: false);
+                polygon_outline_beam = this.m_Rbf.GetOutlinePolygons(dp, isBeam: true);
+                polygon_outline_base = this.m_Rbf.GetOutlinePolygons(dp, isBeam: false);
+                outline_beam = this.m_Rbf.GetOutlines(dp, isBeam: true);
+                outline_base = this.m_Rbf.GetOutlines(dp, isBeam: false);
 
                 // Every polygon pass below assigns a number even when the point already has one. A
                 // point on two sides, such as a corner, ends with the number from the side handled

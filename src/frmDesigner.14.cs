@@ -1,6 +1,4 @@
-using C1.Win.FlexGrid;
 using SYRALIO;
-using FlexGridEx;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -14,7 +12,6 @@ using System.Windows.Forms;
 using System.Xml;
 using OpenTK.Graphics.OpenGL;
 using System.Drawing.Printing;
-using ClosedXML.Excel;
 
 namespace RebarFactory
 {

@@ -14,12 +14,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Policy;
 using System.Threading;
 using System.Windows.Forms;
-using FlexGrid.Core;
-using C1.Win.FlexGrid;
-using C1.Win.Calendar;
-using C1.Win.FlexGrid.Customize;
-using C1.Win.FlexGrid.Util;
-using C1.Win.LicenseManager;
 
 namespace RebarFactory
 {
@@ -1749,7 +1743,6 @@ namespace RebarFactory
             this.btnAdd.Text = "追   加";
             this.btnAdd.UseVisualStyleBackColor = true;
 
-            this.fbd.AutoUpgradeEnabled = false;
 
             // Context menus
             this.ctmUnit.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {

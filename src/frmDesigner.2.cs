@@ -3,21 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Text.Encodings.Web;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 using System.Windows.Forms;
-using C1.Win.FlexGrid;
 using OpenTK.GLControl;
 using OpenTK.Graphics.OpenGL;
 using SYRALIO;
-using static RebarFactory.VectorOperations;
-using static RebarFactory.Constants;
-using static RebarFactory.PrintOperations;
-using static RebarFactory.RectOperations;
-using static RebarFactory.LineOperations;
-using static RebarFactory.PolylineOperations;
-using static RebarFactory.FindHitObject;
 
 namespace RebarFactory
 {

@@ -13,7 +13,6 @@ using OpenTK.Graphics.OpenGL;
 using OpenTK;
 using OpenTK.Windowing.Common;
 using System.ComponentModel.Design;
-using C1.Win.FlexGrid;
 using SYRALIO;
 
 namespace RebarFactory

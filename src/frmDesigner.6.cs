@@ -1,5 +1,4 @@
 using SYRALIO;
-using ExcelLib;
 using Microsoft.VisualBasic;
 using System.Diagnostics;
 using System.Drawing.Text;

@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using SYRALIO;
-using C1.Win.FlexGrid;
-using RebarFactory.Windows.Forms;
 using System.Drawing.Imaging;
 
 namespace RebarFactory

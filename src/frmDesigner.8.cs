@@ -6,9 +6,6 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using SYRALIO;
-using C1.Win.C1FlexGrid;
-using C1.Common;
-using C1.Win.C1Command;
 using OpenTK.Mathematics;
 
 namespace RebarFactory

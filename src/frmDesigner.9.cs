@@ -1,9 +1,4 @@
-using C1.Win.C1FlexGrid;
-using C1.Win.C1FlexGrid.Util;
-using ClosedXML.Excel;
 using SYRALIO;
-using DrawingContour;
-using DrawingPanel;
 using System;
 using System.Data.Common;
 using System.Data.OleDb;
@@ -11,8 +6,6 @@ using System.IO.Compression;
 using System.Management;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
-using RebarFactory.My;
-using FlexGridEx;
 
 namespace RebarFactory
 {

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using SYRALIO;
-using C1.Win.FlexGrid;
-using ClosedXML.Excel;
 using Microsoft.VisualBasic;
 
 namespace RebarFactory

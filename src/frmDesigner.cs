@@ -8,7 +8,6 @@ using System.Security.Cryptography;
 using System.Management;
 using System.IO;
 using Microsoft.Win32;
-using C1.Win.C1FlexGrid;
 using SYRALIO;
 
 namespace RebarFactory

@@ -2,9 +2,7 @@ using System;
 using System.Data;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using C1.Win.FlexGrid;
-using SYRALIO.DrawingPanel;
-using SYRALIO.Shape;
+using static SYRALIO.DrawingPanel;
 using Microsoft.Win32;
 using System.Drawing.Text;
 

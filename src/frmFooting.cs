@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using SYRALIO;
 using System.Drawing.Drawing2D;
-using C1.Win.Document;
 using Application = System.Windows.Forms.Application;
 
 namespace RebarFactory

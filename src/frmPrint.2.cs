@@ -9,7 +9,6 @@ using System.Data;
 using System.Collections;
 using SYRALIO;
 using Microsoft.VisualBasic;
-using ClosedXML.Excel;
 
 namespace RebarFactory
 {

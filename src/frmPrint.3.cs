@@ -167,7 +167,7 @@ namespace RebarFactory
 				string[] delFiles = Directory.GetFiles(zipFolder);
 				for (int i = 0; i < delFiles.Length; i++) File.Delete(delFiles[i]);
 				// 指定されたZIPファイルを解凍する
-				ZipFile.ExtractToDirectory(fileName, zipFolder, Encoding.GetEncoding(@"shift_jis"), true /* 同名ファイルがあった場合、上書き処理する */);
+				ZipFile.ExtractToDirectory(fileName, zipFolder, Encoding.GetEncoding(@"shift_jis"));
 				// zipフォルダ内のファイルリストを取得する
 				string[] files = Directory.GetFiles(zipFolder);
 				// レイアウトファイル名称を取り出す

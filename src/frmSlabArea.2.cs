@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using SYRALIO;
 using RebarFactory;
-using RebarFactory.Utility;
 
 namespace RebarFactory
 {

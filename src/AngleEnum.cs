@@ -1,0 +1,20 @@
+namespace RebarFactory
+{
+    using SYRALIO;
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Data;
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+    using System.Windows.Forms;
+
+    public enum AngleEnum
+    {
+        L曲げ,
+        MaxLength,
+        ｽﾄﾚｰﾄ,
+        ﾌｯｸ,
+    }
+}

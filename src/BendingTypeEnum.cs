@@ -1,0 +1,26 @@
+namespace RebarFactory
+{
+    using SYRALIO;
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Data;
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+    using System.Windows.Forms;
+
+    public enum BendingTypeEnum
+    {
+        I,
+        L,
+        Nothing,
+        Other,
+        STA,
+        STB,
+        STC,
+        STE,
+        YA,
+        YH,
+    }
+}

@@ -1,0 +1,23 @@
+namespace RebarFactory
+{
+    using SYRALIO;
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Data;
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+    using System.Windows.Forms;
+
+    public enum EstimateEnum
+    {
+        All,
+        BlockParts,
+        Hokyo,
+        Joint,
+        Slab,
+        Unit,
+        UnitParts,
+    }
+}

@@ -1,0 +1,16 @@
+namespace SYRALIO
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Data;
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+    using System.Windows.Forms;
+
+    public class FinishTrimmingEventArgs : EventArgs
+    {
+        public LineObject Line1 { get; set; }
+    }
+}

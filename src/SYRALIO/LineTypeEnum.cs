@@ -1,0 +1,20 @@
+namespace SYRALIO
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Data;
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+    using System.Windows.Forms;
+
+    public enum LineTypeEnum
+    {
+        Continuous,
+        Dashed,
+        Dotted,
+        Hidden,
+        Solid,
+    }
+}

@@ -1,0 +1,17 @@
+namespace SYRALIO
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Data;
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+    using System.Windows.Forms;
+
+    public class ObjectSelectedEventArgs : EventArgs
+    {
+        public bool Cancel { get; set; }
+        public int Index { get; set; }
+    }
+}

@@ -1,0 +1,35 @@
+namespace SYRALIO
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Data;
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+    using System.Windows.Forms;
+
+    public enum PointShapeEnum
+    {
+        Circle,
+        CircleCross,
+        CircleQuarter,
+        Cross,
+        DoubleCircleFilled,
+        DoubleCircleQuarter,
+        FilledCircle,
+        FilledTriangleDown,
+        HorizontalEllipse,
+        LowerAndUpper,
+        Rect,
+        Rectangle,
+        Ring,
+        ShapeCircle,
+        ShapeCircleFill,
+        ShapeDiamondFill,
+        ShapeRectangleFill,
+        ShapeTriangle,
+        ShapeTriangleFill,
+        Square,
+    }
+}

@@ -1,0 +1,17 @@
+namespace RebarFactory
+{
+    using SYRALIO;
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Data;
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+    using System.Windows.Forms;
+
+    public static class ThreeD
+    {
+        public static PointF Rotate2D(PointF point, PointF center, float angle) { throw new NotImplementedException(); }
+    }
+}

@@ -1,0 +1,20 @@
+namespace RebarFactory
+{
+    using SYRALIO;
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Data;
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+    using System.Windows.Forms;
+
+    public partial class frmDrawingArea : Form
+    {
+        public frmDrawingArea() { }
+        public SizeF Area { get; set; }
+        public bool Cancel { get; set; }
+        public float DeltaX { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+namespace RebarFactory
+{
+    using SYRALIO;
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Data;
+    using System.Drawing;
+    using System.Drawing.Drawing2D;
+    using System.Windows.Forms;
+
+    public partial class frmSlabBars : Form
+    {
+        public frmSlabBars(Rbf rbf, frmDesigner owner, DrawingPanel dp) { }
+        public int Index { get; set; }
+        public RectangleObject Object { get; set; }
+    }
+}
