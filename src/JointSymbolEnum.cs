@@ -12,5 +12,14 @@ namespace RebarFactory
 
     public enum JointSymbolEnum
     {
+        // frmSelectJoint builds the name from the shape letter and the picture index (imlZ/imlU, four each).
+        Z1,
+        Z2,
+        Z3,
+        Z4,
+        U1,
+        U2,
+        U3,
+        U4,
     }
 }

@@ -1,19 +1,28 @@
 namespace RebarFactory
 {
-    using SYRALIO;
-    using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Data;
-    using System.Drawing;
-    using System.Drawing.Drawing2D;
-    using System.Windows.Forms;
-
-    public partial class Parts
+    /// <summary>
+    /// A part name with its quantity, as the parts lists of frmDesigner.12.cs count them.
+    /// </summary>
+    public class Parts
     {
-        public Parts(string name, int quantity) { }
-        public string Name { get; set; }
-        public int Quantity { get; set; }
+        private string m_Name = string.Empty;
+        private int m_Quantity = 0;
+
+        public Parts(string name, int quantity)
+        {
+            m_Name = name;
+            m_Quantity = quantity;
+        }
+
+        public string Name
+        {
+            get { return m_Name; }
+        }
+
+        public int Quantity
+        {
+            get { return m_Quantity; }
+            set { m_Quantity = value; }
+        }
     }
 }

@@ -838,7 +838,7 @@ namespace RebarFactory
             string name = objColor.Name;
             // System.Drawing reports this colour as Fuchsia, while the enum spells it Magenta.
             if (name == "Fuchsia") name = "Magenta";
-            if (Enum.TryParse(name, out SYRALIO.ColorEnum color))
+            if (Enum.TryParse(name, true, out SYRALIO.ColorEnum color))
             {
               if (!lstColor.Contains(color)) lstColor.Add(color);
             }

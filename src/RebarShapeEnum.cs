@@ -12,13 +12,18 @@ namespace RebarFactory
 
     public enum RebarShapeEnum
     {
-        H,
+        // Rbf.GetBarShape(Lines) gives one of these letters, and frm3D parses it into this enum.
+        I,
+        L,
+        R,
+        V,
+        Y,
         J,
-        K,
         S,
         U,
-        W,
+        H,
+        K,
         X,
-        Y,
+        W,
     }
 }

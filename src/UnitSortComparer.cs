@@ -1,18 +1,27 @@
 namespace RebarFactory
 {
-    using SYRALIO;
-    using System;
-    using System.Collections;
     using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Data;
-    using System.Drawing;
-    using System.Drawing.Drawing2D;
     using System.Windows.Forms;
 
+    /// <summary>
+    /// ユニットを長さで並べる（同じ長さは符号の昇順）。SortOrder.None は並べ替えない。
+    /// </summary>
     public partial class UnitSortComparer : IComparer<UnitObject>
     {
-        public UnitSortComparer(SortOrder order) { }
-        public int Compare(UnitObject x, UnitObject y) { throw new NotImplementedException(); }
+        private SortOrder m_Order = SortOrder.Ascending;
+
+        public UnitSortComparer(SortOrder order)
+        {
+            m_Order = order;
+        }
+
+        public int Compare(UnitObject x, UnitObject y)
+        {
+            if (m_Order == SortOrder.None) return 0;
+            int result = x.Length.CompareTo(y.Length);
+            if (m_Order == SortOrder.Descending) result = -result;
+            if (result == 0) result = string.CompareOrdinal(x.Code, y.Code);
+            return result;
+        }
     }
 }

@@ -366,6 +366,7 @@ namespace RebarFactory
             this.mnuTutorialVideo.Click += new EventHandler(this.mnuTutorialVideo_Click);
             this.mnuInquiry.Click += new EventHandler(this.mnuInquiry_Click);
             this.mnuVersion.Click += new EventHandler(this.mnuVersion_Click);
+            this.mnuQuit.Click += new EventHandler(this.mnuQuit_Click);
             // tm_Tick runs only while the timer tm is enabled. Adding the handler here does not
             // start it.
             this.tm.Tick += new EventHandler(this.tm_Tick);

@@ -258,6 +258,8 @@ namespace RebarFactory
                 dp.MouseUp += new MouseEventHandler(dp_MouseUp);
 
                 dp.StringSelected += new DrawingPanel.ObjectSelectedEventHandler(dp_StringSelected);
+                dp.DimensionDrawn += new DrawingPanel.ObjectDrawnEventHandler(dp_DimensionDrawn);
+                dp.DimensionSelected += new DrawingPanel.ObjectSelectedEventHandler(dp_DimensionSelected);
                 dp.LocationFixed += new DrawingPanel.PanelFixedEventHandler(dp_LocationFixed);
                 dp.SizeFixed += new DrawingPanel.PanelFixedEventHandler(dp_SizeFixed);
 

@@ -1,16 +1,13 @@
 namespace SYRALIO
 {
-    using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Data;
-    using System.Drawing;
-    using System.Drawing.Drawing2D;
-    using System.Windows.Forms;
-
+    /// <summary>DXF (AutoCAD colour index) colours; the value is the index written to DXF.</summary>
     public enum ColorEnum
     {
-        CYAN,
+        RED = 1,
+        YELLOW = 2,
+        GREEN = 3,
+        CYAN = 4,
+        BLUE = 5,
+        MAGENTA = 6,
     }
 }

@@ -1,16 +1,19 @@
 namespace SYRALIO
 {
     using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Data;
-    using System.Drawing;
-    using System.Drawing.Drawing2D;
-    using System.Windows.Forms;
 
+    /// <summary>DXF helpers.</summary>
     public static class Dxf
     {
-        public static ColorEnum GetColor(int index) { throw new NotImplementedException(); }
+        /// <summary>
+        /// The index-th colour of the DXF colour cycle (red, yellow, green, cyan, blue, magenta),
+        /// repeating after the last one.
+        /// </summary>
+        public static ColorEnum GetColor(int index)
+        {
+            Array colors = Enum.GetValues(typeof(ColorEnum));
+            int n = colors.Length;
+            return (ColorEnum)colors.GetValue(((index % n) + n) % n);
+        }
     }
 }

@@ -1,16 +1,19 @@
 namespace SYRALIO
 {
     using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Data;
-    using System.Drawing;
-    using System.Drawing.Drawing2D;
-    using System.Windows.Forms;
 
+    /// <summary>Raised when a measurement is finished: Result is the measured distance or angle.</summary>
     public class FinishMeasuringEventArgs : EventArgs
     {
-        public float Result { get; set; }
+        private float m_Result;
+
+        public FinishMeasuringEventArgs() { }
+
+        public FinishMeasuringEventArgs(float result)
+        {
+            m_Result = result;
+        }
+
+        public float Result { get { return m_Result; } set { m_Result = value; } }
     }
 }

@@ -1,16 +1,19 @@
 namespace SYRALIO
 {
     using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Data;
-    using System.Drawing;
-    using System.Drawing.Drawing2D;
-    using System.Windows.Forms;
 
+    /// <summary>Raised when a trim is finished: Line1 is the line that was cut.</summary>
     public class FinishTrimmingEventArgs : EventArgs
     {
-        public LineObject Line1 { get; set; }
+        private LineObject m_Line1;
+
+        public FinishTrimmingEventArgs() { }
+
+        public FinishTrimmingEventArgs(LineObject line1)
+        {
+            m_Line1 = line1;
+        }
+
+        public LineObject Line1 { get { return m_Line1; } set { m_Line1 = value; } }
     }
 }

@@ -1,14 +1,9 @@
 namespace SYRALIO
 {
-    using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Data;
-    using System.Drawing;
-    using System.Drawing.Drawing2D;
-    using System.Windows.Forms;
-
+    /// <summary>
+    /// Holder of the library's GDI constants, imported by frm3D with 'using static'; frm3D
+    /// names none of them, so none are declared.
+    /// </summary>
     public static class GdiCostants
     {
     }

@@ -2,17 +2,27 @@ namespace SYRALIO
 {
     using System;
     using System.Collections;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Data;
-    using System.Drawing;
-    using System.Drawing.Drawing2D;
-    using System.Windows.Forms;
 
+    /// <summary>
+    /// The Info/JobInfo bag of an object or panel: a Hashtable whose Set adds a key or
+    /// overwrites its value.
+    /// </summary>
     public partial class HashtableEx : Hashtable
     {
         public HashtableEx() { }
-        public HashtableEx Clone() { throw new NotImplementedException(); }
-        public void Set(string key, object value) { throw new NotImplementedException(); }
+
+        /// <summary>Adds key with value, or replaces the value when key is already there.</summary>
+        public void Set(string key, object value)
+        {
+            this[key] = value;
+        }
+
+        /// <summary>A new bag with the same keys and values (the values themselves are shared).</summary>
+        public new HashtableEx Clone()
+        {
+            HashtableEx copy = new HashtableEx();
+            foreach (DictionaryEntry entry in this) copy[entry.Key] = entry.Value;
+            return copy;
+        }
     }
 }

@@ -1,16 +1,19 @@
 namespace SYRALIO
 {
     using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Data;
-    using System.Drawing;
-    using System.Drawing.Drawing2D;
-    using System.Windows.Forms;
 
+    /// <summary>Raised after an object is drawn: Index is its position in its collection.</summary>
     public class ObjectDrawnEventArgs : EventArgs
     {
-        public int Index { get; set; }
+        private int m_Index;
+
+        public ObjectDrawnEventArgs() { }
+
+        public ObjectDrawnEventArgs(int index)
+        {
+            m_Index = index;
+        }
+
+        public int Index { get { return m_Index; } set { m_Index = value; } }
     }
 }

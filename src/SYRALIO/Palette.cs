@@ -1,21 +1,33 @@
 namespace SYRALIO
 {
-    using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Data;
     using System.Drawing;
     using System.Drawing.Drawing2D;
-    using System.Windows.Forms;
 
+    /// <summary>
+    /// The pen of one kind of drawn object (Object is its name, e.g. "スターラップ"): colour,
+    /// dash style, printed width and the width shown on screen.
+    /// </summary>
     public partial class Palette
     {
-        public Palette(string objectName, byte red, byte green, byte blue, DashStyle style, float width, float displayWidth) { }
-        public Color Color { get; set; }
-        public float DisplayWidth { get; set; }
-        public string Object { get; set; }
-        public DashStyle Style { get; set; }
-        public float Width { get; set; }
+        private string m_Object;
+        private Color m_Color;
+        private DashStyle m_Style;
+        private float m_Width;
+        private float m_DisplayWidth;
+
+        public Palette(string objectName, byte red, byte green, byte blue, DashStyle style, float width, float displayWidth)
+        {
+            m_Object = objectName;
+            m_Color = Color.FromArgb(red, green, blue);
+            m_Style = style;
+            m_Width = width;
+            m_DisplayWidth = displayWidth;
+        }
+
+        public string Object { get { return m_Object; } }
+        public Color Color { get { return m_Color; } }
+        public DashStyle Style { get { return m_Style; } }
+        public float Width { get { return m_Width; } }
+        public float DisplayWidth { get { return m_DisplayWidth; } }
     }
 }

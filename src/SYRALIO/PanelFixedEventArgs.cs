@@ -1,14 +1,8 @@
 namespace SYRALIO
 {
     using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Data;
-    using System.Drawing;
-    using System.Drawing.Drawing2D;
-    using System.Windows.Forms;
 
+    /// <summary>Raised when a panel's location or size has been fixed after a move or resize; it carries no data.</summary>
     public class PanelFixedEventArgs : EventArgs
     {
     }

@@ -1,18 +1,20 @@
 namespace SYRALIO
 {
-    using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Data;
     using System.Drawing;
-    using System.Drawing.Drawing2D;
-    using System.Windows.Forms;
 
+    /// <summary>A paper format by name (e.g. "A3") and size in mm, long side first.</summary>
     public partial class Paper
     {
-        public Paper(string name, SizeF size) { }
-        public string Name { get; set; }
-        public SizeF Size { get; set; }
+        private string m_Name;
+        private SizeF m_Size;
+
+        public Paper(string name, SizeF size)
+        {
+            m_Name = name;
+            m_Size = size;
+        }
+
+        public string Name { get { return m_Name; } }
+        public SizeF Size { get { return m_Size; } }
     }
 }

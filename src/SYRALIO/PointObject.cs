@@ -1,34 +1,67 @@
 namespace SYRALIO
 {
     using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Data;
     using System.Drawing;
     using System.Drawing.Drawing2D;
-    using System.Windows.Forms;
 
+    /// <summary>
+    /// A marker at one point (joint, part, bar section) drawn with Shape in a box of Size
+    /// centred on Point.
+    /// </summary>
     public partial class PointObject : ObjectBase
     {
-        public PointObject(PointF point, string layer, PointShapeEnum shape, SizeF size, Color color, float width) { }
-        public PointObject(PointF point, string layer, PointShapeEnum shape, SizeF size, Color color, float width, DashStyle style) { }
-        public PointObject(PointF point, string layer, PointShapeEnum shape, SizeF size, Color color, float width, DashStyle style, string name) { }
-        public Color Color { get; set; }
-        public bool HighLight { get; set; }
-        public HashtableEx Info { get; set; }
-        public bool IsFill { get; set; }
-        public bool Locked { get; set; }
-        public string Name { get; set; }
-        public PointF Point { get; set; }
-        public SizeF Size { get; set; }
-        public DashStyle Style { get; set; }
-        public bool Visible { get; set; }
-        public float Width { get; set; }
-        public float X { get; set; }
-        public float Y { get; set; }
-        public PointObject Clone() { throw new NotImplementedException(); }
-        public void Move(float dx, float dy) { throw new NotImplementedException(); }
-        public PointObject Rotated(PointF center, float angle) { throw new NotImplementedException(); }
+        private PointF m_Point;
+        private PointShapeEnum m_Shape = PointShapeEnum.Circle;
+        private SizeF m_Size;
+        private bool m_IsFill = false;
+
+        public PointObject(PointF point, string name, PointShapeEnum shape, SizeF size, Color color, float width)
+        {
+            m_Point = point;
+            m_Shape = shape;
+            m_Size = size;
+            Name = name;
+            Color = color;
+            Width = width;
+        }
+
+        public PointObject(PointF point, string name, PointShapeEnum shape, SizeF size, Color color, float width, DashStyle style)
+            : this(point, name, shape, size, color, width)
+        {
+            Style = style;
+        }
+
+        public PointObject(PointF point, string name, PointShapeEnum shape, SizeF size, Color color, float width, DashStyle style, string layer)
+            : this(point, name, shape, size, color, width, style)
+        {
+            Layer = layer;
+        }
+
+        public PointF Point { get { return m_Point; } set { m_Point = value; } }
+        public float X { get { return m_Point.X; } }
+        public float Y { get { return m_Point.Y; } }
+        public PointShapeEnum Shape { get { return m_Shape; } set { m_Shape = value; } }
+        public SizeF Size { get { return m_Size; } set { m_Size = value; } }
+        public bool IsFill { get { return m_IsFill; } set { m_IsFill = value; } }
+
+        public PointObject Clone()
+        {
+            PointObject point = (PointObject)MemberwiseClone();
+            CopyBaseTo(point);
+            return point;
+        }
+
+        public void Move(float dx, float dy)
+        {
+            m_Point = new PointF(m_Point.X + dx, m_Point.Y + dy);
+        }
+
+        /// <summary>A copy turned about center by angle degrees (counter-clockwise).</summary>
+        public PointObject Rotated(PointF center, float angle)
+        {
+            PointObject point = Clone();
+            point.m_Point = Rotate(m_Point, center, angle);
+            return point;
+        }
     }
 }

@@ -1,20 +1,17 @@
 namespace SYRALIO
 {
-    using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Data;
-    using System.Drawing;
-    using System.Drawing.Drawing2D;
-    using System.Windows.Forms;
-
+    /// <summary>Where a line lies with respect to a polygon.</summary>
     public enum PolygonLocationEnum
     {
         InPolygon,
+        OutPolygon,
+        /// <summary>Runs along a side only in part.</summary>
         InsideOnPolygonCoundary,
-        Left,
+        /// <summary>Lies wholly on the boundary.</summary>
         OnPolygonCoundary,
+        Left,
+        Right,
         Top,
+        Bottom,
     }
 }

@@ -1,24 +1,49 @@
 namespace SYRALIO
 {
     using System;
-    using System.Collections;
-    using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Data;
     using System.Drawing;
     using System.Drawing.Drawing2D;
-    using System.Windows.Forms;
 
-    public partial class Polygons : List<PolygonObject>
+    /// <summary>
+    /// The polygons of a panel. Color, Layer, Style and Width are what the panel gives newly
+    /// drawn polygons.
+    /// </summary>
+    public partial class Polygons : ObjectCollection<PolygonObject>
     {
-        public Color Color { get; set; }
-        public string Layer { get; set; }
-        public DashStyle Style { get; set; }
-        public float Width { get; set; }
-        public object Clone() { throw new NotImplementedException(); }
-        public void HideLayer(string layer, bool flag) { throw new NotImplementedException(); }
-        public Polygons SearchByLayer(string layer) { throw new NotImplementedException(); }
-        public void SetEnabled(bool enabled) { throw new NotImplementedException(); }
-        public void SetEnabled(string layer, bool enabled, bool flag) { throw new NotImplementedException(); }
+        private Color m_Color = Color.Black;
+        private string m_Layer = string.Empty;
+        private DashStyle m_Style = DashStyle.Solid;
+        private float m_Width = 1f;
+
+        public Color Color { get { return m_Color; } set { m_Color = value; } }
+        public string Layer { get { return m_Layer; } set { m_Layer = value; } }
+        public DashStyle Style { get { return m_Style; } set { m_Style = value; } }
+        public float Width { get { return m_Width; } set { m_Width = value; } }
+
+        public override object Clone()
+        {
+            Polygons polygons = new Polygons();
+            polygons.m_Color = m_Color; polygons.m_Layer = m_Layer; polygons.m_Style = m_Style; polygons.m_Width = m_Width;
+            return CloneInto(polygons, p => p.Clone());
+        }
+
+        /// <summary>Gives the polygons of layer the visibility visible.</summary>
+        public void HideLayer(string layer, bool visible)
+        {
+            SetVisible(layer, visible);
+        }
+
+        public Polygons SearchByLayer(string layer)
+        {
+            Polygons result = new Polygons();
+            foreach (PolygonObject p in this) if (p.Layer == layer) result.Add(p);
+            return result;
+        }
+
+        /// <summary>Sets the polygons of layer to enabled and all the others to othersEnabled.</summary>
+        public void SetEnabled(string layer, bool enabled, bool othersEnabled)
+        {
+            foreach (PolygonObject p in this) p.Enabled = p.Layer == layer ? enabled : othersEnabled;
+        }
     }
 }

@@ -1,17 +1,16 @@
 namespace SYRALIO
 {
     using System;
-    using System.Collections;
     using System.Collections.Generic;
-    using System.ComponentModel;
-    using System.Data;
     using System.Drawing;
-    using System.Drawing.Drawing2D;
-    using System.Windows.Forms;
 
+    /// <summary>The tables of a panel; Font and HeaderFont are given to tables added later.</summary>
     public partial class Tables : List<TableObject>
     {
-        public Font Font { get; set; }
-        public Font HeaderFont { get; set; }
+        private Font m_Font = null;
+        private Font m_HeaderFont = null;
+
+        public Font Font { get { return m_Font; } set { m_Font = value; } }
+        public Font HeaderFont { get { return m_HeaderFont; } set { m_HeaderFont = value; } }
     }
 }

@@ -14,6 +14,10 @@ namespace OpenTK.Graphics.OpenGL
         private static int m_LastFramebuffer = 0;
         private static int m_LastRenderbuffer = 0;
         private static int m_LastTexture = 0;
+        private static int m_BoundBuffer = 0;
+
+        /// <summary>Array buffers DrawArrays was called with since the last Clear, in order (what the frame would show).</summary>
+        public static System.Collections.Generic.List<int> DrawnBuffers { get; } = new System.Collections.Generic.List<int>();
 
         // ---- オブジェクト名 ----
 
@@ -30,7 +34,7 @@ namespace OpenTK.Graphics.OpenGL
 
         // ---- バッファ・テクスチャ・FBO ----
 
-        public static void BindBuffer(BufferTarget target, int buffer) { /* 描画なし (stand-in) */ }
+        public static void BindBuffer(BufferTarget target, int buffer) { m_BoundBuffer = buffer; }
         public static void BufferData(BufferTarget target, IntPtr size, float[] data, BufferUsageHint usage) { /* 描画なし (stand-in) */ }
         public static void BufferData(BufferTarget target, int size, float[] data, BufferUsageHint usage) { /* 描画なし (stand-in) */ }
         public static void BindTexture(TextureTarget target, int texture) { /* 描画なし (stand-in) */ }
@@ -57,7 +61,7 @@ namespace OpenTK.Graphics.OpenGL
         public static void Viewport(int x, int y, int width, int height) { /* 描画なし (stand-in) */ }
         public static void ClearColor(Color color) { /* 描画なし (stand-in) */ }
         public static void ClearColor(float red, float green, float blue, float alpha) { /* 描画なし (stand-in) */ }
-        public static void Clear(ClearBufferMask mask) { /* 描画なし (stand-in) */ }
+        public static void Clear(ClearBufferMask mask) { DrawnBuffers.Clear(); }
         public static void Enable(EnableCap cap) { /* 描画なし (stand-in) */ }
         public static void Disable(EnableCap cap) { /* 描画なし (stand-in) */ }
         public static void PushAttrib(AttribMask mask) { /* 描画なし (stand-in) */ }
@@ -82,7 +86,7 @@ namespace OpenTK.Graphics.OpenGL
         public static void VertexPointer(int size, VertexPointerType type, int stride, int offset) { /* 描画なし (stand-in) */ }
         public static void NormalPointer(NormalPointerType type, int stride, int offset) { /* 描画なし (stand-in) */ }
         public static void TexCoordPointer(int size, TexCoordPointerType type, int stride, int offset) { /* 描画なし (stand-in) */ }
-        public static void DrawArrays(PrimitiveType mode, int first, int count) { /* 描画なし (stand-in) */ }
+        public static void DrawArrays(PrimitiveType mode, int first, int count) { DrawnBuffers.Add(m_BoundBuffer); }
         public static void Flush() { /* 描画なし (stand-in) */ }
         public static void Finish() { /* 描画なし (stand-in) */ }
     }

@@ -1,0 +1,307 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using RebarFactory;
+using SYRALIO;
+using Xunit;
+
+namespace RebarFactory.Tests
+{
+    /// <summary>
+    /// The rules of the small edit dialogs: what OK reads back from the controls, and that
+    /// anything but OK leaves Cancel true. Each dialog is shown modeless and its buttons are
+    /// pressed with PerformClick.
+    /// </summary>
+    public class EditDialogsTests
+    {
+        private static T Get<T>(object form, string field)
+        {
+            return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        private static void Click(Form form, string button)
+        {
+            Get<Button>(form, button).PerformClick();
+        }
+
+        private static void Type(Form form, string textBox, string text)
+        {
+            Get<TextBox>(form, textBox).Text = text;
+        }
+
+        [Fact]
+        public void Message_CancelStaysTrueUnlessOkPressed()
+        {
+            using (frmMessage f = new frmMessage())
+            {
+                f.ShowCancelButton = true;
+                f.Show();
+                Click(f, "btnCancel");
+                Assert.True(f.Cancel);
+            }
+            using (frmMessage f = new frmMessage())
+            {
+                f.Show();
+                Click(f, "btnOk");
+                Assert.False(f.Cancel);
+            }
+        }
+
+        [Fact]
+        public void Distance_OkReadsTheBoxes_DisabledBoxKeepsItsValue()
+        {
+            using (frmDistance f = new frmDistance())
+            {
+                f.XEnabled = false;
+                f.Y = 455f;
+                f.Show();
+                Type(f, "txtY", "-910.5");
+                Click(f, "btnOk");
+                Assert.False(f.Cancel);
+                Assert.Equal(0f, f.X);
+                Assert.Equal(-910.5f, f.Y);
+            }
+            using (frmDistance f = new frmDistance())
+            {
+                f.X = 100f;
+                f.Show();
+                Type(f, "txtX", "300");
+                Click(f, "btnCancel");
+                Assert.True(f.Cancel);
+                Assert.Equal(100f, f.X);
+            }
+        }
+
+        [Fact]
+        public void Text_OkReadsTextAndAngle_ConstructorValueIsTheAngle()
+        {
+            using (frmText f = new frmText(30f))
+            {
+                Assert.Equal(30f, f.DrawingAngle);
+                f.DrawingText = "X1";
+                f.Show();
+                Type(f, "txtText", "通り芯");
+                Type(f, "txtAngle", "90");
+                Click(f, "btnOk");
+                Assert.Equal("通り芯", f.DrawingText);
+                Assert.Equal(90f, f.DrawingAngle);
+                Assert.NotNull(f.DrawingFont);
+            }
+        }
+
+        [Fact]
+        public void BaseLine_MovesACopyAlongItsAxis()
+        {
+            LineObject vertical = new LineObject(new PointF(1000f, -400f), new PointF(1000f, 9000f));
+            vertical.Name = "X1";
+            using (frmBaseLine f = new frmBaseLine())
+            {
+                f.BaseLine = vertical;
+                f.Show();
+                Type(f, "txtName", "X2");
+                Type(f, "txtPosition", "1910");
+                Click(f, "btnOk");
+                LineObject moved = f.BaseLine;
+                Assert.Equal("X2", moved.Name);
+                Assert.Equal(1910f, moved.Sx);
+                Assert.Equal(1910f, moved.Ex);
+                Assert.Equal(-400f, moved.Sy);
+                Assert.Equal(1000f, vertical.Sx);
+                Assert.Equal("X1", vertical.Name);
+            }
+        }
+
+        [Fact]
+        public void Bar_OkReadsDiameterAndLength()
+        {
+            using (frmBar f = new frmBar())
+            {
+                f.Diameter = "D16";
+                f.Show();
+                Get<ComboBox>(f, "cboDiameter").SelectedItem = "D13";
+                Type(f, "txtLength", "1250");
+                Click(f, "btnOk");
+                Assert.Equal("D13", f.Diameter);
+                Assert.Equal(1250f, f.Length);
+            }
+        }
+
+        [Fact]
+        public void DrawingArea_OpensWithTheEditorDefault_OkReadsTheBoxes()
+        {
+            using (frmDrawingArea f = new frmDrawingArea())
+            {
+                f.Show();
+                Assert.Equal("800", Get<TextBox>(f, "txtWidth").Text);
+                Type(f, "txtHeight", "600");
+                Type(f, "txtDeltaX", "-150");
+                Click(f, "btnOk");
+                Assert.Equal(new SizeF(800f, 600f), f.Area);
+                Assert.Equal(-150f, f.DeltaX);
+            }
+        }
+
+        [Fact]
+        public void Value_CancelKeepsTheOldValue()
+        {
+            using (frmValue f = new frmValue())
+            {
+                f.Value = "910";
+                f.Show();
+                Type(f, "txtValue", "1820");
+                Click(f, "btnCancel");
+                Assert.True(f.Cancel);
+                Assert.Equal("910", f.Value);
+            }
+        }
+
+        [Fact]
+        public void Lock_ReadsCheckedObjectsAndTheLockTypes()
+        {
+            using (frmLock f = new frmLock(true))
+            {
+                f.Show();
+                CheckedListBox clb = Get<CheckedListBox>(f, "clbObject");
+                clb.SetItemChecked(clb.Items.IndexOf("補強筋"), false);
+                clb.SetItemChecked(clb.Items.IndexOf("複合部材"), false);
+                Get<RadioButton>(f, "rdoUnitOutside").Checked = true;
+                Get<RadioButton>(f, "rdoJointInside").Checked = true;
+                Click(f, "btnOk");
+                Assert.Equal(new[] { "ユニット", "継手筋", "スラブ筋" }, f.ObjectList);
+                Assert.Equal("外周", f.UnitLockType);
+                Assert.Equal("内部", f.JointLockType);
+            }
+        }
+
+        [Fact]
+        public void LayoutUnit_OpensWithRbfValues_OkStoresThemBack()
+        {
+            Rbf rbf = new Rbf();
+            rbf.UnitMethod[3] = "均等割付";
+            rbf.UnitLengthMax[3] = 2730f;
+            using (frmLayoutUnit f = new frmLayoutUnit(rbf))
+            {
+                f.Show();
+                Assert.Equal("均等割付", Get<ComboBox[]>(f, "cboMethod")[3].Text);
+                Get<ComboBox>(f, "cboHDirection").SelectedItem = "東から割付";
+                Get<CheckBox[]>(f, "chkLayout")[4].Checked = false;
+                Get<TextBox[]>(f, "txtMin")[0].Text = "910";
+                Click(f, "btnOk");
+                Assert.Equal("東から割付", f.BeamHDirection);
+                Assert.Equal("南から割付", f.BeamVDirection);
+                Assert.Equal("均等割付", f.BaseVAssign);
+                Assert.Equal(2730f, f.BaseVMax);
+                Assert.Equal(910f, f.BeamHMin);
+                Assert.False(f.LayoutIntegratedHorizontal);
+                Assert.True(f.LayoutIntegratedVertical);
+            }
+            Assert.Equal("東から割付", rbf.UnitStart[4]);
+            Assert.Equal(910f, rbf.UnitLengthMin[0]);
+            Assert.False(rbf.UnitLayout[4]);
+        }
+
+        [Fact]
+        public void LayoutJoint_OkReadsBarsAndDistances()
+        {
+            using (frmLayoutJoint f = new frmLayoutJoint())
+            {
+                f.MaxDistanceUsingSJ = 50f;
+                f.MinCrank = 910f;
+                f.Show();
+                Get<CheckBox>(f, "chkMidBar").Checked = false;
+                Type(f, "txtMinCrank", "1365");
+                Click(f, "btnOk");
+                Assert.True(f.UpperMainBar && f.LowerMainBar && f.TransmitBar);
+                Assert.False(f.MidBar);
+                Assert.Equal(50f, f.MaxDistanceUsingSJ);
+                Assert.Equal(1365f, f.MinCrank);
+            }
+        }
+
+        [Fact]
+        public void CrankJoint_ReplacingOneEndThroughSelectJoint()
+        {
+            using (frmCrankJoint f = new frmCrankJoint(500f))
+            {
+                f.LeftJoint = "13C-200x300,2|10S-500,1";
+                f.RightJoint = "13C-200x300,2";
+                f.Show();
+                // frmSelectJoint opens modal; a timer presses its OK once it is shown (Z-bar, picture 1).
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    frmSelectJoint sj = Application.OpenForms.OfType<frmSelectJoint>().FirstOrDefault();
+                    if (sj == null) return;
+                    timer.Stop();
+                    Click(sj, "btnOk");
+                };
+                timer.Start();
+                Click(f, "btnLeftReplace");
+                timer.Dispose();
+                Click(f, "btnOk");
+                Assert.False(f.Cancel);
+                Assert.Equal("13Z-300x513x300,2|10S-500,1", f.LeftJoint);
+                Assert.Equal("13C-200x300,2", f.RightJoint);
+                Assert.Equal(JointSymbolEnum.Z1, f.LeftCrankType);
+                // The end that was not replaced takes the other end's shape.
+                Assert.Equal(JointSymbolEnum.Z1, f.RightCrankType);
+                Assert.Equal("13Z-300x513x300", f.ReplacedList["13C-200x300"]);
+            }
+        }
+
+        [Fact]
+        public void GenerateBaseLines_NamesFillTheDrawingArea_OkSplitsThem()
+        {
+            Rbf rbf = new Rbf();
+            rbf.GridPitch = 910f;
+            rbf.DrawingArea = new SizeF(3640f, 1820f);
+            using (frmGenerateBaseLines f = new frmGenerateBaseLines(rbf))
+            {
+                f.Show();
+                Assert.Equal("Y0,Y1,Y2", Get<TextBox>(f, "txtYNames").Text);
+                Type(f, "txtXPitch", "1820");
+                Type(f, "txtXNames", "A,B,C");
+                Click(f, "btnOk");
+                Assert.Equal(1820f, f.XPitch);
+                Assert.Equal(910f, f.YPitch);
+                Assert.Equal(new[] { "A", "B", "C" }, f.XNameArray);
+                Assert.Equal(new[] { "Y0", "Y1", "Y2" }, f.YNameArray);
+            }
+        }
+
+        [Fact]
+        public void Image_TwoClicksGiveTheBasePoints_AThirdStartsAgain()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "d6_image_" + Guid.NewGuid().ToString("N") + ".png");
+            using (Bitmap bmp = new Bitmap(1280, 960)) bmp.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            try
+            {
+                using (frmImage f = new frmImage(file))
+                {
+                    f.Show();
+                    MethodInfo click = typeof(frmImage).GetMethod("pic_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Action<int, int> at = (x, y) => click.Invoke(f, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+                    Assert.Equal(0.5f, f.Ratio);
+                    at(10, 400);
+                    Assert.False(Get<Button>(f, "btnOk").Enabled);
+                    at(600, 20);
+                    at(20, 410);
+                    at(610, 30);
+                    Click(f, "btnOk");
+                    Assert.False(f.Cancel);
+                    Assert.Equal(new Point(20, 410), f.P1);
+                    Assert.Equal(new Point(610, 30), f.P2);
+                    Assert.Equal(1280, f.Image.Width);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}

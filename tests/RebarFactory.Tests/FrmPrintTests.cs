@@ -1,0 +1,255 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Printing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using RebarFactory;
+using SYRALIO;
+using Xunit;
+
+namespace RebarFactory.Tests
+{
+    /// <summary>
+    /// frmPrint (出図 &gt; 割付図 / 製品図) opened as frmDesigner opens it, on a small saved job: one
+    /// beam unit "A-1" of type "A" (0,0)–(0,3000) with its section file A.Footing.xml, one joint
+    /// point "1" on BeamJoint, one slab area with horizontal bars and four grid lines.
+    /// </summary>
+    public class FrmPrintTests
+    {
+        private const BindingFlags Priv = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        private static T Get<T>(object o, string field) { return (T)typeof(frmPrint).GetField(field, Priv).GetValue(o); }
+
+        private static object Call(frmPrint f, string method, params object[] args) { return typeof(frmPrint).GetMethod(method, Priv).Invoke(f, args); }
+
+        private static LineObject Line(float x1, float y1, float x2, float y2, string layer, string name = "")
+        {
+            return new LineObject(new PointF(x1, y1), new PointF(x2, y2), name, Color.Black, 1f, DashStyle.Solid, layer);
+        }
+
+        /// <summary>Writes the job (section file and job.rbf) and opens frmPrint as mnuConstructionDrawing/ProductsDrawing do.</summary>
+        private static frmPrint Open(bool isProducts)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "frmPrint_" + Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+
+            DrawingPanel sec = new DrawingPanel();
+            sec.JobInfo.Set("PartsType", "立上り");
+            foreach (var (y, layer) in new[] { (-50f, "UpperMainBar"), (-550f, "LowerMainBar") })
+            {
+                PointObject bar = new PointObject(new PointF(0f, y), "", PointShapeEnum.Circle, new SizeF(13f, 13f), Color.Black, 1f, DashStyle.Solid, layer);
+                bar.Info["Diameter"] = "D13";
+                sec.Points.Add(bar);
+            }
+            foreach (LineObject lo in new[] { Line(0, -30, 0, -580, "Stirrup"), Line(0, -580, 150, -580, "Stirrup") })
+            { lo.Info["Diameter"] = "D10"; sec.Lines.Add(lo); }
+            sec.Save(Rbf.GetFootingFile(folder, "A"));
+
+            DrawingPanel dp = new DrawingPanel();
+            dp.BaseLines.Add(Line(0, -500, 0, 3500, "BaseLine", "X1"));
+            dp.BaseLines.Add(Line(2000, -500, 2000, 3500, "BaseLine", "X2"));
+            dp.BaseLines.Add(Line(-500, 0, 2500, 0, "BaseLine", "Y1"));
+            dp.BaseLines.Add(Line(-500, 3000, 2500, 3000, "BaseLine", "Y2"));
+            LineObject unit = Line(0, 0, 0, 3000, "Beam", "A-1");
+            unit.Tag = "A";
+            foreach (var (key, value) in new[] { ("FootingTopLevel", "400"), ("LeftClearance", "0"), ("RightClearance", "0"), ("Pitch", "200"), ("StartPosition", "50"), ("MaxRemain", "100") })
+                unit.Info[key] = value;
+            dp.Lines.Add(unit);
+            PointObject joint = new PointObject(new PointF(0f, 1500f), "1", PointShapeEnum.Circle, new SizeF(50f, 50f), Color.Red, 1f, DashStyle.Solid, "BeamJoint");
+            joint.Info["JointParts"] = "D13-1000,2";
+            dp.Points.Add(joint);
+            RectangleObject slab = new RectangleObject(new PointF(100f, 2900f), new SizeF(1000f, 1000f), "S1", Color.Black, 1f, DashStyle.Solid, "HSlabArea");
+            foreach (var (key, value) in new[] { ("HorizontalBars", "10I-970,5"), ("HorizontalBarList", "10I-970"), ("HorizontalBarSum", "10I-970×5"), ("HPitch", "200") })
+                slab.Info[key] = value;
+            dp.Rectangles.Add(slab);
+            string plan = Path.Combine(folder, "job.rbf");
+            dp.SaveZip(plan);
+
+            Rbf rbf = new Rbf();
+            rbf.CurrentJobFolder = folder;
+
+            // A message box from frmPrint's catch blocks would block the test; close it and fail instead.
+            string message = null;
+            var guard = new System.Windows.Forms.Timer { Interval = 200 };
+            guard.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.GetType().Name.Contains("MessageBox"))
+                    {
+                        message = f.GetType().GetField("msgbox_text", Priv)?.GetValue(f) as string ?? f.Text;
+                        f.Close();
+                        return;
+                    }
+            };
+            guard.Start();
+            frmPrint form = new frmPrint(rbf, dp, plan, isProducts, false);
+            form.Show();
+            Application.DoEvents();
+            guard.Stop();
+            Assert.Null(message);
+            return form;
+        }
+
+        private static TabControl Tab(frmPrint f) { return (TabControl)f.Controls["tab"]; }
+
+        private static List<DrawingPanel> Panels(TabPage tp) { return tp.Controls.OfType<DrawingPanel>().ToList(); }
+
+        private static string Kind(DrawingPanel dp) { return dp.JobInfo.ContainsKey("ObjectKind") ? dp.JobInfo["ObjectKind"].ToString() : ""; }
+
+        private static string Title(DrawingPanel dp) { return dp.JobInfo.ContainsKey("Title") ? dp.JobInfo["Title"].ToString() : ""; }
+
+        /// <summary>Answers the next frmText / frmValue dialog with the given text and OK.</summary>
+        private static System.Windows.Forms.Timer Answer(string text)
+        {
+            var t = new System.Windows.Forms.Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f is frmText || f is frmValue)
+                    {
+                        t.Stop();
+                        TextBox box = f.Controls.OfType<TextBox>().First(b => b.Name == "txtText" || b.Name == "txtValue");
+                        box.Text = text;
+                        f.Controls.OfType<Button>().First(b => b.Name == "btnOk").PerformClick();
+                        return;
+                    }
+            };
+            t.Start();
+            return t;
+        }
+
+        [Fact] // P01
+        public void LayoutDrawingBuildsOneSheetPerPartWithItsPanels()
+        {
+            using (frmPrint form = Open(false))
+            {
+                TabControl tab = Tab(form);
+                Assert.Equal(new[] { "ユニット(立上り)", "継手筋(立上り)", "スラブ(横筋)" }, tab.TabPages.Cast<TabPage>().Select(p => p.Text));
+
+                // Drawing area unset → A3 plan scale 1/40.
+                DrawingPanel plan = Panels(tab.TabPages[0]).Single(p => Kind(p) == "割付図");
+                Assert.Equal("ユニット(立上り)割付図  S=1/40", Title(plan));
+                Assert.Single(plan.Polygons);
+                Assert.Contains(plan.Strings.Cast<StringObject>(), s => s.Text == "A-1");
+                Assert.Contains(Panels(tab.TabPages[0]), p => Kind(p) == "断面図" && Title(p) == "A");
+
+                // The joint sheet: grey units, the joint mark with its number, and the parts table of point 1.
+                List<DrawingPanel> joint = Panels(tab.TabPages[1]);
+                Assert.Single(joint.Single(p => Kind(p) == "割付図").Points);
+                Assert.Contains(joint, p => Kind(p) == "数量表" && Title(p) == "1 × 1箇所");
+                Assert.Contains(Panels(tab.TabPages[2]), p => Kind(p) == "数量表" && Title(p) == "H1 数量表(予備を含む)");
+
+                // Title block read from Frame.xml for A3.
+                Assert.NotEmpty(Get<List<LineObject>>(form, "m_FrameLine"));
+                Assert.Contains(Get<List<StringObject>>(form, "m_FrameText"), s => s.Text == "1/40");
+            }
+        }
+
+        [Fact] // P02
+        public void ProductDrawingBuildsASheetPerUnitType()
+        {
+            using (frmPrint form = Open(true))
+            {
+                TabControl tab = Tab(form);
+                Assert.Equal("A", Assert.Single(tab.TabPages.Cast<TabPage>()).Text);
+                var kinds = Panels(tab.TabPages[0]).Select(Kind).ToList();
+                foreach (string k in new[] { "凡例", "断面図", "展開図", "数量表", "切断リスト" }) Assert.Contains(k, kinds);
+                Assert.Contains(Get<List<StringObject>>(form, "m_FrameText"), s => s.Text == "1/10");
+            }
+        }
+
+        [Fact] // P03
+        public void SavedLayoutOpensWithTheSamePagesAndPanels()
+        {
+            using (frmPrint form = Open(false))
+            {
+                TabControl tab = Tab(form);
+                var before = tab.TabPages.Cast<TabPage>().Select(p => p.Text + ":" + string.Join("|",
+                    Panels(p).Select(d => Kind(d) + "@" + d.JobInfo["Location"]).OrderBy(x => x))).ToList();
+                string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".rbp");
+
+                Call(form, "SaveData", file);
+                Call(form, "OpenLayout", file);
+
+                var after = tab.TabPages.Cast<TabPage>().Select(p => p.Text + ":" + string.Join("|",
+                    Panels(p).Select(d => Kind(d) + "@" + d.JobInfo["Location"]).OrderBy(x => x))).ToList();
+                Assert.Equal(before, after);
+                Assert.Equal(3, Get<List<Layout>>(form, "m_Layouts").Count);
+                Assert.EndsWith(Path.GetFileNameWithoutExtension(file), form.Text);
+            }
+        }
+
+        [Fact] // P04
+        public void PrintingDrawsTheSheetOnThePage()
+        {
+            using (frmPrint form = Open(false))
+            {
+                PrintDocument pd = Get<PrintDocument>(form, "pd");
+                var preview = new PreviewPrintController();
+                pd.PrintController = preview;
+                pd.DefaultPageSettings.Landscape = true;
+                pd.Print();
+
+                Bitmap page = (Bitmap)Assert.Single(preview.GetPreviewPageInfo()).Image;
+                int dark = 0;
+                for (int x = 0; x < page.Width; x += 3)
+                    for (int y = 0; y < page.Height; y += 3)
+                        if (page.GetPixel(x, y).GetBrightness() < 0.5f) dark++;
+                Assert.True(dark > 100, "dark pixels: " + dark);
+            }
+        }
+
+        [Fact] // P05
+        public void EditTextModeChangesThePickedString()
+        {
+            using (frmPrint form = Open(false))
+            {
+                DrawingPanel plan = Panels(Tab(form).TabPages[0]).Single(p => Kind(p) == "割付図");
+                int i = plan.Strings.FindIndex(s => s.Text == "A-1");
+                typeof(frmPrint).GetField("m_ContextPanel", Priv).SetValue(form, plan);
+                Call(form, "ctmEditText_Click", form, EventArgs.Empty);
+                Assert.Equal(ModeEnum.EDIT_TEXT, plan.Mode);
+
+                using (Answer("A-1改"))
+                    Call(form, "dp_StringSelected", plan, new ObjectSelectedEventArgs(i));
+                Assert.Equal("A-1改", plan.Strings[i].Text);
+            }
+        }
+
+        [Fact] // P05: two clicks add a dimension along the longer direction, text from the dialog
+        public void TwoClicksAddAHorizontalDimension()
+        {
+            using (frmPrint form = Open(false))
+            {
+                DrawingPanel plan = Panels(Tab(form).TabPages[0]).Single(p => Kind(p) == "割付図");
+                int n = plan.Dimensions.Count;
+                typeof(frmPrint).GetField("m_ContextPanel", Priv).SetValue(form, plan);
+                Call(form, "ctmAddDimension_Click", form, EventArgs.Empty);
+                Call(form, "AddDimensionPoint", plan, new PointF(0f, 0f));
+                using (Answer("1,000"))
+                    Call(form, "AddDimensionPoint", plan, new PointF(1000f, 300f));
+
+                DimensionObject dim = (DimensionObject)plan.Dimensions[n];
+                Assert.Equal(1000f, dim.Value, 1);
+                Assert.Equal("1,000", dim.Text);
+            }
+        }
+
+        [Fact] // the panel menu's scale changes the panel's drawing scale and its title
+        public void ScaleChangeRetitlesThePanel()
+        {
+            using (frmPrint form = Open(false))
+            {
+                DrawingPanel plan = Panels(Tab(form).TabPages[0]).Single(p => Kind(p) == "割付図");
+                typeof(frmPrint).GetField("m_ContextPanel", Priv).SetValue(form, plan);
+                ToolStripComboBox tcb = Get<ToolStripComboBox>(form, "tcbScale");
+                tcb.SelectedItem = "1/100";
+
+                Assert.Equal(100f, plan.DrawingScale);
+                Assert.Equal("ユニット(立上り)割付図  S=1/100", Title(plan));
+                Assert.Contains(plan.Strings.Cast<StringObject>(), s => s.Tag == "Title" && s.Text.EndsWith("S=1/100"));
+            }
+        }
+    }
+}
