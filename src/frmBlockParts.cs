@@ -86,9 +86,6 @@ namespace RebarFactory
                 if (lstName.Items.Contains(name) == false) lstName.Items.Add(name);
             }
             m_View = new DataView(m_Table, "F_Name = ''", "F_Order", DataViewRowState.CurrentRows);
-            frmTable.SetGrid(dgv, m_View);
-            dgv.Columns["F_Name"].Visible = false;
-            dgv.Columns["F_Order"].Visible = false;
             if (lstName.Items.Count > 0) lstName.SelectedIndex = 0;
             this.ShowParts();
         }
@@ -97,9 +94,16 @@ namespace RebarFactory
         private void ShowParts()
         {
             string name = lstName.SelectedIndex == -1 ? string.Empty : lstName.SelectedItem.ToString();
+            // The grid is bound again after the filter changes; Mono's grid does not follow a
+            // changed RowFilter by itself.
+            dgv.DataSource = null;
             m_View.RowFilter = "F_Name = '" + name.Replace("'", "''") + "'";
             dgv.AllowUserToAddRows = (name != string.Empty);
             dgv.ReadOnly = (name == string.Empty);
+            frmTable.SetGrid(dgv, m_View);
+            dgv.Columns["F_Name"].Visible = false;
+            dgv.Columns["F_Order"].Visible = false;
+            dgv.Columns["F_Parts"].Width = 190;
         }
 
         private void m_Table_TableNewRow(object sender, DataTableNewRowEventArgs e)
@@ -262,8 +266,7 @@ namespace RebarFactory
             this.lblParts.Name = "lblParts";
             this.lblParts.Text = "構成部材";
             this.dgv.AllowUserToResizeRows = false;
-            this.dgv.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
-            this.dgv.Location = new System.Drawing.Point(180, 55);
+                        this.dgv.Location = new System.Drawing.Point(180, 55);
             this.dgv.Name = "dgv";
             this.dgv.RowHeadersWidth = 25;
             this.dgv.Size = new System.Drawing.Size(310, 292);

@@ -24,6 +24,7 @@ namespace RebarFactory
         private DataTable m_Customer = null;
         private DataTable m_Branch = null;
         private DataView m_BranchView = null;
+        private string m_BranchCode = string.Empty;
         private bool m_Cancel = true;
         private System.ComponentModel.IContainer components = null;
 
@@ -51,10 +52,10 @@ namespace RebarFactory
                 m_Branch = m_DataSet.Tables["M02_Branch"];
                 m_Customer.Columns["F_Show"].DefaultValue = true;
                 m_Branch.TableNewRow += new DataTableNewRowEventHandler(this.m_Branch_TableNewRow);
-                frmTable.SetGrid(dgvCustomer, m_Customer.DefaultView);
                 m_BranchView = new DataView(m_Branch, "F_CustomerCode = ''", string.Empty, DataViewRowState.CurrentRows);
-                frmTable.SetGrid(dgvBranch, m_BranchView);
-                dgvBranch.Columns["F_CustomerCode"].Visible = false;
+                // The branch list follows the current customer from the first current cell on.
+                dgvCustomer.CurrentCellChanged += new System.EventHandler(this.dgvCustomer_CurrentCellChanged);
+                frmTable.SetGrid(dgvCustomer, m_Customer.DefaultView);
                 this.ShowBranch();
             }
             catch (Exception ex)
@@ -63,7 +64,6 @@ namespace RebarFactory
             }
             finally
             {
-                dgvCustomer.CurrentCellChanged += new System.EventHandler(this.dgvCustomer_CurrentCellChanged);
                 btnOk.Click += new System.EventHandler(this.btnOk_Click);
                 btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             }
@@ -82,9 +82,17 @@ namespace RebarFactory
         private void ShowBranch()
         {
             string code = CurrentCode();
+            if (dgvBranch.DataSource != null && code == m_BranchCode) return;
+            m_BranchCode = code;
+            // The grid is bound again after the filter changes; Mono's grid does not follow a
+            // changed RowFilter by itself.
+            dgvBranch.DataSource = null;
             m_BranchView.RowFilter = "F_CustomerCode = '" + code.Replace("'", "''") + "'";
             dgvBranch.AllowUserToAddRows = (code != string.Empty);
             dgvBranch.ReadOnly = (code == string.Empty);
+            frmTable.SetGrid(dgvBranch, m_BranchView);
+            dgvBranch.Columns["F_CustomerCode"].Visible = false;
+            dgvBranch.Columns["F_Name"].Width = 300;
         }
 
         private void m_Branch_TableNewRow(object sender, DataTableNewRowEventArgs e)
@@ -274,7 +282,6 @@ namespace RebarFactory
             this.lblBranch.Name = "lblBranch";
             this.lblBranch.Text = "選択した顧客の支店";
             this.dgvBranch.AllowUserToResizeRows = false;
-            this.dgvBranch.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.dgvBranch.Location = new System.Drawing.Point(10, 258);
             this.dgvBranch.Name = "dgvBranch";
             this.dgvBranch.RowHeadersWidth = 25;

@@ -44,10 +44,6 @@ namespace RebarFactory
         private bool m_LayerSelected = false;
         /// <summary>The explanation shown in the status bar when no control is under the mouse.</summary>
         private string m_Status = string.Empty;
-        /// <summary>"L" or "R" while two lines are being picked for a trim, else empty.</summary>
-        private string m_TrimKind = string.Empty;
-        private LineObject m_TrimLine = null;
-        private PointF m_TrimPoint = PointF.Empty;
         #endregion
 
         #region コントロール
@@ -577,12 +573,6 @@ namespace RebarFactory
                 m_Mode == SelectedModeEnum.MidBar || m_Mode == SelectedModeEnum.TransmitBar;
         }
 
-        private bool IsPolylineMode()
-        {
-            return m_Mode == SelectedModeEnum.BaseBarPolyline || m_Mode == SelectedModeEnum.StirrupPolyline ||
-                m_Mode == SelectedModeEnum.PartsPolyline;
-        }
-
         /// <summary>
         /// Sets m_Layer from m_Mode, the pen the panel draws new objects with, and makes only the
         /// objects of that layer pickable.
@@ -593,12 +583,15 @@ namespace RebarFactory
             dp.Lines.SetEnabled(false);
             dp.Polygons.SetEnabled(false);
             dp.Strings.SetEnabled(false);
+            dp.BaseLines.SetEnabled(false);
             dp.SelectMode = SelectModeEnum.Master;
 
             switch (m_Mode)
             {
                 case SelectedModeEnum.SubLine:
                     m_Layer = LayerEnum.SubLine.ToString();
+                    // The axes and the sub lines are the objects of this layer.
+                    dp.BaseLines.SetEnabled(true);
                     dp.BaseLines.Layer = m_Layer;
                     dp.BaseLines.Color = Color.Black;
                     dp.BaseLines.Width = 0.5f;
@@ -658,8 +651,9 @@ namespace RebarFactory
                     break;
             }
 
-            // Polylines have no collection switch: each one is pickable on its own layer only.
+            // Polylines and arcs have no collection switch: each one is pickable on its own layer only.
             for (int i = 0; i < dp.Polylines.Count; i++) dp.Polylines[i].Enabled = dp.Polylines[i].Layer == m_Layer;
+            for (int i = 0; i < dp.Arcs.Count; i++) dp.Arcs[i].Enabled = dp.Arcs[i].Layer == m_Layer;
         }
 
         private void SetLinePen(Color color, float width, DashStyle style)
@@ -713,10 +707,11 @@ namespace RebarFactory
                     case SelectedModeEnum.BaseBarPolyline:
                     case SelectedModeEnum.StirrupPolyline:
                     case SelectedModeEnum.PartsPolyline:
-                        dp.Mode = ModeEnum.DrawPolyLine;
+                        // Vertices by clicks, ended by a double click.
+                        dp.Mode = ModeEnum.EditPolyLine;
                         break;
                     case SelectedModeEnum.OutlinePolygon:
-                        dp.Mode = ModeEnum.EditPolyLine;
+                        dp.Mode = ModeEnum.DrawPolyLine;
                         break;
                     case SelectedModeEnum.UpperMainBar:
                     case SelectedModeEnum.LowerMainBar:
@@ -814,8 +809,10 @@ namespace RebarFactory
                         dp.Mode = ModeEnum.PolylineMove;
                         break;
                     case SelectedModeEnum.OutlinePolygon:
-                        // Polygons move as a selection, through dp_ObjectSelected.
-                        dp.SelectMode = SelectModeEnum.Single;
+                    case SelectedModeEnum.Text:
+                        // Polygons and texts move as a one-object selection, through
+                        // dp_ObjectSelected.
+                        dp.SelectMode = SelectModeEnum.Multi;
                         dp.Mode = ModeEnum.Move;
                         break;
                     case SelectedModeEnum.UpperMainBar:
@@ -823,9 +820,6 @@ namespace RebarFactory
                     case SelectedModeEnum.MidBar:
                     case SelectedModeEnum.TransmitBar:
                         dp.Mode = ModeEnum.MovePoint;
-                        break;
-                    case SelectedModeEnum.Text:
-                        dp.Mode = ModeEnum.StringMoveOut;
                         break;
                 }
                 SetCommandStatus();
@@ -860,7 +854,8 @@ namespace RebarFactory
                         dp.Mode = ModeEnum.PolylineCopy;
                         break;
                     case SelectedModeEnum.OutlinePolygon:
-                        dp.SelectMode = SelectModeEnum.Single;
+                    case SelectedModeEnum.Text:
+                        dp.SelectMode = SelectModeEnum.Multi;
                         dp.Mode = ModeEnum.Copy;
                         break;
                     case SelectedModeEnum.UpperMainBar:
@@ -868,9 +863,6 @@ namespace RebarFactory
                     case SelectedModeEnum.MidBar:
                     case SelectedModeEnum.TransmitBar:
                         dp.Mode = ModeEnum.CopyPoint;
-                        break;
-                    case SelectedModeEnum.Text:
-                        dp.Mode = ModeEnum.StringBufferIn;
                         break;
                 }
                 SetCommandStatus();
@@ -1272,201 +1264,48 @@ namespace RebarFactory
 
         private void dp_MouseUp(object sender, MouseEventArgs e)
         {
-            // A right-button release cancels area zoom, pending rubber-band points and a trim.
+            // A right-button release cancels area zoom and any pending rubber-band points.
             if (e.Button == MouseButtons.Right)
             {
                 dp.AreaZoom = false;
                 dp.ClearPointBuffer();
                 dp.RectRubberBand.Erase();
-                if (m_TrimKind != string.Empty) EndTrim();
             }
         }
 
         /// <summary>
-        /// While a trim is running, the first click picks the line to keep trimmed, the second the
-        /// line it meets. The clicked side of each line is kept.
+        /// The panel takes no focus, so a value still being typed in the grid is committed here,
+        /// before the drawing is worked on.
         /// </summary>
         private void dp_MouseClick(object sender, MouseEventArgs e)
         {
-            if (m_TrimKind == string.Empty || e.Button != MouseButtons.Left) return;
             try
             {
-                PointF p = dp.ConvertToWcs(new Point(e.X, e.Y));
-                LineObject line = FindLine(p);
-                if (line == null) return;
-
-                if (m_TrimLine == null)
-                {
-                    m_TrimLine = line;
-                    m_TrimPoint = p;
-                    line.HighLight = true;
-                    SetStatus("ﾄﾘﾑ：2本目の線をｸﾘｯｸして下さい。");
-                    dp.Refresh();
-                    return;
-                }
-                if (line == m_TrimLine) return;
-
-                LineObject line1 = m_TrimLine;
-                PointF click1 = m_TrimPoint;
-                PointF cross = line1.GetCrossPoint(line, true);
-                if (float.IsNaN(cross.X))
-                {
-                    MessageBox.Show("平行な2線はﾄﾘﾑできません。", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    return;
-                }
-
-                // The far end of each line on its clicked side is kept.
-                PointF keep1 = GetKeptEnd(line1, cross, click1);
-                PointF keep2 = GetKeptEnd(line, cross, p);
-
-                if (m_TrimKind == "L")
-                {
-                    UndoRedo u = new UndoRedo(dp.Name, "FileName");
-                    m_Urm.PushUndo(u, dp);
-                    SetEnds(line1, keep1, cross);
-                    SetEnds(line, keep2, cross);
-                }
-                else
-                {
-                    ArcObject arc = GetFillet(line1, keep1, line, keep2, cross, dp.TrimR);
-                    if (arc == null)
-                    {
-                        MessageBox.Show("ﾄﾘﾑ半径が大きすぎます。", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                        return;
-                    }
-                    UndoRedo u = new UndoRedo(dp.Name, "FileName");
-                    m_Urm.PushUndo(u, dp);
-                    SetEnds(line1, keep1, arc.Start);
-                    SetEnds(line, keep2, arc.End);
-                    dp.Arcs.Add(arc);
-                }
-                if (m_Urm.AfterUndo) m_Urm.ClearRedoStack();
-                else if (m_Urm.AfterRedo) m_Urm.ClearUndoStack();
-
-                FinishTrimmingEventArgs fe = new FinishTrimmingEventArgs();
-                fe.Line1 = line1;
-                dp_FinishTrimming(dp, fe);
-                EndTrim();
+                if (fg.IsCurrentCellInEditMode) fg.EndEdit();
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                EndTrim();
             }
         }
         #endregion
 
         #region トリム
+        /// <summary>
+        /// L trim joins two clicked lines in a corner at their crossing, keeping the clicked side
+        /// of each; R trim rounds the corner with an arc of radius dp.TrimR. The panel raises
+        /// FinishTrimming.
+        /// </summary>
         private void mnuLTrim_Click(object sender, EventArgs e)
         {
-            StartTrim("L");
+            dp.Mode = ModeEnum.LTrim;
+            SetMenuStatus("Ｌﾄﾘﾑ：2本の線をｸﾘｯｸして下さい。");
         }
 
         private void mnuRTrim_Click(object sender, EventArgs e)
         {
-            StartTrim("R");
-        }
-
-        /// <summary>
-        /// L trim joins two lines in a sharp corner at their crossing; R trim rounds the corner
-        /// with an arc of radius dp.TrimR.
-        /// </summary>
-        private void StartTrim(string kind)
-        {
-            EndTrim();
-            m_TrimKind = kind;
-            dp.Mode = ModeEnum.None;
-            SetMenuStatus((kind == "L" ? "Ｌﾄﾘﾑ" : "Ｒﾄﾘﾑ") + "：1本目の線をｸﾘｯｸして下さい。");
-        }
-
-        private void EndTrim()
-        {
-            if (m_TrimLine != null) m_TrimLine.HighLight = false;
-            m_TrimLine = null;
-            m_TrimKind = string.Empty;
-            dp.Refresh();
-        }
-
-        /// <summary>
-        /// The visible line nearest to p, within 5 pixels.
-        /// </summary>
-        private LineObject FindLine(PointF p)
-        {
-            float limit = dp.ConvertToWcs(5);
-            LineObject found = null;
-            for (int i = 0; i < dp.Lines.Count; i++)
-            {
-                LineObject l = dp.Lines[i];
-                if (!l.Visible) continue;
-                float d = DrawingPanel.GetDistanceFromPtoL(p, l);
-                if (d <= limit)
-                {
-                    limit = d;
-                    found = l;
-                }
-            }
-            return found;
-        }
-
-        /// <summary>
-        /// The end of line on the same side of cross as the clicked point.
-        /// </summary>
-        private static PointF GetKeptEnd(LineObject line, PointF cross, PointF click)
-        {
-            float dx = line.Ex - line.Sx;
-            float dy = line.Ey - line.Sy;
-            float tc = (cross.X - line.Sx) * dx + (cross.Y - line.Sy) * dy;
-            float tp = (click.X - line.Sx) * dx + (click.Y - line.Sy) * dy;
-            return tp < tc ? line.Start : line.End;
-        }
-
-        private static void SetEnds(LineObject line, PointF keep, PointF newEnd)
-        {
-            if (line.Start.Equals(keep)) line.End = newEnd;
-            else line.Start = newEnd;
-        }
-
-        /// <summary>
-        /// The arc of the given radius tangent to both lines at the corner; null when the tangent
-        /// points would lie beyond the kept ends.
-        /// </summary>
-        private static ArcObject GetFillet(LineObject line1, PointF keep1, LineObject line2, PointF keep2, PointF cross, float radius)
-        {
-            double l1 = Math.Sqrt((keep1.X - cross.X) * (keep1.X - cross.X) + (keep1.Y - cross.Y) * (keep1.Y - cross.Y));
-            double l2 = Math.Sqrt((keep2.X - cross.X) * (keep2.X - cross.X) + (keep2.Y - cross.Y) * (keep2.Y - cross.Y));
-            if (l1 == 0 || l2 == 0) return null;
-            double u1x = (keep1.X - cross.X) / l1, u1y = (keep1.Y - cross.Y) / l1;
-            double u2x = (keep2.X - cross.X) / l2, u2y = (keep2.Y - cross.Y) / l2;
-            double cos = Math.Max(-1.0, Math.Min(1.0, u1x * u2x + u1y * u2y));
-            double half = Math.Acos(cos) / 2.0;
-            if (half <= 0 || half >= Math.PI / 2) return null;
-
-            double t = radius / Math.Tan(half);
-            if (t > l1 || t > l2) return null;
-            PointF t1 = new PointF((float)(cross.X + u1x * t), (float)(cross.Y + u1y * t));
-            PointF t2 = new PointF((float)(cross.X + u2x * t), (float)(cross.Y + u2y * t));
-
-            double bx = u1x + u2x, by = u1y + u2y;
-            double bl = Math.Sqrt(bx * bx + by * by);
-            double c = radius / Math.Sin(half);
-            PointF center = new PointF((float)(cross.X + bx / bl * c), (float)(cross.Y + by / bl * c));
-
-            // The arc runs counter-clockwise from its start angle to its end angle, the short way
-            // between the two tangent points.
-            float a1 = (float)(Math.Atan2(t1.Y - center.Y, t1.X - center.X) * 180.0 / Math.PI);
-            float a2 = (float)(Math.Atan2(t2.Y - center.Y, t2.X - center.X) * 180.0 / Math.PI);
-            if (a1 < 0) a1 += 360;
-            if (a2 < 0) a2 += 360;
-            float sweep = (a2 - a1 + 360) % 360;
-            ArcObject arc = sweep <= 180
-                ? new ArcObject(center, radius, a1, a2, string.Empty, line1.Color, line1.Width, line1.Style, line1.Layer)
-                : new ArcObject(center, radius, a2, a1, string.Empty, line1.Color, line1.Width, line1.Style, line1.Layer);
-            if (line1.Info.ContainsKey("Diameter")) arc.Info.Set("Diameter", line1.Info["Diameter"]);
-
-            // Start and End of the arc are matched to the tangent points on line1 and line2.
-            arc.Start = t1;
-            arc.End = t2;
-            return arc;
+            dp.Mode = ModeEnum.RTrim;
+            SetMenuStatus("Ｒﾄﾘﾑ：2本の線をｸﾘｯｸして下さい。");
         }
         #endregion
 
@@ -1513,7 +1352,6 @@ namespace RebarFactory
         {
             try
             {
-                EndTrim();
                 dp.SelectMode = selectMode;
                 dp.Mode = mode;
                 dp.Points.SetEnabled(true);
@@ -1703,28 +1541,24 @@ namespace RebarFactory
 
         private void mnuDistanceFromPtoP_Click(object sender, EventArgs e)
         {
-            EndTrim();
             dp.Mode = ModeEnum.TowPoint;
             SetMenuStatus("2点間距離：2点をｸﾘｯｸして下さい。");
         }
 
         private void mnuDistanceFromLtoL_Click(object sender, EventArgs e)
         {
-            EndTrim();
             dp.Mode = ModeEnum.TwoLineDist;
             SetMenuStatus("2線間距離：平行な2線をｸﾘｯｸして下さい。");
         }
 
         private void mnuAngle_Click(object sender, EventArgs e)
         {
-            EndTrim();
             dp.Mode = ModeEnum.TwoLineAngle;
             SetMenuStatus("2線間角度：2線をｸﾘｯｸして下さい。");
         }
 
         private void mnuArea_Click(object sender, EventArgs e)
         {
-            EndTrim();
             dp.Mode = ModeEnum.Area;
             SetMenuStatus("面積：領域の頂点を順にｸﾘｯｸして下さい。");
         }
@@ -1747,7 +1581,6 @@ namespace RebarFactory
         /// </summary>
         private void mnuLineSlope_Click(object sender, EventArgs e)
         {
-            EndTrim();
             if (dp.Mode != ModeEnum.AngleMeasure) m_PrevMode = dp.Mode;
             dp.Mode = ModeEnum.AngleMeasure;
             SetStatus("線分角度取得：線分をｸﾘｯｸして下さい。");

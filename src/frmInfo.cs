@@ -473,7 +473,6 @@ namespace RebarFactory
             this.nudAreaX.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
             this.nudAreaX.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.nudAreaX.Name = "nudAreaX";
-            this.nudAreaX.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.lblAreaBy.AutoSize = true;
             this.lblAreaBy.Location = new System.Drawing.Point(516, 13);
             this.lblAreaBy.Name = "lblAreaBy";
@@ -482,17 +481,14 @@ namespace RebarFactory
             this.nudAreaY.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
             this.nudAreaY.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.nudAreaY.Name = "nudAreaY";
-            this.nudAreaY.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.nudGridPitch.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
             this.nudGridPitch.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.nudGridPitch.Name = "nudGridPitch";
-            this.nudGridPitch.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.cboFootingType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboFootingType.Name = "cboFootingType";
             this.nudFootingTopLevel.Maximum = new decimal(new int[] { 100000, 0, 0, 0 });
             this.nudFootingTopLevel.Minimum = new decimal(new int[] { 100000, 0, 0, -2147483648 });
             this.nudFootingTopLevel.Name = "nudFootingTopLevel";
-            this.nudFootingTopLevel.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.cboSettingFile.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cboSettingFile.Name = "cboSettingFile";
             this.clbFooting.CheckOnClick = true;

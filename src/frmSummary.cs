@@ -76,8 +76,8 @@ namespace RebarFactory
             dt.Columns.Add("F_Quantity", typeof(int));
             dt.Columns.Add("F_SubTotal", typeof(float));
             dt.Columns.Add("F_Raw", typeof(string));
-            // Rows of a kind are summed by the next 小計 row, and 合計 sums the 小計 rows or, when
-            // there is none, every row.
+            // In the overall estimate each kind that has rows ends with a 小計 row, and 合計 sums
+            // the 小計 rows; otherwise 合計 sums every row.
             dt.Columns.Add("F_IsTotal", typeof(bool));
             return dt;
         }
@@ -183,7 +183,7 @@ namespace RebarFactory
                 object[] p = partRows[key];
                 AddRow(kind, (string)p[0], (string)p[1], (float)p[2], (float)p[3], partCounts[key]);
             }
-            if (subTotal) AddTotal("小計", start);
+            if (subTotal && m_Table.Rows.Count > start) AddTotal("小計", start);
         }
 
         /// <summary>
@@ -201,7 +201,7 @@ namespace RebarFactory
                 CountBars(point.Info[infoKey].ToString(), names, counts);
             }
             AddBarRows(GetTitle(estimate), names, counts);
-            if (subTotal) AddTotal("小計", start);
+            if (subTotal && m_Table.Rows.Count > start) AddTotal("小計", start);
         }
 
         /// <summary>
@@ -222,7 +222,7 @@ namespace RebarFactory
                 if (slab.Info.ContainsKey("VerticalBars")) CountBars(slab.Info["VerticalBars"].ToString(), names, counts);
             }
             AddBarRows(GetTitle(EstimateEnum.Slab), names, counts);
-            if (subTotal) AddTotal("小計", start);
+            if (subTotal && m_Table.Rows.Count > start) AddTotal("小計", start);
         }
 
         private static void CountBars(string list, List<string> names, Dictionary<string, int> counts)

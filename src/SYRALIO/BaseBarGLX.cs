@@ -9,7 +9,7 @@ namespace SYRALIO
     /// Y = position.Y）に梁芯に対称な折れ線の管を作る。position は筋の最も低い高さの梁芯上の点。
     /// 斜めの部分は 45° とし、高さ D だけ横にも進む。
     /// Y：横 A。U：斜め下 D → 下の横 A → 斜め上 D。W：上の横 C → 斜め下 → 下の横 A → 斜め上 → 上の横 C。
-    /// X：上の横 C → 斜め下 → 斜め上 → 上の横 C（中央が V 字）。
+    /// X：上の横 C → 斜め下 → 斜め上 → 上の横 C（中央が V 字）。V：斜め下 → 斜め上。
     /// </summary>
     public partial class BaseBarGLX
     {
@@ -37,7 +37,7 @@ namespace SYRALIO
 
         /// <summary>
         /// 胴の四角形を返し、両端の端面の三角形を ends に足す。isVbo なら1頂点 6 float（法線付き）、
-        /// でなければ 3 float。value は梁芯から断面の横方向（X）へのずれ。Y, U, W, X 以外の形は空。
+        /// でなければ 3 float。value は梁芯から断面の横方向（X）へのずれ。スターラップの形（I, L, R, J, S, K, H）は空。
         /// </summary>
         public List<float> GetVertices(List<float> ends, bool isVbo, float value)
         {
@@ -49,6 +49,8 @@ namespace SYRALIO
                 pts.AddRange(new[] { new PointF(-a - D, D), new PointF(-a, 0), new PointF(a, 0), new PointF(a + D, D) });
             else if (m_Shape == RebarShapeEnum.W)
                 pts.AddRange(new[] { new PointF(-a - D - C, D), new PointF(-a - D, D), new PointF(-a, 0), new PointF(a, 0), new PointF(a + D, D), new PointF(a + D + C, D) });
+            else if (m_Shape == RebarShapeEnum.V)
+                pts.AddRange(new[] { new PointF(-D, D), new PointF(0, 0), new PointF(D, D) });
             else if (m_Shape == RebarShapeEnum.X)
                 pts.AddRange(new[] { new PointF(-D - C, D), new PointF(-D, D), new PointF(0, 0), new PointF(D, D), new PointF(D + C, D) });
 

@@ -32,6 +32,8 @@ namespace SYRALIO
         private bool m_LeftDown;
         private bool m_Dragging;
         private bool m_Panning;
+        // The release of the second click of a double click repeats nothing.
+        private bool m_SkipUp;
         private Point m_DownPx;
         private Point m_NowPx;
         private PointF m_Cursor;
@@ -173,8 +175,13 @@ namespace SYRALIO
             bool drag = m_Dragging;
             m_LeftDown = false;
             m_Dragging = false;
-            if (m_PanelDrag != 0) { EndPanelDrag(); return; }
+            if (m_PanelDrag != 0) { m_SkipUp = false; EndPanelDrag(); return; }
             if (m_ObjectDrag) { m_ObjectDrag = false; return; }
+            if (m_SkipUp)
+            {
+                m_SkipUp = false;
+                return;
+            }
             if (AreaZoom)
             {
                 if (drag)
@@ -231,6 +238,7 @@ namespace SYRALIO
         {
             base.OnMouseDoubleClick(e);
             if (e.Button != MouseButtons.Left) return;
+            m_SkipUp = true;
             InputKind k = Kind;
             if (k == InputKind.Polygon || k == InputKind.Polyline || k == InputKind.Area || k == InputKind.Group) FinishInput();
         }
@@ -242,6 +250,7 @@ namespace SYRALIO
         {
             List<PointF> b = new List<PointF>(m_Buffer);
             m_Buffer.Clear();
+            m_SnapMark = null;
             switch (Kind)
             {
                 case InputKind.Line:

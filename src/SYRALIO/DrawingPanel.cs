@@ -68,9 +68,12 @@ namespace SYRALIO
         private int m_RightMargin;
         private int m_BottomMargin;
         private ModeEnum m_Mode = ModeEnum.None;
+        // Zoom steps given to Zoom; they bound one area zoom.
+        private float m_ZoomStepIn = 1.2f;
+        private float m_ZoomStepOut = 0.833f;
         private bool m_Initializing;
         private Rectangle[] m_MarkerRect = new Rectangle[9];
-        private readonly RubberBand m_RubberBand = new RubberBand();
+        private readonly RubberBand m_RubberBand;
         private readonly Stack m_UndoStack = new Stack();
         private readonly Stack m_RedoStack = new Stack();
         // Vertices of a stretch: the object and the index of its vertex inside the window.
@@ -81,6 +84,7 @@ namespace SYRALIO
         {
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
             DoubleBuffered = true;
+            m_RubberBand = new RubberBand(this);
             BaseLines = new Lines();
             Lines = new Lines();
             Points = new Points();
@@ -102,6 +106,7 @@ namespace SYRALIO
             SelectedDimensions = new Dimensions();
             StringBuffer = new Strings();
             Redraw = true;
+            DrawingMode = DrawingModeEnum.Normal;
             TextRatio = 1f;
             ImageDensity = 1f;
             ImageVisible = true;
@@ -172,6 +177,7 @@ namespace SYRALIO
         public bool Changed { get; set; }
         /// <summary>False suspends the painting of the objects.</summary>
         public bool Redraw { get; set; }
+        /// <summary>Browse only views the drawing: the mouse zooms and pans but edits nothing.</summary>
         public DrawingModeEnum DrawingMode { get; set; }
         /// <summary>Name of the object kind the panel shows.</summary>
         public string Object { get; set; }
@@ -543,9 +549,6 @@ namespace SYRALIO
             Invalidate();
         }
 
-        private float m_ZoomStepIn = 1.2f;
-        private float m_ZoomStepOut = 0.833f;
-
         // Zooms so that the world rectangle between a and b fills the panel.
         private void ZoomToArea(PointF a, PointF b)
         {
@@ -641,6 +644,7 @@ namespace SYRALIO
         {
             m_Buffer.Clear();
             m_PickedLines.Clear();
+            m_SnapMark = null;
             m_Dragging = false;
             m_LeftDown = false;
             Invalidate();

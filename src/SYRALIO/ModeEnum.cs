@@ -105,5 +105,8 @@ namespace SYRALIO
         TowPoint,
         TwoLineAngle,
         TwoLineDist,
+        // L/R trim of frmFooting (Edit > Trim)
+        LTrim,
+        RTrim,
     }
 }

@@ -8,6 +8,7 @@ namespace SYRALIO
     /// 基礎梁のスターラップ1本。断面図の形（RebarShapeEnum）と寸法から、梁の断面（X–Z 平面、
     /// Y = position.Y）に折れ線の管を作る。position は縦の脚の上端で、梁芯上に置く。
     /// 斜めの部分は 45° とし、立ち上がり D だけ横にも進む。
+    /// I：縦 H。L：縦 H → 下の横 A。R：縦 H → 斜め上 D。
     /// J：縦 H → 下の横 A → 斜め上 D。S：縦 H → 斜め上 D → 上の横 A。
     /// K：縦 H → 下の横 A → 斜め上 D → 上の横 C。H：幅 A、高さ H の閉じた枠（梁芯に中心を合わせる）。
     /// </summary>
@@ -40,13 +41,19 @@ namespace SYRALIO
         /// <summary>
         /// 胴の四角形を返し、両端の端面の三角形を ends に足す。isVbo なら1頂点 6 float（法線付き）、
         /// でなければ 3 float。isOuter（外周の梁）なら横に出る向きを断面で反対（-X）にする。
-        /// J, S, K, H 以外の形は空。
+        /// ベース筋の形（U, V, W, X, Y）は空。
         /// </summary>
         public List<float> GetVertices(List<float> ends, bool isVbo, bool isOuter)
         {
             List<PointF> pts = new List<PointF>();
             bool isClosed = false;
-            if (m_Shape == RebarShapeEnum.J)
+            if (m_Shape == RebarShapeEnum.I)
+                pts.AddRange(new[] { new PointF(0, 0), new PointF(0, -H) });
+            else if (m_Shape == RebarShapeEnum.L)
+                pts.AddRange(new[] { new PointF(0, 0), new PointF(0, -H), new PointF(A, -H) });
+            else if (m_Shape == RebarShapeEnum.R)
+                pts.AddRange(new[] { new PointF(0, 0), new PointF(0, -H), new PointF(D, -H + D) });
+            else if (m_Shape == RebarShapeEnum.J)
                 pts.AddRange(new[] { new PointF(0, 0), new PointF(0, -H), new PointF(A, -H), new PointF(A + D, -H + D) });
             else if (m_Shape == RebarShapeEnum.S)
                 pts.AddRange(new[] { new PointF(0, 0), new PointF(0, -H), new PointF(D, -H + D), new PointF(D + A, -H + D) });

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -18,13 +19,20 @@ namespace RebarFactory.Tests
         // Reaches the protected mouse handlers.
         private class MousePanel : DrawingPanel
         {
-            public void Click(Point p, MouseButtons button = MouseButtons.Left)
+            public void ClickAt(Point p, MouseButtons button = MouseButtons.Left)
             {
                 OnMouseDown(new MouseEventArgs(button, 1, p.X, p.Y, 0));
                 OnMouseUp(new MouseEventArgs(button, 1, p.X, p.Y, 0));
             }
 
-            public void DoubleClick(Point p)
+            public void InvokeDrag(Point from, Point to)
+            {
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
+                OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
+            }
+
+            public void DoubleClickAt(Point p)
             {
                 OnMouseDown(new MouseEventArgs(MouseButtons.Left, 2, p.X, p.Y, 0));
                 OnMouseDoubleClick(new MouseEventArgs(MouseButtons.Left, 2, p.X, p.Y, 0));
@@ -142,8 +150,8 @@ namespace RebarFactory.Tests
             int before = 0, drawn = -1;
             dp.LinesBeforeAdd += (s, e) => before++;
             dp.LineDrawn += (s, e) => drawn = e.Index;
-            dp.Click(dp.ConvertToUcs(new PointF(0, 0)));
-            dp.Click(dp.ConvertToUcs(new PointF(2000, 0)));
+            dp.ClickAt(dp.ConvertToUcs(new PointF(0, 0)));
+            dp.ClickAt(dp.ConvertToUcs(new PointF(2000, 0)));
             Assert.Equal(1, before);
             Assert.Equal(0, drawn);
             Assert.Single(dp.Lines);
@@ -161,14 +169,14 @@ namespace RebarFactory.Tests
             int line = -1, point = -1;
             dp.LineSelected += (s, e) => line = e.Index;
             dp.PointSelected += (s, e) => point = e.Index;
-            dp.Click(dp.ConvertToUcs(new PointF(1500, 1010)));
+            dp.ClickAt(dp.ConvertToUcs(new PointF(1500, 1010)));
             Assert.Equal(0, line);
             Assert.Contains(dp.Lines[0], dp.SelectedLines);
             dp.Points[0].Enabled = false;
-            dp.Click(dp.ConvertToUcs(new PointF(2000, 2000)));
+            dp.ClickAt(dp.ConvertToUcs(new PointF(2000, 2000)));
             Assert.Equal(-1, point);
             dp.Points[0].Enabled = true;
-            dp.Click(dp.ConvertToUcs(new PointF(2000, 2000)));
+            dp.ClickAt(dp.ConvertToUcs(new PointF(2000, 2000)));
             Assert.Equal(0, point);
         }
 
@@ -179,28 +187,51 @@ namespace RebarFactory.Tests
             float result = float.NaN;
             dp.FinishMeasuring += (s, e) => result = e.Result;
             dp.Mode = ModeEnum.DistanceFromPtoP;
-            dp.Click(dp.ConvertToUcs(new PointF(0, 0)));
-            dp.Click(dp.ConvertToUcs(new PointF(3000, 0)));
+            dp.ClickAt(dp.ConvertToUcs(new PointF(0, 0)));
+            dp.ClickAt(dp.ConvertToUcs(new PointF(3000, 0)));
             Assert.Equal(3000f, result, 0);
 
             dp.Lines.Add(new LineObject(new PointF(0, 500), new PointF(3000, 500)));
             dp.Lines.Add(new LineObject(new PointF(0, 2500), new PointF(3000, 2500)));
             dp.Lines.Add(new LineObject(new PointF(3500, 0), new PointF(3500, 3000)));
             dp.Mode = ModeEnum.DistanceFromLtoL;
-            dp.Click(dp.ConvertToUcs(new PointF(1000, 500)));
-            dp.Click(dp.ConvertToUcs(new PointF(1000, 2500)));
+            dp.ClickAt(dp.ConvertToUcs(new PointF(1000, 500)));
+            dp.ClickAt(dp.ConvertToUcs(new PointF(1000, 2500)));
             Assert.Equal(2000f, result, 0);
-            dp.Click(dp.ConvertToUcs(new PointF(1000, 500)));
-            dp.Click(dp.ConvertToUcs(new PointF(3500, 1500)));
+            dp.ClickAt(dp.ConvertToUcs(new PointF(1000, 500)));
+            dp.ClickAt(dp.ConvertToUcs(new PointF(3500, 1500)));
             Assert.Equal(-1f, result);
 
             dp.Mode = ModeEnum.Area;
             dp.IsSnapFree = true;
-            dp.Click(dp.ConvertToUcs(new PointF(0, 0)));
-            dp.Click(dp.ConvertToUcs(new PointF(2000, 0)));
-            dp.Click(dp.ConvertToUcs(new PointF(2000, 1000)));
-            dp.DoubleClick(dp.ConvertToUcs(new PointF(0, 1000)));
-            Assert.Equal(2000000f, result, -3);
+            dp.ClickAt(dp.ConvertToUcs(new PointF(0, 0)));
+            dp.ClickAt(dp.ConvertToUcs(new PointF(2000, 0)));
+            dp.ClickAt(dp.ConvertToUcs(new PointF(2000, 1000)));
+            dp.DoubleClickAt(dp.ConvertToUcs(new PointF(0, 1000)));
+            Assert.Equal(2000000f, result, 0);
+        }
+
+        [Fact]
+        public void StretchWindowMovesOnlyTheVerticesInsideIt()
+        {
+            MousePanel dp = NewPanel();
+            dp.Lines.Add(new LineObject(new PointF(0, 1000), new PointF(2000, 1000)));
+            dp.Rectangles.Add(new RectangleObject(new PointF(1000, 2500), new SizeF(1000, 1000)));
+            dp.Points.Add(new PointObject(new PointF(500, 500), "", PointShapeEnum.Circle, new SizeF(100, 100), Color.Red, 1f));
+            dp.Mode = ModeEnum.StretchShape;
+            int selected = 0;
+            dp.ObjectSelected += (s, e) => selected = e.Index;
+            // A window round the right end of the line and the right side of the rectangle.
+            Point a = dp.ConvertToUcs(new PointF(1800, 3000)), b = dp.ConvertToUcs(new PointF(2200, 800));
+            dp.InvokeDrag(a, b);
+            Assert.Equal(2, selected);
+            ArrayList changed = dp.Stretch(500f, 0f, true);
+            Assert.Equal(2, changed.Count);
+            Assert.Equal(new PointF(0, 1000), dp.Lines[0].Start);
+            Assert.Equal(new PointF(2500, 1000), dp.Lines[0].End);
+            Assert.Equal(1000f, dp.Rectangles[0].Left);
+            Assert.Equal(1500f, dp.Rectangles[0].Size.Width);
+            Assert.Equal(new PointF(500, 500), dp.Points[0].Point);
         }
     }
 }

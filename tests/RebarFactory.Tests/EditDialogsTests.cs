@@ -303,5 +303,82 @@ namespace RebarFactory.Tests
                 File.Delete(file);
             }
         }
+        /// <summary>
+        /// A small drawing: two placed units of one code read from a UnitParts file, two joint
+        /// points and one slab area. The overall estimate sums each kind and then the kinds.
+        /// </summary>
+        [Fact]
+        public void Summary_TotalsOfASmallDrawing()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "d6_summary_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                DataSet parts = new DataSet("Rbf");
+                DataTable dt = parts.Tables.Add("UnitParts");
+                foreach (string c in new[] { "F_Name", "F_Parts", "F_Length", "F_Quantity" }) dt.Columns.Add(c);
+                dt.Rows.Add("主筋（上）", "D13", "3000", "2");
+                dt.Rows.Add("スターラップ", "D10", "1000", "10");
+                parts.WriteXml(Path.Combine(folder, "P1.UnitParts.xml"));
+                DataSet info = new DataSet("Rbf");
+                DataTable cut = info.Tables.Add("CutLength");
+                cut.Columns.Add("F_Bar");
+                cut.Columns.Add("F_Length");
+                cut.Rows.Add("D10", "3500,4000");
+                info.WriteXml(Path.Combine(folder, "BaseInfo.xml"));
+
+                Rbf rbf = new Rbf();
+                rbf.CurrentJobFolder = folder;
+                rbf.BaseInfoFileName = Path.Combine(folder, "BaseInfo.xml");
+                DrawingPanel dp = new DrawingPanel();
+                for (int i = 0; i < 2; i++)
+                {
+                    LineObject unit = new LineObject(new PointF(0f, 1000f * i), new PointF(3000f, 1000f * i), "F1-1", Color.Blue, 1f, System.Drawing.Drawing2D.DashStyle.Solid, "Beam");
+                    unit.Info.Set("Dxf", "P1");
+                    dp.Lines.Add(unit);
+                }
+                PointObject p1 = new PointObject(new PointF(0f, 0f), "1", PointShapeEnum.Circle, new SizeF(100f, 100f), Color.Red, 1f, System.Drawing.Drawing2D.DashStyle.Solid, "BeamJoint");
+                p1.Info.Set("JointParts", "13C-600x400,2");
+                PointObject p2 = new PointObject(new PointF(3000f, 0f), "2", PointShapeEnum.Circle, new SizeF(100f, 100f), Color.Red, 1f, System.Drawing.Drawing2D.DashStyle.Solid, "BeamJoint");
+                p2.Info.Set("JointParts", "13C-600x400,1|10S-500,3");
+                dp.Points.Add(p1);
+                dp.Points.Add(p2);
+                RectangleObject slab = new RectangleObject(new PointF(0f, 0f), new SizeF(3000f, 1000f), "S1", Color.Green, 1f, System.Drawing.Drawing2D.DashStyle.Solid, "SlabArea");
+                slab.Info.Set("HorizontalBars", "10I-4000,5|");
+                dp.Rectangles.Add(slab);
+
+                using (frmSummary f = new frmSummary(rbf, dp, EstimateEnum.All, Path.Combine(folder, "job.rbf")))
+                {
+                    DataTable t = (DataTable)Get<DataGridView>(f, "dgv").DataSource;
+                    Func<string, DataRow> row = name => t.Rows.Cast<DataRow>().First(r => r["F_Name"].ToString() == name);
+                    // 2 x (2 x 0.995 x 3.0 + 10 x 0.56 x 1.0) = 23.14 kg for the two units.
+                    Assert.Equal(2, row("F1-1")["F_Quantity"]);
+                    Assert.Equal(23.14f, (float)row("F1-1")["F_SubTotal"], 3);
+                    Assert.Equal(3, row("13C-600x400")["F_Quantity"]);
+                    Assert.Equal("D13", row("13C-600x400")["F_Diameter"]);
+                    Assert.Equal(1000f, row("13C-600x400")["F_Length"]);
+                    Assert.Equal("定尺", row("10I-4000")["F_Raw"]);
+                    Assert.Equal(string.Empty, row("10S-500")["F_Raw"]);
+                    DataRow[] subTotals = t.Select("F_Kind = '小計'");
+                    Assert.Equal(3, subTotals.Length);
+                    DataRow total = t.Rows[t.Rows.Count - 1];
+                    Assert.Equal("合計", total["F_Kind"]);
+                    // 23.14 + 3 x 0.995 + 3 x 0.28 + 5 x 2.24
+                    Assert.Equal(2 + 6 + 5, total["F_Quantity"]);
+                    Assert.Equal(38.165f, (float)total["F_SubTotal"], 3);
+                }
+                using (frmSummary f = new frmSummary(rbf, dp, EstimateEnum.UnitParts, string.Empty))
+                {
+                    DataTable t = (DataTable)Get<DataGridView>(f, "dgv").DataSource;
+                    Assert.Equal(4, t.Select("F_Name = '主筋（上）'")[0]["F_Quantity"]);
+                    Assert.Equal(20, t.Select("F_Name = 'スターラップ'")[0]["F_Quantity"]);
+                    Assert.Equal(23.14f, (float)t.Rows[t.Rows.Count - 1]["F_SubTotal"], 3);
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }

@@ -13,10 +13,11 @@ namespace RebarFactory.Tests
 {
     /// <summary>
     /// frm3D (出図 &gt; 3D) on a small job: one beam unit "A" (0,0)–(0,3000) with its section file
-    /// A.Footing.xml (one upper and one lower main bar, a J stirrup, a straight base bar), one slab
+    /// A.Footing.xml (one bar of each kind, a J stirrup, a straight base bar), one slab
     /// area and four grid lines. GL is the OpenTK stand-in, so the tests read what frm3D built and
     /// which buffers a paint hands to GL.DrawArrays.
     /// </summary>
+    [Collection("AppData")] // sets the shared Rbf.BaseInfoFileName while the form loads
     public class Frm3DTests
     {
         private const BindingFlags Priv = BindingFlags.NonPublic | BindingFlags.Instance;
@@ -35,9 +36,9 @@ namespace RebarFactory.Tests
             Directory.CreateDirectory(folder);
 
             DrawingPanel sec = new DrawingPanel();
-            foreach (var (y, layer) in new[] { (-50f, "UpperMainBar"), (-550f, "LowerMainBar") })
+            foreach (var (x, y, layer) in new[] { (0f, -50f, "UpperMainBar"), (0f, -550f, "LowerMainBar"), (0f, -300f, "MidBar"), (150f, -650f, "TransmitBar") })
             {
-                PointObject bar = new PointObject(new PointF(0f, y), "", PointShapeEnum.Circle, new SizeF(13f, 13f), Color.Black, 1f, DashStyle.Solid, layer);
+                PointObject bar = new PointObject(new PointF(x, y), "", PointShapeEnum.Circle, new SizeF(13f, 13f), Color.Black, 1f, DashStyle.Solid, layer);
                 bar.Info["Diameter"] = "D13";
                 sec.Points.Add(bar);
             }
@@ -65,6 +66,9 @@ namespace RebarFactory.Tests
 
             Rbf rbf = new Rbf();
             rbf.CurrentJobFolder = folder;
+            // The unit's parts table reads the bend allowances from the settings copy of BaseInfo.xml; use the shipped one.
+            string baseInfo = rbf.BaseInfoFileName;
+            rbf.BaseInfoFileName = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "BaseInfo.xml");
 
             // A message box from frm3D's catch blocks would block the test; close it and fail instead.
             string message = null;
@@ -84,7 +88,8 @@ namespace RebarFactory.Tests
             form.Show();
             Application.DoEvents();
             guard.Stop();
-            Assert.Null(message);
+            rbf.BaseInfoFileName = baseInfo;
+            Assert.True(message == null, message);
             return form;
         }
 
@@ -101,6 +106,8 @@ namespace RebarFactory.Tests
                 // One main bar each: body quads + end-cap triangles; a pipe body is 24 quads of 4 vertices × 6 floats.
                 Assert.Equal(2, beam.Count(b => b.Name == "UpperMainBar"));
                 Assert.Equal(2, beam.Count(b => b.Name == "LowerMainBar"));
+                Assert.Equal(2, beam.Count(b => b.Name == "MidBar"));
+                Assert.Equal(2, beam.Count(b => b.Name == "TransmitBar"));
                 Assert.Equal(24 * 4 * 6, beam.First(b => b.Name == "UpperMainBar").NofVertices);
                 // Stirrups and base bars at 50, 250, … 2850 and the extra one at 2950 (remain 150 > MaxRemain 100).
                 Assert.Equal(2 * 16, beam.Count(b => b.Name == "Stirrup"));

@@ -66,7 +66,15 @@ namespace RebarFactory.Tests
             string plan = Path.Combine(folder, "job.rbf");
             dp.SaveZip(plan);
 
+            // The shipped files the program copies from its start-up folder on first use (the test
+            // host's start-up folder is not the program's), then what frmDesigner reads at start-up.
             Rbf rbf = new Rbf();
+            Directory.CreateDirectory(rbf.AppDataFolder);
+            foreach (string f in new[] { "Frame.xml", "BaseInfo.xml", "Palette.xml", "Parameter.xml" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, f), Path.Combine(rbf.AppDataFolder, f), true);
+            rbf.CopyBaseInfo();
+            rbf.ReadPalette();
+            rbf.ReadParameter();
             rbf.CurrentJobFolder = folder;
 
             // A message box from frmPrint's catch blocks would block the test; close it and fail instead.
@@ -167,7 +175,7 @@ namespace RebarFactory.Tests
                 TabControl tab = Tab(form);
                 var before = tab.TabPages.Cast<TabPage>().Select(p => p.Text + ":" + string.Join("|",
                     Panels(p).Select(d => Kind(d) + "@" + d.JobInfo["Location"]).OrderBy(x => x))).ToList();
-                string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".rbp");
+                string file = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(Path.GetRandomFileName()) + ".rbp");
 
                 Call(form, "SaveData", file);
                 Call(form, "OpenLayout", file);
@@ -180,23 +188,27 @@ namespace RebarFactory.Tests
             }
         }
 
-        [Fact] // P04
+        [Fact] // P04 (no printer here: the page handler draws on an A3 bitmap at 96 dpi)
         public void PrintingDrawsTheSheetOnThePage()
         {
             using (frmPrint form = Open(false))
+            using (Bitmap page = new Bitmap(1587, 1123))
+            using (Graphics g = Graphics.FromImage(page))
             {
-                PrintDocument pd = Get<PrintDocument>(form, "pd");
-                var preview = new PreviewPrintController();
-                pd.PrintController = preview;
-                pd.DefaultPageSettings.Landscape = true;
-                pd.Print();
+                g.Clear(Color.White);
+                Rectangle bounds = new Rectangle(0, 0, 1654, 1169); // A3 landscape in 1/100 inch
+                var e = new PrintPageEventArgs(g, bounds, bounds, new PageSettings());
+                Call(form, "pd_PrintPage", Get<PrintDocument>(form, "pd"), e);
 
-                Bitmap page = (Bitmap)Assert.Single(preview.GetPreviewPageInfo()).Image;
+                Assert.False(e.HasMorePages);
+                // The frame's outer line at 10 mm and the title strip line at 270 mm (3.78 px/mm).
+                Assert.Contains(Enumerable.Range(34, 8), y => page.GetPixel(800, y).GetBrightness() < 0.5f);
+                Assert.Contains(Enumerable.Range(1016, 8), y => page.GetPixel(800, y).GetBrightness() < 0.5f);
                 int dark = 0;
-                for (int x = 0; x < page.Width; x += 3)
-                    for (int y = 0; y < page.Height; y += 3)
+                for (int x = 45; x < 1180; x += 3)
+                    for (int y = 45; y < 1010; y += 3)
                         if (page.GetPixel(x, y).GetBrightness() < 0.5f) dark++;
-                Assert.True(dark > 100, "dark pixels: " + dark);
+                Assert.True(dark > 100, "dark pixels inside the frame: " + dark);
             }
         }
 

@@ -15,7 +15,8 @@ namespace RebarFactory.Tests
     {
         private static string Shipped(string name)
         {
-            return Path.Combine(Path.GetDirectoryName(typeof(ModelTests).Assembly.Location), name);
+            // The test runner shadow-copies the assembly, so the output folder is the domain's base.
+            return Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, name);
         }
 
         [Theory]

@@ -17,7 +17,7 @@ namespace RebarFactory.Tests
     {
         private static string Shipped(string name)
         {
-            return Path.Combine(Path.GetDirectoryName(typeof(SettingsDialogsTests).Assembly.Location), name);
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name);
         }
 
         private static string TempFolder()
