@@ -239,8 +239,11 @@ namespace RebarFactory
         /// </summary>
         public static void ClearErrIcon(ErrorProvider err, Control ctl)
         {
-            foreach (Control c in ctl.Controls)
+            // Under Mono each error icon is a control the provider adds beside its control, so
+            // the list is copied and the icons are passed over, or the loop never ends.
+            foreach (Control c in ctl.Controls.Cast<Control>().ToArray())
             {
+                if (c.GetType().DeclaringType == typeof(ErrorProvider)) continue;
                 err.SetError(c, "");
                 ClearErrIcon(err, c);
             }

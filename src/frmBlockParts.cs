@@ -103,12 +103,13 @@ namespace RebarFactory
             frmTable.SetGrid(dgv, m_View);
             dgv.Columns["F_Name"].Visible = false;
             dgv.Columns["F_Order"].Visible = false;
-            dgv.Columns["F_Parts"].Width = 190;
+            dgv.Columns["F_Parts"].Width = 170;
         }
 
         private void m_Table_TableNewRow(object sender, DataTableNewRowEventArgs e)
         {
             // 新しい行は選択中の複合部材の最後に付く。
+            if (lstName.SelectedIndex == -1) return;
             string name = lstName.SelectedItem.ToString();
             int order = 0;
             foreach (DataRow dr in m_Table.Select("F_Name = '" + name.Replace("'", "''") + "'"))
@@ -187,7 +188,12 @@ namespace RebarFactory
             try
             {
                 if (m_Table == null) return;
-                if (frmTable.SaveTable(dgv, m_Table, m_FileName) == false) return;
+                if (frmTable.SaveTable(dgv, m_Table, m_FileName, "F_Name", "F_Order") == false)
+                {
+                    dgv.DataSource = null;
+                    this.ShowParts();
+                    return;
+                }
                 m_Cancel = false;
                 Close();
             }

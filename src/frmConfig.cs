@@ -146,7 +146,7 @@ namespace RebarFactory
         /// </summary>
         private bool Check()
         {
-            Rbf.ClearErrIcon(err, this);
+            err.Clear();
             bool ok = true;
             if (txtCompanyName.Text.Trim() == string.Empty)
             {

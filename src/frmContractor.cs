@@ -60,12 +60,12 @@ namespace RebarFactory
             try
             {
                 if (m_DataSet == null) return;
-                dgv.EndEdit();
-                dgv.BindingContext[dgv.DataSource].EndCurrentEdit();
+                frmTable.EndGridEdit(dgv);
+                frmTable.RemoveBlankRows(m_Contractor, "F_Show");
                 string error = frmCustomer.CheckMaster(m_Contractor);
                 if (error != string.Empty)
                 {
-                    dgv.Refresh();
+                    frmTable.SetGrid(dgv, m_Contractor.DefaultView);
                     MessageBox.Show("入力に不備があります。\n" + error, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }

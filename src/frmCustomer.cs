@@ -119,17 +119,19 @@ namespace RebarFactory
             try
             {
                 if (m_DataSet == null) return;
-                dgvCustomer.EndEdit();
-                dgvBranch.EndEdit();
-                dgvCustomer.BindingContext[dgvCustomer.DataSource].EndCurrentEdit();
-                dgvBranch.BindingContext[dgvBranch.DataSource].EndCurrentEdit();
+                // Branches first: unbinding the customers moves the current cell, which rebinds
+                // the branch grid.
+                frmTable.EndGridEdit(dgvBranch);
+                frmTable.EndGridEdit(dgvCustomer);
+                frmTable.RemoveBlankRows(m_Customer, "F_Show");
+                frmTable.RemoveBlankRows(m_Branch, "F_CustomerCode");
                 string error = CheckMaster(m_Customer);
                 string errorBranch = frmTable.CheckTable(m_Branch);
                 if (error == string.Empty) error = errorBranch;
                 if (error != string.Empty)
                 {
-                    dgvCustomer.Refresh();
-                    dgvBranch.Refresh();
+                    frmTable.SetGrid(dgvCustomer, m_Customer.DefaultView);
+                    this.ShowBranch();
                     MessageBox.Show("入力に不備があります。\n" + error, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }

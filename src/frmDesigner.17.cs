@@ -34,28 +34,34 @@ namespace RebarFactory
         }
 
         /// <summary>
-        /// Items the user may accept: units without a name, and unit names whose footing section
-        /// file is not in the job folder. Empty when all is well.
+        /// Items the user may accept: unit lines (drawn or assigned) without a section name, and
+        /// section files (Rbf.GetFootingFile) missing from the job folder. Empty when all is well.
         /// </summary>
         private string Warning()
         {
             StringBuilder sb = new StringBuilder();
-            string[] layers = { LayerEnum.Beam.ToString(), LayerEnum.Base.ToString(), LayerEnum.Integrated.ToString() };
-            List<string> names = new List<string>();
+            string[] layers = { LayerEnum.Beam.ToString(), LayerEnum.Base.ToString(), LayerEnum.Integrated.ToString(),
+                LayerEnum.BeamType.ToString(), LayerEnum.BaseType.ToString(), LayerEnum.IntegratedType.ToString() };
+            List<string> files = new List<string>();
             int noName = 0;
             for (int i = 0; i < dp.Lines.Count; i++)
             {
                 LineObject lo = dp.Lines[i];
                 if (Array.IndexOf(layers, lo.Layer) == -1) continue;
                 if (string.IsNullOrEmpty(lo.Name)) noName++;
-                else if (!names.Contains(lo.Name)) names.Add(lo.Name);
+                else
+                {
+                    // "F1" and its assigned pieces "F1-3000" share one section file.
+                    string file = Rbf.GetFootingFile(m_Rbf.CurrentJobFolder, lo.Name);
+                    if (!files.Contains(file)) files.Add(file);
+                }
             }
             if (noName > 0)
                 sb.Append("・型式が設定されていないﾕﾆｯﾄが" + noName + "本あります。\r\n");
-            for (int i = 0; i < names.Count; i++)
+            for (int i = 0; i < files.Count; i++)
             {
-                if (!File.Exists(Rbf.GetFootingFile(m_Rbf.CurrentJobFolder, names[i])))
-                    sb.Append("・基礎断面ﾌｧｲﾙが見つかりません：" + names[i] + "\r\n");
+                if (!File.Exists(files[i]))
+                    sb.Append("・基礎断面ﾌｧｲﾙが見つかりません：" + Path.GetFileName(files[i]) + "\r\n");
             }
             return sb.ToString();
         }
@@ -73,10 +79,7 @@ namespace RebarFactory
             m_Image = null;
             m_ImageFile = string.Empty;
             m_Rbf.ImageFile = string.Empty;
-            m_Rbf.SettingFile = string.Empty;
-            m_Rbf.JobTitle = string.Empty;
-            m_Rbf.DrawingArea = SizeF.Empty;
-            m_Rbf.FootingType = string.Empty;
+            SetJobValues();
             dp.Mode = ModeEnum.Normal;
             SetLayerStatus();
         }
@@ -112,16 +115,7 @@ namespace RebarFactory
                     }
                 }
 
-                // The job values the other commands read come from the job information.
-                HashtableEx ji = dp.JobInfo;
-                if (ji.ContainsKey("JobTitle")) m_Rbf.JobTitle = ji["JobTitle"].ToString();
-                if (ji.ContainsKey("SettingFile")) m_Rbf.SettingFile = ji["SettingFile"].ToString();
-                if (ji.ContainsKey("FootingType")) m_Rbf.FootingType = ji["FootingType"].ToString();
-                if (ji.ContainsKey("FootingTopLevel")) m_Rbf.FootingTopLevel = Convert.ToSingle(ji["FootingTopLevel"]);
-                if (ji.ContainsKey("GridPitch")) m_Rbf.GridPitch = Convert.ToSingle(ji["GridPitch"]);
-                if (ji.ContainsKey("ContractorCompany")) m_Rbf.ContractorCompany = ji["ContractorCompany"].ToString();
-                if (ji.ContainsKey("DrawingAreaX") && ji.ContainsKey("DrawingAreaY"))
-                    m_Rbf.DrawingArea = new SizeF(Convert.ToSingle(ji["DrawingAreaX"]), Convert.ToSingle(ji["DrawingAreaY"]));
+                SetJobValues();
                 string setting = m_Rbf.CurrentJobFolder + @"\" + m_Rbf.SettingFile + ".Setting.xml";
                 if (m_Rbf.SettingFile != string.Empty && File.Exists(setting))
                     m_Rbf.BlockPartsList = m_Rbf.GetBlockPartsList(setting);
@@ -135,6 +129,34 @@ namespace RebarFactory
             {
                 throw new ApplicationException(ex.Message);
             }
+        }
+
+        /// <summary>
+        /// Puts the job information of the drawing into the Rbf job values, as 物件情報 does on
+        /// OK; a key the drawing lacks gives the value of a new job.
+        /// </summary>
+        private void SetJobValues()
+        {
+            HashtableEx ji = dp.JobInfo;
+            Func<string, string> text = key => ji.ContainsKey(key) ? ji[key].ToString() : string.Empty;
+            m_Rbf.OrderDate = ji.ContainsKey("OrderDate") ? Convert.ToDateTime(ji["OrderDate"]) : DateTime.Today;
+            m_Rbf.OrderNumber = text("OrderNumber");
+            m_Rbf.Company = text("Company");
+            m_Rbf.Staff = text("Staff");
+            m_Rbf.JobTitle = text("JobTitle");
+            m_Rbf.CustomerCompany = text("CustomerCompany");
+            m_Rbf.CustomerBranch = text("CustomerBranch");
+            m_Rbf.ContractorCompany = text("ContractorCompany");
+            m_Rbf.BuilderCompany = text("BuilderCompany");
+            m_Rbf.DeliveryPoint = text("DeliveryPoint");
+            m_Rbf.DeliveryDate = ji.ContainsKey("DeliveryDate") ? Convert.ToDateTime(ji["DeliveryDate"]) : DateTime.Today.AddDays(10);
+            m_Rbf.Memo = text("Memo");
+            m_Rbf.DrawingArea = ji.ContainsKey("DrawingAreaX") && ji.ContainsKey("DrawingAreaY")
+                ? new SizeF(Convert.ToSingle(ji["DrawingAreaX"]), Convert.ToSingle(ji["DrawingAreaY"])) : SizeF.Empty;
+            if (ji.ContainsKey("GridPitch")) m_Rbf.GridPitch = Convert.ToSingle(ji["GridPitch"]);
+            m_Rbf.FootingType = text("FootingType");
+            m_Rbf.FootingTopLevel = ji.ContainsKey("FootingTopLevel") ? Convert.ToSingle(ji["FootingTopLevel"]) : 0f;
+            m_Rbf.SettingFile = text("SettingFile");
         }
         #endregion
 
@@ -264,7 +286,9 @@ namespace RebarFactory
         }
 
         /// <summary>
-        /// Writes the name of every unit and stand-alone unit at its middle.
+        /// Writes the name of every unit and stand-alone unit at its middle, on the unit's own
+        /// layer: it shows and hides with the unit, and SaveData drops it (DeleteTempData) as the
+        /// label is drawn again from the names after loading.
         /// </summary>
         private void DrawUnitCode()
         {
@@ -274,13 +298,13 @@ namespace RebarFactory
             {
                 LineObject lo = dp.Lines[i];
                 if (Array.IndexOf(layers, lo.Layer) != -1 && !string.IsNullOrEmpty(lo.Name))
-                    AddLabel(lo.Name, lo.MidPoint, Color.Blue, LayerEnum.TextType.ToString(), GetUnitId(lo));
+                    AddLabel(lo.Name, lo.MidPoint, Color.Blue, lo.Layer, GetUnitId(lo));
             }
             for (int i = 0; i < dp.Points.Count; i++)
             {
                 PointObject po = dp.Points[i];
                 if (po.Layer == LayerEnum.StandAlone.ToString() && !string.IsNullOrEmpty(po.Name))
-                    AddLabel(po.Name, new PointF(po.X, po.Y), Color.Blue, LayerEnum.TextType.ToString(), GetUnitId(po));
+                    AddLabel(po.Name, new PointF(po.X, po.Y), Color.Blue, po.Layer, GetUnitId(po));
             }
             dp.Refresh();
         }
@@ -395,8 +419,7 @@ namespace RebarFactory
             set(chkHokyo.Checked, new[] { LayerEnum.BeamHokyo, LayerEnum.BaseHokyo });
             set(chkBlockParts.Checked, new[] { LayerEnum.BlockOther, LayerEnum.BeamOther, LayerEnum.BaseOther, LayerEnum.VentHole });
             set(chkSlab.Checked, new[] { LayerEnum.SlabArea, LayerEnum.HSlabArea, LayerEnum.VSlabArea, LayerEnum.SlabBarH, LayerEnum.SlabBarV });
-            set(chkText.Checked, new[] { LayerEnum.TextBeam, LayerEnum.TextBase, LayerEnum.TextSlab });
-            set(chkText.Checked || chkCode.Checked, new[] { LayerEnum.TextType });
+            set(chkText.Checked, new[] { LayerEnum.TextType, LayerEnum.TextBeam, LayerEnum.TextBase, LayerEnum.TextSlab });
             Action<ObjectBase> apply = o => { if (o.Layer != null && show.ContainsKey(o.Layer)) o.Visible = show[o.Layer]; };
             dp.BaseLines.ForEach(apply);
             dp.Lines.ForEach(apply);

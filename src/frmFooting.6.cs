@@ -251,8 +251,11 @@ namespace RebarFactory
                 if (x > y) dp.XGrid = (int)(x / 2.0f / dp.XPitch) + 2;
                 else dp.XGrid = (int)(y / 2.0f / dp.XPitch) + 2;
                 dp.YGrid = 3;
+                // The panels fit their new grids to their size.
+                dp.UpdateRatio();
                 DrawBaseLine();
                 DrawLegend();
+                dpLegend.UpdateRatio();
 
                 // No layer is chosen yet, so there is nothing for a command to act on.
                 btnAdd.Enabled = false;
@@ -300,7 +303,6 @@ namespace RebarFactory
             {
                 // The undo files of this form are of no use to the main window.
                 m_Rbf.DeleteUndoRedoFiles();
-                m_Font.Dispose();
             }
             catch (Exception ex)
             {
@@ -334,13 +336,13 @@ namespace RebarFactory
         {
             fg.DataSource = m_Table;
             foreach (DataGridViewColumn column in fg.Columns) column.SortMode = DataGridViewColumnSortMode.NotSortable;
-            fg.Columns["F_Item"].Visible = false;
-            fg.Columns["F_Order"].Visible = false;
             fg.Columns["F_Name"].HeaderText = "項目";
-            fg.Columns["F_Name"].ReadOnly = true;
             fg.Columns["F_Name"].FillWeight = 45;
             fg.Columns["F_Value"].HeaderText = "設定値";
             fg.Columns["F_Value"].FillWeight = 55;
+            fg.Columns["F_Name"].ReadOnly = true;
+            fg.Columns["F_Item"].Visible = false;
+            fg.Columns["F_Order"].Visible = false;
         }
         #endregion
 

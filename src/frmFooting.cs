@@ -493,8 +493,8 @@ namespace RebarFactory
                 }
                 else if (mnu == mnuOpenContractorFolder || mnu == tmnOpenContractorFolder)
                 {
-                    string ctrRootName = GetValue("元請名");
-                    string type = GetValue("基礎種別");
+                    string ctrRootName = GetValue("Contractor");
+                    string type = GetValue("FootingType");
                     // The default contractor folder depends on the prime contractor name and
                     // footing type entered in the form. When that folder does not exist, the
                     // footing folder root is used.
@@ -571,8 +571,8 @@ namespace RebarFactory
                 }
                 else if (mnu.Equals(mnuSaveContractorFolder) || mnu.Equals(tmnSaveContractorFolder))
                 {
-                    string ctrRootName = GetValue("元請名");
-                    string type = GetValue("基礎種別");
+                    string ctrRootName = GetValue("Contractor");
+                    string type = GetValue("FootingType");
                     string defaultFolder = m_Rbf.GetFootingFolder(ctrRootName, type);
 
                     if (Directory.Exists(m_ContractorFolder)) sfd.InitialDirectory = m_ContractorFolder;
@@ -641,7 +641,7 @@ namespace RebarFactory
             {
                 // Computed before the file check. With an empty m_FileName, GetDirectoryName does
                 // not find a file name, and File.Exists below is false.
-                string folder = Path.GetDirectoryName(m_FileName);
+                string folder = m_FileName == string.Empty ? string.Empty : Path.GetDirectoryName(m_FileName);
                 Boolean b = Check();
                 if (!b)
                 {

@@ -319,7 +319,7 @@ namespace RebarFactory
         {
             try
             {
-                Rbf.ClearErrIcon(err, this);
+                err.Clear();
                 string title = txtJobTitle.Text.Trim();
                 // 物件名は保存するファイルの名前にもなる。
                 string msg = Rbf.IsValidString(title);

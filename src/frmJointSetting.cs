@@ -104,17 +104,17 @@ namespace RebarFactory
             {
                 if (m_Joint == null) return;
                 // Both tables are checked before the file, which holds them both, is written.
-                dgvJoint.EndEdit();
-                dgvJointLength.EndEdit();
-                dgvJoint.BindingContext[dgvJoint.DataSource].EndCurrentEdit();
-                dgvJointLength.BindingContext[dgvJointLength.DataSource].EndCurrentEdit();
+                frmTable.EndGridEdit(dgvJoint);
+                frmTable.EndGridEdit(dgvJointLength);
+                frmTable.RemoveBlankRows(m_Joint);
+                frmTable.RemoveBlankRows(m_JointLength);
                 string error = frmTable.CheckTable(m_Joint);
                 string errorLength = frmTable.CheckTable(m_JointLength);
                 if (error == string.Empty) error = errorLength;
                 if (error != string.Empty)
                 {
-                    dgvJoint.Refresh();
-                    dgvJointLength.Refresh();
+                    frmTable.SetGrid(dgvJoint, m_Joint.DefaultView);
+                    frmTable.SetGrid(dgvJointLength, m_JointLength.DefaultView);
                     MessageBox.Show("入力に不備があります。\n" + error, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }

@@ -112,10 +112,6 @@ namespace RebarFactory
         private DrawingPanel m_ContextPanel;
         private Point m_ContextPoint;
 
-        // 寸法線を追加するパネルと指示点
-        private DrawingPanel m_DimensionPanel;
-        private List<PointF> m_DimensionPoints = new List<PointF>();
-
         // スケール選択の変更を処理しない
         private bool m_AvoidScaleChanged;
 
@@ -127,6 +123,9 @@ namespace RebarFactory
 
         // 図枠名
         private const string FrameName = "標準";
+
+        // パネルのテキスト・寸法線のコマンド
+        private static readonly ModeEnum[] PanelModes = { ModeEnum.ADD_DIMENSION, ModeEnum.EDIT_TEXT, ModeEnum.MOVE_TEXT, ModeEnum.DELETE_TEXT, ModeEnum.EDIT_DIMENSION, ModeEnum.DELETE_DIMENSION };
 
         private System.Windows.Forms.ToolStripMenuItem ctmAddDimension;
         private System.Windows.Forms.ToolStripMenuItem ctmAddPanel;
@@ -343,7 +342,6 @@ namespace RebarFactory
         {
             ClearSelection();
             m_ContextPanel = null;
-            m_DimensionPanel = null;
             m_UpdatedPage = null;
             while (tab.TabPages.Count > 0)
             {
@@ -511,7 +509,7 @@ namespace RebarFactory
                         string[] sv = dp.JobInfo["Size"].ToString().Split(',');
                         RectangleF rc = new RectangleF(Convert.ToSingle(lv[0]), Convert.ToSingle(lv[1]),
                             Convert.ToSingle(sv[0]), Convert.ToSingle(sv[1]));
-                        g.DrawImage(dp.GetImage(), rc);
+                        using (Image img = dp.GetImage()) g.DrawImage(img, rc);
                         if (dp.BorderStyle != BorderStyle.None) g.DrawRectangle(bp, rc.X, rc.Y, rc.Width, rc.Height);
                     }
                 }
@@ -882,14 +880,8 @@ namespace RebarFactory
 
         private void ctmAddDimension_Click(object sender, EventArgs e)
         {
-            DrawingPanel dp = m_ContextPanel;
-            if (dp == null) return;
-            // 寸法線は2点の指示で作る。その間パネルは動かさない
-            m_DimensionPanel = dp;
-            m_DimensionPoints.Clear();
-            dp.AllowMove = false;
-            dp.Cursor = Cursors.Cross;
-            sl.Text = "寸法線の始点をｸﾘｯｸして下さい。（右ｸﾘｯｸで終了）";
+            // 2点を指示すると寸法線ができ，dp_DimensionDrawn で寸法値を入力する
+            SetPanelMode(ModeEnum.ADD_DIMENSION, "寸法線の始点と終点をｸﾘｯｸして下さい。（右ｸﾘｯｸで終了）");
         }
 
         private void ctmEditDimension_Click(object sender, EventArgs e)
@@ -972,7 +964,7 @@ namespace RebarFactory
         private void dp_Click(object sender, EventArgs e)
         {
             DrawingPanel dp = sender as DrawingPanel;
-            if (dp == null || m_DimensionPanel != null) return;
+            if (dp == null) return;
             // Ctrl を押しながらで追加選択
             if ((ModifierKeys & Keys.Control) == 0) ClearSelection();
             SelectPanel(dp);
@@ -988,16 +980,11 @@ namespace RebarFactory
                 {
                     m_ContextPanel = dp;
                     m_ContextPoint = e.Location;
-                    EndDimension();
                     return;
                 }
                 if (e.Button != MouseButtons.Left) return;
 
-                if (m_DimensionPanel == dp)
-                {
-                    AddDimensionPoint(dp, dp.ConvertToWcs(e.Location));
-                }
-                else if (m_SelectedPanels.Count > 1 && m_SelectedPanels.Contains(dp))
+                if (m_SelectedPanels.Count > 1 && m_SelectedPanels.Contains(dp))
                 {
                     // 選択中のパネルをまとめて移動する
                     m_OperationMode = OperationMode.WaitMovePanel;
@@ -1027,8 +1014,8 @@ namespace RebarFactory
                 return;
             }
 
-            // 図面の座標（ﾊﾟﾈﾙの縮尺）
-            if (dp.Tables.Count == 0) sl.Text = dp.GetWcsPointString(e.Location);
+            // 図面の座標（ﾊﾟﾈﾙの縮尺）。コマンド中は指示の表示を残す
+            if (dp.Tables.Count == 0 && Array.IndexOf(PanelModes, dp.Mode) == -1) sl.Text = dp.GetWcsPointString(e.Location);
         }
 
         private void dp_MouseUp(object sender, MouseEventArgs e)
@@ -1074,52 +1061,6 @@ namespace RebarFactory
         }
 
         /// <summary>
-        /// 寸法線の指示点を加え，2点目で寸法線を作る（水平・垂直の長い方向）
-        /// </summary>
-        private void AddDimensionPoint(DrawingPanel dp, PointF point)
-        {
-            m_DimensionPoints.Add(point);
-            if (m_DimensionPoints.Count < 2)
-            {
-                sl.Text = "寸法線の終点をｸﾘｯｸして下さい。（右ｸﾘｯｸで終了）";
-                return;
-            }
-
-            PointF p1 = m_DimensionPoints[0];
-            PointF p2 = m_DimensionPoints[1];
-            m_DimensionPoints.Clear();
-            DimLayoutEnum lay = DimLayoutEnum.Horizontal;
-            if (Math.Abs(p2.Y - p1.Y) > Math.Abs(p2.X - p1.X))
-            {
-                lay = DimLayoutEnum.Vertical;
-                p2 = new PointF(p1.X, p2.Y);
-            }
-            else p2 = new PointF(p2.X, p1.Y);
-            float length = Math.Abs(p2.X - p1.X) + Math.Abs(p2.Y - p1.Y);
-            if (length == 0) return;
-
-            float s = dp.DrawingScale;
-            DimensionObject dim = new DimensionObject(p1, p2, Rbf.RoundValue(length, 0).ToString(), lay, DimTextLocationEnum.Upper, 6 * s, 6 * s);
-            dp.Dimensions.Add(dim);
-            dp_DimensionDrawn(dp, new ObjectDrawnEventArgs(dp.Dimensions.Count - 1));
-            dp.Refresh();
-            sl.Text = "寸法線の始点をｸﾘｯｸして下さい。（右ｸﾘｯｸで終了）";
-        }
-
-        /// <summary>
-        /// 寸法線の追加を終える
-        /// </summary>
-        private void EndDimension()
-        {
-            if (m_DimensionPanel == null) return;
-            m_DimensionPanel.AllowMove = !m_SelectedPanels.Contains(m_DimensionPanel) || m_SelectedPanels.Count < 2;
-            m_DimensionPanel.Cursor = Cursors.Default;
-            m_DimensionPanel = null;
-            m_DimensionPoints.Clear();
-            sl.Text = string.Empty;
-        }
-
-        /// <summary>
         /// メニューを開いたパネルをテキスト・寸法線の編集モードにする
         /// </summary>
         private void SetPanelMode(ModeEnum mode, string prompt)
@@ -1131,18 +1072,16 @@ namespace RebarFactory
         }
 
         /// <summary>
-        /// テキスト・寸法線の編集モードと寸法線の追加を終える
+        /// テキスト・寸法線のモードを終える
         /// </summary>
         private void ResetPanelMode()
         {
-            EndDimension();
-            ModeEnum[] modes = { ModeEnum.EDIT_TEXT, ModeEnum.MOVE_TEXT, ModeEnum.DELETE_TEXT, ModeEnum.EDIT_DIMENSION, ModeEnum.DELETE_DIMENSION };
             foreach (TabPage tp in tab.TabPages)
             {
                 foreach (Control c in tp.Controls)
                 {
                     DrawingPanel dp = c as DrawingPanel;
-                    if (dp != null && Array.IndexOf(modes, dp.Mode) != -1)
+                    if (dp != null && Array.IndexOf(PanelModes, dp.Mode) != -1)
                     {
                         dp.Mode = ModeEnum.Editing;
                         sl.Text = string.Empty;

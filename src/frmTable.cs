@@ -252,23 +252,64 @@ namespace RebarFactory
         }
 
         /// <summary>
-        /// 編集を確定し、行を検査して、不備が無ければテーブルを含むデータセットをファイルに書き込む。
-        /// 不備のある欄は行のエラーとして表に示し、false を返す。
+        /// 編集を確定し、空の新しい行を除き、行を検査して、不備が無ければテーブルを含むデータセットを
+        /// ファイルに書き込む。不備のある欄は行のエラーとして表に示し、false を返す。autoColumns は
+        /// 新しい行に自動で入る列（空の行の判定に含めない）。
         /// </summary>
-        internal static bool SaveTable(DataGridView dgv, DataTable dt, string fileName)
+        internal static bool SaveTable(DataGridView dgv, DataTable dt, string fileName, params string[] autoColumns)
         {
-            dgv.EndEdit();
-            if (dgv.DataSource != null) dgv.BindingContext[dgv.DataSource].EndCurrentEdit();
+            DataView dv = dgv.DataSource as DataView;
+            EndGridEdit(dgv);
+            RemoveBlankRows(dt, autoColumns);
             string error = CheckTable(dt);
             if (error != string.Empty)
             {
-                dgv.Refresh();
+                SetGrid(dgv, dv);
                 MessageBox.Show("入力に不備があります。\n" + error, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
             WriteDataSet(dt.DataSet, fileName);
             dt.DataSet.AcceptChanges();
             return true;
+        }
+
+        /// <summary>
+        /// 表の編集を確定し、表をデータから切り離す。確定していない新しい行（Mono の表は新しい行を
+        /// 先に作る）は取り消す。検査に通らなければ SetGrid で結び直す。
+        /// </summary>
+        internal static void EndGridEdit(DataGridView dgv)
+        {
+            dgv.EndEdit();
+            DataView dv = dgv.DataSource as DataView;
+            if (dv == null) return;
+            dgv.BindingContext[dv].EndCurrentEdit();
+            dgv.DataSource = null;
+            List<DataRowView> pending = new List<DataRowView>();
+            foreach (DataRowView drv in dv)
+            {
+                if (drv.IsNew) pending.Add(drv);
+            }
+            foreach (DataRowView drv in pending) drv.CancelEdit();
+        }
+
+        /// <summary>
+        /// 追加された行のうち、autoColumns 以外の欄が全て空（または既定値）の行を除く。表の新しい行の
+        /// 欄に入力せずに確定した行（Mono の表は新しい行を先に作る）を保存しないため。
+        /// </summary>
+        internal static void RemoveBlankRows(DataTable dt, params string[] autoColumns)
+        {
+            for (int i = dt.Rows.Count - 1; i >= 0; i--)
+            {
+                DataRow dr = dt.Rows[i];
+                if (dr.RowState != DataRowState.Added) continue;
+                bool blank = true;
+                foreach (DataColumn dc in dt.Columns)
+                {
+                    if (Array.IndexOf(autoColumns, dc.ColumnName) != -1) continue;
+                    if (object.Equals(dr[dc], dc.DefaultValue) == false && dr[dc].ToString().Trim() != string.Empty) blank = false;
+                }
+                if (blank) dt.Rows.Remove(dr);
+            }
         }
 
         /// <summary>

@@ -119,6 +119,22 @@ namespace SYRALIO
         }
 
         /// <summary>
+        /// Columns set to fill are laid out again once the bound columns exist or are shown or
+        /// hidden; Mono's grid fills them only when it is resized.
+        /// </summary>
+        protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
+        {
+            base.OnDataBindingComplete(e);
+            if (AutoSizeColumnsMode == DataGridViewAutoSizeColumnsMode.Fill) OnResize(EventArgs.Empty);
+        }
+
+        protected override void OnColumnStateChanged(DataGridViewColumnStateChangedEventArgs e)
+        {
+            base.OnColumnStateChanged(e);
+            if (AutoSizeColumnsMode == DataGridViewAutoSizeColumnsMode.Fill) OnResize(EventArgs.Empty);
+        }
+
+        /// <summary>
         /// A bound row's errors (DataRow.SetColumnError) are shown on its cells.
         /// </summary>
         protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)

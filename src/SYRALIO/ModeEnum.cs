@@ -11,6 +11,7 @@ namespace SYRALIO
 
     public enum ModeEnum
     {
+        ADD_DIMENSION,
         AREA,
         Angle,
         AngleMeasure,

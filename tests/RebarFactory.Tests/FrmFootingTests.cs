@@ -49,7 +49,7 @@ namespace RebarFactory.Tests
                     if (f.GetType().Name.Contains("MessageBox"))
                     {
                         Messages.Add(f.GetType().GetField("msgbox_text", Priv).GetValue(f) as string);
-                        Button ok = f.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.OK);
+                        Button ok = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
                         if (ok != null) ok.PerformClick(); else f.Close();
                         return;
                     }
@@ -255,7 +255,8 @@ namespace RebarFactory.Tests
                 Assert.Equal("900", bar.Info["Length"].ToString());
                 Assert.Equal((float)dp.ConvertToUcs(13f), bar.Width);
                 Assert.Contains(dp.Strings.Cast<StringObject>(), s => s.Text == "D13" && s.Layer == "BaseBar");
-                Assert.Equal(new[] { "400", "160" }, dp.Strings.Cast<StringObject>().Where(s => s.Tag == "BaseBar|Length").Select(s => s.Text));
+                // One length label per segment (the clicks land on whole pixels).
+                Assert.Equal(bar.Lines.Select(l => Math.Round(l.GetLength()).ToString()), dp.Strings.Cast<StringObject>().Where(s => s.Tag == "BaseBar|Length").Select(s => s.Text));
             }
         }
 

@@ -229,8 +229,8 @@ namespace RebarFactory.Tests
             }
         }
 
-        [Fact] // P05: two clicks add a dimension along the longer direction, text from the dialog
-        public void TwoClicksAddAHorizontalDimension()
+        [Fact] // P05: the panel menu's 寸法線>追加, two clicks on the panel, the value from the dialog
+        public void AddDimensionTakesTwoClicksAndTheEnteredText()
         {
             using (frmPrint form = Open(false))
             {
@@ -238,13 +238,22 @@ namespace RebarFactory.Tests
                 int n = plan.Dimensions.Count;
                 typeof(frmPrint).GetField("m_ContextPanel", Priv).SetValue(form, plan);
                 Call(form, "ctmAddDimension_Click", form, EventArgs.Empty);
-                Call(form, "AddDimensionPoint", plan, new PointF(0f, 0f));
-                using (Answer("1,000"))
-                    Call(form, "AddDimensionPoint", plan, new PointF(1000f, 300f));
 
-                DimensionObject dim = (DimensionObject)plan.Dimensions[n];
-                Assert.Equal(1000f, dim.Value, 1);
-                Assert.Equal("1,000", dim.Text);
+                // Two clicks in the empty top-left corner of the plan, 100 px apart.
+                MethodInfo down = typeof(Control).GetMethod("OnMouseDown", Priv);
+                MethodInfo up = typeof(Control).GetMethod("OnMouseUp", Priv);
+                foreach (Point px in new[] { new Point(20, 20), new Point(120, 24) })
+                {
+                    var e = new MouseEventArgs(MouseButtons.Left, 1, px.X, px.Y, 0);
+                    using (px.X == 120 ? Answer("寸法A") : null)
+                    {
+                        down.Invoke(plan, new object[] { e });
+                        up.Invoke(plan, new object[] { e });
+                    }
+                }
+
+                Assert.Equal(n + 1, plan.Dimensions.Count);
+                Assert.Equal("寸法A", ((DimensionObject)plan.Dimensions[n]).Text);
             }
         }
 

@@ -148,13 +148,15 @@ namespace RebarFactory.Tests
 
             frmCustomer f = new frmCustomer(rbf);
             f.Show();
-            DataView dv = (DataView)Find<DataGridView>(f, "dgvCustomer").DataSource;
-            DataRowView row = dv.AddNew();
+            // The new row goes into the table the grid shows (Mono's grid cannot take an AddNew
+            // from outside while its own new row is pending).
+            DataTable customers = ((DataView)Find<DataGridView>(f, "dgvCustomer").DataSource).Table;
+            DataRow row = customers.NewRow();
             row["F_Code"] = "００１";
             row["F_Name"] = "加藤鉄筋";
             // Half-width kana is widened on saving, so the カ row finds it.
             row["F_Kana"] = "ｶﾄｳﾃｯｷﾝ";
-            row.EndEdit();
+            customers.Rows.Add(row);
             Ok(f);
 
             Assert.False(f.Cancel);

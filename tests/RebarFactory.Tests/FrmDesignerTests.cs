@@ -1,0 +1,501 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using RebarFactory;
+using SYRALIO;
+using Xunit;
+
+namespace RebarFactory.Tests
+{
+    /// <summary>
+    /// The main window as Program.Main builds it (new frmDesigner(new Rbf()), shown), one test
+    /// per job, driven through its menus, buttons and drawing panel. The modal dialogs a job
+    /// opens (message boxes, file dialogs, frmConfig, frmLayoutUnit, ...) are answered by a timer.
+    /// </summary>
+    [Collection("AppData")]
+    public class FrmDesignerTests
+    {
+        private const BindingFlags Priv = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        private static string AppData
+        {
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Rbf"); }
+        }
+
+        private static string Shipped(string name)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name);
+        }
+
+        private static T Ctl<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, Priv).GetValue(form);
+        }
+
+        private static object Call(frmDesigner f, string method, params object[] args)
+        {
+            try { return typeof(frmDesigner).GetMethod(method, Priv).Invoke(f, args); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        private static void Click(Form f, string button)
+        {
+            ((Button)f.Controls.Find(button, true)[0]).PerformClick();
+        }
+
+        private static void Type(Form f, string textBox, string text)
+        {
+            f.Controls.Find(textBox, true)[0].Text = text;
+        }
+
+        /// <summary>Answers the dialogs the window opens while a step runs.</summary>
+        private sealed class Answers : IDisposable
+        {
+            private readonly System.Windows.Forms.Timer m_Timer = new System.Windows.Forms.Timer { Interval = 100 };
+            private readonly Dictionary<Type, Action<Form>> m_Forms = new Dictionary<Type, Action<Form>>();
+            private readonly Dictionary<Form, int> m_Tries = new Dictionary<Form, int>();
+            /// <summary>Texts of the message boxes and frmMessage windows, in order.</summary>
+            public readonly List<string> Messages = new List<string>();
+            /// <summary>The answer to a frmMessage that asks whether to go on.</summary>
+            public bool GoOn = true;
+            public FileDialog File = null;
+            public string FileName = null;
+
+            public Answers()
+            {
+                m_Timer.Tick += (s, e) => Answer();
+                m_Timer.Start();
+            }
+
+            public void On<T>(Action<T> answer) where T : Form
+            {
+                m_Forms[typeof(T)] = f => answer((T)f);
+            }
+
+            private void Answer()
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (!f.Visible) continue;
+                    if (f.GetType().Name.Contains("MessageBox"))
+                    {
+                        Messages.Add(f.GetType().GetField("msgbox_text", Priv).GetValue(f) as string);
+                        Button ok = f.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.OK);
+                        if (ok != null) ok.PerformClick(); else f.Close();
+                        return;
+                    }
+                    if (f is frmMessage)
+                    {
+                        frmMessage m = (frmMessage)f;
+                        Messages.Add(Ctl<Label>(m, "lblPrompt").Text + "\n" + Ctl<TextBox>(m, "txtMessage").Text);
+                        Click(f, GoOn ? "btnOk" : "btnCancel");
+                        if (f.Visible) f.Close();
+                        return;
+                    }
+                    Action<Form> answer;
+                    if (f.Modal && m_Forms.TryGetValue(f.GetType(), out answer))
+                    {
+                        // A dialog that does not close after a few answers is closed, so the test fails instead of hanging.
+                        int n;
+                        m_Tries.TryGetValue(f, out n);
+                        m_Tries[f] = n + 1;
+                        if (n < 3) answer(f); else f.Close();
+                        return;
+                    }
+                }
+                if (File != null)
+                {
+                    Button open = (Button)typeof(FileDialog).GetField("openSaveButton", Priv).GetValue(File);
+                    ComboBox name = (ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Priv).GetValue(File);
+                    if (open == null || open.FindForm() == null || !open.FindForm().Visible) return;
+                    name.Text = FileName;
+                    File = null;
+                    open.PerformClick();
+                }
+            }
+
+            public void Dispose()
+            {
+                m_Timer.Stop();
+                m_Timer.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// The settings a user has after the initial-settings dialog: an empty %APPDATA%\Rbf with
+        /// only Config.xml, and job, template and table folders (the last with the shipped setting
+        /// file) in a new temp folder, which is returned.
+        /// </summary>
+        private static string Settings()
+        {
+            if (Directory.Exists(AppData)) Directory.Delete(AppData, true);
+            string root = Path.Combine(Path.GetTempPath(), "rbf_designer_" + Path.GetRandomFileName());
+            foreach (string sub in new[] { "job", "template", "table" }) Directory.CreateDirectory(Path.Combine(root, sub));
+            File.Copy(Shipped("Default.Setting.xml"), Path.Combine(root, "table", "Default.Setting.xml"));
+            Directory.CreateDirectory(AppData);
+            Rbf rbf = new Rbf();
+            rbf.CompanyName = "山田鉄筋";
+            rbf.UserName = "山田";
+            rbf.JobFolder = Path.Combine(root, "job");
+            rbf.TemplateFolder = Path.Combine(root, "template");
+            rbf.TableFolder = Path.Combine(root, "table");
+            rbf.WriteConfig();
+            return root;
+        }
+
+        private static frmDesigner Open()
+        {
+            frmDesigner f = new frmDesigner(new Rbf());
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+
+        /// <summary>
+        /// The job information 物件情報 gives: the job folder with one section F1 (一体型, the
+        /// shipped L section) and the table folder's setting file.
+        /// </summary>
+        private static void Job(frmDesigner f, string root)
+        {
+            string job = Path.Combine(root, "job");
+            File.Copy(Shipped(Path.Combine("Template", "L.Footing.xml")), Path.Combine(job, "F1.Footing.xml"), true);
+            Rbf rbf = Ctl<Rbf>(f, "m_Rbf");
+            rbf.CurrentJobFolder = job;
+            rbf.SettingFile = "Default";
+            DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+            dp.JobInfo.Set("JobTitle", "山田邸");
+            dp.JobInfo.Set("SettingFile", "Default");
+        }
+
+        private static void ClickAt(DrawingPanel dp, float x, float y)
+        {
+            Point p = dp.ConvertToUcs(new PointF(x, y));
+            typeof(Control).GetMethod("OnMouseDown", Priv).Invoke(dp, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+            typeof(Control).GetMethod("OnMouseUp", Priv).Invoke(dp, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+        }
+
+        /// <summary>
+        /// A unit line drawn on tab 外形 in the mode of the given menu item (一体型, 立上り,
+        /// ベース): added to the panel's lines as the panel adds a drawn line, then handed to
+        /// the window's LineDrawn handler, whose section dialog is answered with OK.
+        /// </summary>
+        private static LineObject DrawUnit(frmDesigner f, Answers a, string mode, PointF start, PointF end)
+        {
+            Ctl<ToolStripMenuItem>(f, mode).PerformClick();
+            DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+            a.On<frmSelectFooting>(d => Click(d, "btnUpdate"));
+            LineObject lo = new LineObject(start, end, string.Empty, dp.Lines.Color, dp.Lines.Width, dp.Lines.Style, dp.Lines.Layer);
+            dp.Lines.Add(lo);
+            Call(f, "dp_LineDrawn", dp, new ObjectDrawnEventArgs(dp.Lines.IndexOf(lo)));
+            return lo;
+        }
+
+        /// <summary>A slab area drawn on tab 外形, its frmSlabArea answered with the defaults.</summary>
+        private static RectangleObject DrawSlab(frmDesigner f, Answers a)
+        {
+            Ctl<ToolStripMenuItem>(f, "ctmSlabArea").PerformClick();
+            DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+            a.On<frmSlabArea>(d => Click(d, "btnUpdate"));
+            RectangleObject ro = new RectangleObject(new PointF(0, 3640), new SizeF(5460, 3640), string.Empty,
+                dp.Rectangles.Color, dp.Rectangles.Width, dp.Rectangles.Style, dp.Rectangles.Layer);
+            dp.Rectangles.Add(ro);
+            Call(f, "dp_RectangleDrawn", dp, new ObjectDrawnEventArgs(dp.Rectangles.IndexOf(ro)));
+            return ro;
+        }
+
+        [Fact]
+        public void StartUp_FreshSettingsFolder_AsksForTheSettingsThenDrawsTheGrid()
+        {
+            if (Directory.Exists(AppData)) Directory.Delete(AppData, true);
+            string root = Path.Combine(Path.GetTempPath(), "rbf_designer_" + Path.GetRandomFileName());
+            foreach (string sub in new[] { "job", "template", "table" }) Directory.CreateDirectory(Path.Combine(root, sub));
+            using (Answers a = new Answers())
+            {
+                a.On<frmConfig>(d =>
+                {
+                    Type(d, "txtCompanyName", "山田鉄筋");
+                    Type(d, "txtUserName", "山田");
+                    Type(d, "txtJobFolder", Path.Combine(root, "job"));
+                    Type(d, "txtTemplateFolder", Path.Combine(root, "template"));
+                    Type(d, "txtTableFolder", Path.Combine(root, "table"));
+                    Click(d, "btnOk");
+                });
+                frmDesigner f = Open();
+                Assert.Equal(new[] { "初期設定を行って下さい。" }, a.Messages);
+
+                Rbf read = new Rbf();
+                read.ReadConfig();
+                Assert.Equal("山田", read.UserName);
+                // The table folder gets the footing-folder list and a setting file, the template
+                // folder the shipped sections, %APPDATA%\Rbf the base information.
+                Assert.True(File.Exists(Path.Combine(root, "table", "FootingFolder.xml")));
+                Assert.True(File.Exists(Path.Combine(root, "table", "Default.Setting.xml")));
+                Assert.True(File.Exists(Path.Combine(root, "template", "L.Footing.xml")));
+                Assert.True(File.Exists(Path.Combine(AppData, "BaseInfo.xml")));
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                Assert.Equal(new[] { "X1", "Y1" }, dp.BaseLines.Cast<LineObject>().Select(l => l.Name));
+                Assert.False(dp.Changed);
+                Assert.NotNull(f.Urm);
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void New_AfterTheDiscardPrompt_LeavesOnlyTheFirstGridLines()
+        {
+            string root = Settings();
+            using (Answers a = new Answers())
+            {
+                frmDesigner f = Open();
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                dp.Lines.Add(new LineObject(new PointF(0, 0), new PointF(910, 0)));
+                dp.Changed = true;
+                Ctl<ToolStripMenuItem>(f, "mnuNew").PerformClick();
+
+                Assert.Equal(new[] { "ﾃﾞｰﾀは変更されています。破棄してよろしいですか？" }, a.Messages);
+                Assert.Empty(dp.Lines);
+                Assert.Equal(new[] { "X1", "Y1" }, dp.BaseLines.Cast<LineObject>().Select(l => l.Name));
+                Assert.False(dp.Changed);
+                Assert.EndsWith("：新規", f.Text);
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void SaveAs_ThenOpen_GivesBackTheDrawingAndTheJob()
+        {
+            string root = Settings();
+            string file = Path.Combine(root, "job", "山田邸.rbf");
+            using (Answers a = new Answers())
+            {
+                frmDesigner f = Open();
+                Job(f, root);
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                dp.JobInfo.Set("CustomerCompany", "加藤建設");
+                dp.Lines.Add(new LineObject(new PointF(0, 0), new PointF(9100, 0), "F1", Color.Black, 1f,
+                    System.Drawing.Drawing2D.DashStyle.Solid, LayerEnum.IntegratedType.ToString()));
+                dp.Changed = true;
+
+                a.File = Ctl<SaveFileDialog>(f, "sfd");
+                a.FileName = file;
+                Ctl<ToolStripMenuItem>(f, "mnuSave").PerformClick();
+                Assert.Empty(a.Messages);
+                Assert.True(File.Exists(file));
+                Assert.EndsWith("：山田邸", f.Text);
+                // Saved data counts as unchanged: the close prompt and 出図 look at this flag.
+                Assert.False(dp.Changed);
+
+                Ctl<ToolStripMenuItem>(f, "mnuNew").PerformClick();
+                Rbf rbf = Ctl<Rbf>(f, "m_Rbf");
+                Assert.Equal("", rbf.CustomerCompany);
+                a.File = Ctl<OpenFileDialog>(f, "ofd");
+                a.FileName = file;
+                Ctl<ToolStripMenuItem>(f, "mnuOpen").PerformClick();
+
+                Assert.Empty(a.Messages);
+                LineObject unit = dp.Lines.Cast<LineObject>().Single();
+                Assert.Equal("F1", unit.Name);
+                Assert.Equal(9100f, unit.GetLength());
+                Assert.Equal("Default", rbf.SettingFile);
+                Assert.Equal("山田邸", rbf.JobTitle);
+                // Every job value comes back, as the drawings print the customer.
+                Assert.Equal("加藤建設", rbf.CustomerCompany);
+                Assert.Equal(Path.Combine(root, "job"), rbf.CurrentJobFolder);
+                Assert.Equal(file, rbf.RecentFiles.Last());
+                Assert.EndsWith("：山田邸", f.Text);
+                Assert.False(dp.Changed);
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void GenerateBaseLines_ReplacesTheGridLines_AndCanBeUndone()
+        {
+            Settings();
+            using (Answers a = new Answers())
+            {
+                a.On<frmGenerateBaseLines>(d =>
+                {
+                    Type(d, "txtXPitch", "1820");
+                    Type(d, "txtXNames", "X1,X2,X3");
+                    Type(d, "txtYPitch", "910");
+                    Type(d, "txtYNames", "Y1,Y2");
+                    Click(d, "btnOk");
+                });
+                frmDesigner f = Open();
+                Ctl<ToolStripMenuItem>(f, "mnuGenerateBaseLines").PerformClick();
+
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                List<LineObject> lines = dp.BaseLines.Cast<LineObject>().ToList();
+                Assert.Equal(new[] { "X1", "X2", "X3", "Y1", "Y2" }, lines.Select(l => l.Name));
+                Assert.Equal(new[] { 0f, 1820f, 3640f }, lines.Take(3).Select(l => l.Sx));
+                Assert.True(lines.Take(3).All(l => l.IsVertical));
+                Assert.Equal(910f, lines[4].Sy);
+                Assert.True(Ctl<ToolStripButton>(f, "tbtUndo").Enabled);
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void UnitMode_TwoClicksOnThePanel_DrawAUnitLineWithItsSection()
+        {
+            string root = Settings();
+            using (Answers a = new Answers())
+            {
+                a.On<frmSelectFooting>(d => Click(d, "btnUpdate"));
+                frmDesigner f = Open();
+                Job(f, root);
+                Ctl<RadioButton>(f, "rdoUnit").PerformClick();
+                Ctl<ToolStripMenuItem>(f, "ctmIntegrated").PerformClick();
+                Ctl<Button>(f, "btnAdd").PerformClick();
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                ClickAt(dp, 0, 1820);
+                ClickAt(dp, 5460, 1820);
+
+                Assert.Empty(a.Messages);
+                Assert.Empty(dp.Rectangles);
+                LineObject unit = dp.Lines.Cast<LineObject>().Single();
+                Assert.Equal(LayerEnum.IntegratedType.ToString(), unit.Layer);
+                Assert.Equal("F1", unit.Name);
+                Assert.Equal("F1", unit.Tag);
+                Assert.True(unit.Info.ContainsKey("LeftClearance"));
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void AssignUnits_SplitsTheDrawnLineIntoUnitsOfItsSection()
+        {
+            string root = Settings();
+            using (Answers a = new Answers())
+            {
+                a.On<frmLayoutUnit>(d => Click(d, "btnOk"));
+                frmDesigner f = Open();
+                Job(f, root);
+                DrawUnit(f, a, "ctmIntegrated", new PointF(0, 0), new PointF(10920, 0));
+                Ctl<ToolStripMenuItem>(f, "mnuAssignUnit").PerformClick();
+
+                Assert.Empty(a.Messages);
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                List<LineObject> units = dp.Lines.Cast<LineObject>().Where(l => l.Layer == LayerEnum.Integrated.ToString()).ToList();
+                Assert.True(units.Count > 1);
+                Assert.Equal(10920f, units.Sum(u => u.GetLength()), 0);
+                Assert.All(units, u => Assert.Equal("F1", u.Tag));
+                Assert.All(units, u => Assert.Equal("F1-" + u.GetLength().ToString("0"), u.Name));
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void AssignSlabBars_FillsTheSlabAreaWithBars()
+        {
+            string root = Settings();
+            using (Answers a = new Answers())
+            {
+                a.On<frmLayoutSlabBar>(d => Click(d, "btnOk"));
+                frmDesigner f = Open();
+                Job(f, root);
+                RectangleObject slab = DrawSlab(f, a);
+                Assert.Equal(SlabTypeEnum.Both.ToString(), slab.Tag);
+                Ctl<ToolStripMenuItem>(f, "mnuAssignSlab").PerformClick();
+
+                Assert.Empty(a.Messages);
+                Assert.NotEqual("", slab.Info["HorizontalBars"].ToString());
+                Assert.NotEqual("", slab.Info["VerticalBars"].ToString());
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void EstimateSlabBars_ListsTheAssignedBars()
+        {
+            string root = Settings();
+            using (Answers a = new Answers())
+            {
+                a.On<frmLayoutSlabBar>(d => Click(d, "btnOk"));
+                frmDesigner f = Open();
+                Job(f, root);
+                DrawSlab(f, a);
+                Ctl<ToolStripMenuItem>(f, "mnuAssignSlab").PerformClick();
+                Ctl<ToolStripMenuItem>(f, "mnuSumSlab").PerformClick();
+
+                Assert.Empty(a.Messages);
+                frmSummary summary = f.OwnedForms.OfType<frmSummary>().Single();
+                DataTable table = (DataTable)Ctl<DataGridView>(summary, "dgv").DataSource;
+                DataRow total = table.Rows.Cast<DataRow>().Last();
+                Assert.Equal("合計", total["F_Kind"]);
+                Assert.True(table.Rows.Count > 1);
+                Assert.True(Convert.ToSingle(total["F_SubTotal"]) > 0f);
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void Check_NeedsTheJobSettingFile_AndStopsSaving()
+        {
+            string root = Settings();
+            using (Answers a = new Answers())
+            {
+                frmDesigner f = Open();
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                Assert.Equal("・物件情報が設定されていません。\r\n", Call(f, "Check"));
+
+                Job(f, root);
+                Assert.Equal("", Call(f, "Check"));
+                dp.JobInfo.Set("SettingFile", "Other");
+                Assert.Equal("・設定ﾌｧｲﾙ「Other.Setting.xml」が見つかりません。\r\n", Call(f, "Check"));
+                // A copy in the job folder is enough.
+                File.Copy(Path.Combine(root, "table", "Default.Setting.xml"), Path.Combine(root, "job", "Other.Setting.xml"));
+                Assert.Equal("", Call(f, "Check"));
+                File.Delete(Path.Combine(AppData, "BaseInfo.xml"));
+                Assert.Equal("・基本情報ﾌｧｲﾙ「BaseInfo.xml」が見つかりません。\r\n", Call(f, "Check"));
+
+                // 名前を付けて保存 shows the errors and asks for no file.
+                Ctl<ToolStripMenuItem>(f, "mnuSave").PerformClick();
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(300);
+                Application.DoEvents();
+                Assert.Equal(new[] { "入力に不備があります。\n・基本情報ﾌｧｲﾙ「BaseInfo.xml」が見つかりません。\r\n" }, a.Messages);
+                Assert.Empty(Directory.GetFiles(Path.Combine(root, "job"), "*.rbf"));
+                f.Close();
+            }
+        }
+
+        [Fact]
+        public void Warning_NamesUnitsWithoutSectionFile_AndCancelStopsTheAssignment()
+        {
+            string root = Settings();
+            using (Answers a = new Answers())
+            {
+                bool asked = false;
+                a.On<frmLayoutUnit>(d => { asked = true; Click(d, "btnCancel"); });
+                frmDesigner f = Open();
+                Job(f, root);
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                DrawUnit(f, a, "ctmIntegrated", new PointF(0, 0), new PointF(5460, 0));
+                Assert.Equal("", Call(f, "Warning"));
+
+                // Assigned pieces "F2-3640" read the section file F2.Footing.xml; one line has no section.
+                string layer = LayerEnum.Integrated.ToString();
+                dp.Lines.Add(new LineObject(new PointF(0, 910), new PointF(3640, 910), "F2-3640", Color.Black, 1f, System.Drawing.Drawing2D.DashStyle.Solid, layer));
+                dp.Lines.Add(new LineObject(new PointF(3640, 910), new PointF(5460, 910), "F2-1820", Color.Black, 1f, System.Drawing.Drawing2D.DashStyle.Solid, layer));
+                dp.Lines.Add(new LineObject(new PointF(0, 1820), new PointF(5460, 1820), "", Color.Black, 1f, System.Drawing.Drawing2D.DashStyle.Solid, layer));
+                Assert.Equal("・型式が設定されていないﾕﾆｯﾄが1本あります。\r\n・基礎断面ﾌｧｲﾙが見つかりません：F2.Footing.xml\r\n", Call(f, "Warning"));
+
+                a.GoOn = false;
+                Ctl<ToolStripMenuItem>(f, "mnuAssignUnit").PerformClick();
+                Assert.Single(a.Messages);
+                Assert.StartsWith("下記項目を確認の上、続行する場合はOKﾎﾞﾀﾝをｸﾘｯｸして下さい。", a.Messages[0]);
+                Assert.False(asked);
+                Assert.Equal(4, dp.Lines.Count);
+                a.GoOn = true;
+                f.Close();
+            }
+        }
+    }
+}
