@@ -83,6 +83,8 @@ namespace RebarFactory
                 // both stacks are kept.
                 m_Urm.ClearUndoStack();
                 m_Urm.ClearRedoStack();
+                // The saved drawing counts as unchanged, so 出図 and the close prompt accept it.
+                dp.Changed = false;
             }
             catch (Exception ex)
             {

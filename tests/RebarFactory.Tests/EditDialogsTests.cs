@@ -312,6 +312,7 @@ namespace RebarFactory.Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), "d6_summary_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
+            string baseInfo = null;
             try
             {
                 DataSet parts = new DataSet("Rbf");
@@ -329,6 +330,7 @@ namespace RebarFactory.Tests
 
                 Rbf rbf = new Rbf();
                 rbf.CurrentJobFolder = folder;
+                baseInfo = rbf.BaseInfoFileName;
                 rbf.BaseInfoFileName = Path.Combine(folder, "BaseInfo.xml");
                 DrawingPanel dp = new DrawingPanel();
                 for (int i = 0; i < 2; i++)
@@ -377,6 +379,8 @@ namespace RebarFactory.Tests
             }
             finally
             {
+                // The path is a static of Rbf: later tests must find the settings copy again.
+                if (baseInfo != null) new Rbf().BaseInfoFileName = baseInfo;
                 Directory.Delete(folder, true);
             }
         }
