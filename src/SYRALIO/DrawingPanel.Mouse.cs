@@ -53,9 +53,11 @@ namespace SYRALIO
                 ModeEnum m = m_Mode;
                 if (IsMode(m, ModeEnum.None, ModeEnum.Neutral, ModeEnum.Normal, ModeEnum.Default, ModeEnum.Editing)) return InputKind.Idle;
                 if (m == ModeEnum.DrawLine) return InputKind.Line;
-                if (m == ModeEnum.DrawRect) return InputKind.Rect;
+                // frmDesigner draws unit and outline lines in DrawRect mode and slab areas in
+                // EditPolyLine mode; the collection whose Layer the form set last tells which.
+                if (m == ModeEnum.DrawRect) return Lines.LayerStamp > Rectangles.LayerStamp ? InputKind.Line : InputKind.Rect;
                 if (m == ModeEnum.DrawPolyLine) return InputKind.Polygon;
-                if (m == ModeEnum.EditPolyLine) return InputKind.Polyline;
+                if (m == ModeEnum.EditPolyLine) return Rectangles.LayerStamp > Lines.LayerStamp ? InputKind.Rect : InputKind.Polyline;
                 if (m == ModeEnum.DrawShapeKind) return InputKind.Point;
                 if (IsMode(m, ModeEnum.DrawHokyoArrow, ModeEnum.StringBufferIn)) return InputKind.Text;
                 if (IsMode(m, ModeEnum.DistanceFromPtoP, ModeEnum.PTDIST, ModeEnum.TowPoint)) return InputKind.PtoP;
@@ -254,7 +256,10 @@ namespace SYRALIO
             switch (Kind)
             {
                 case InputKind.Line:
-                    if (b.Count >= 2 && GetDistanceFromPtoP(b[0], b[1]) > 0f) AddLine(b[0], b[1]);
+                    if (b.Count < 2 || GetDistanceFromPtoP(b[0], b[1]) <= 0f) break;
+                    // Grid and sub lines (frmDesigner's DrawLine) go into BaseLines.
+                    if (m_Mode == ModeEnum.DrawLine && BaseLines.LayerStamp > Lines.LayerStamp) AddBaseLine(b[0], b[1]);
+                    else AddLine(b[0], b[1]);
                     break;
                 case InputKind.Rect:
                     if (b.Count >= 2 && b[0].X != b[1].X && b[0].Y != b[1].Y) AddRectangle(b[0], b[1]);
@@ -301,6 +306,13 @@ namespace SYRALIO
             Lines.Add(lo);
             Changed = true;
             if (LineDrawn != null) LineDrawn(this, new ObjectDrawnEventArgs { Index = Lines.IndexOf(lo) });
+        }
+
+        private void AddBaseLine(PointF p1, PointF p2)
+        {
+            SaveUndo();
+            BaseLines.Add(new LineObject(p1, p2, string.Empty, PenColor(BaseLines.Color), PenWidth(BaseLines.Width), BaseLines.Style, BaseLines.Layer));
+            Changed = true;
         }
 
         private void AddRectangle(PointF p1, PointF p2)

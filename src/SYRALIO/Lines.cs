@@ -25,7 +25,14 @@ namespace SYRALIO
         public Lines() { }
 
         public Color Color { get { return m_Color; } set { m_Color = value; } }
-        public string Layer { get { return m_Layer; } set { m_Layer = value; } }
+        public string Layer { get { return m_Layer; } set { m_Layer = value; LayerStamp = ++s_LayerStamp; } }
+
+        /// <summary>
+        /// When a collection's Layer was last set, across all collections: the forms set the Layer of
+        /// the collection a drawing mode draws into just before they set the mode.
+        /// </summary>
+        internal long LayerStamp { get; private set; }
+        internal static long s_LayerStamp;
         public float Width { get { return m_Width; } set { m_Width = value; } }
         public DashStyle Style { get { return m_Style; } set { m_Style = value; } }
         public LineEndShapeEnum StartShape { get { return m_StartShape; } set { m_StartShape = value; } }

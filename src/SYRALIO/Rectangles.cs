@@ -20,7 +20,10 @@ namespace SYRALIO
         private float m_CrossWidth = 1f;
 
         public Color Color { get { return m_Color; } set { m_Color = value; } }
-        public string Layer { get { return m_Layer; } set { m_Layer = value; } }
+        public string Layer { get { return m_Layer; } set { m_Layer = value; LayerStamp = ++Lines.s_LayerStamp; } }
+
+        /// <summary>See Lines.LayerStamp.</summary>
+        internal long LayerStamp { get; private set; }
         public DashStyle Style { get { return m_Style; } set { m_Style = value; } }
         public float Width { get { return m_Width; } set { m_Width = value; } }
         public bool ShowCrossLine { get { return m_ShowCrossLine; } set { m_ShowCrossLine = value; } }

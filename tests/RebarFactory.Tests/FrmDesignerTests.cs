@@ -359,7 +359,7 @@ namespace RebarFactory.Tests
             }
         }
 
-        [Fact(Skip = "DrawingPanel makes a rectangle in DrawRect mode; frmDesigner sets DrawRect for unit lines (open fault)")]
+        [Fact]
         public void UnitMode_TwoClicksOnThePanel_DrawAUnitLineWithItsSection()
         {
             string root = Settings();
