@@ -66,11 +66,9 @@ namespace SYRALIO
                 if (m == ModeEnum.AngleMeasure) return InputKind.AngleMeasure;
                 if (IsMode(m, ModeEnum.Area, ModeEnum.AREA)) return InputKind.Area;
                 if (IsMode(m, ModeEnum.StretchShape, ModeEnum.Stretch, ModeEnum.STRETCH)) return InputKind.Stretch;
-                // Drawing a dimension and the L/R trims have no value of their own in ModeEnum yet; they are known by name.
-                string name = m.ToString().ToUpperInvariant();
-                if (name == "DRAWDIMENSION" || name == "ADD_DIMENSION") return InputKind.Dimension;
-                if (name == "LTRIM") return InputKind.LTrim;
-                if (name == "RTRIM") return InputKind.RTrim;
+                if (m == ModeEnum.ADD_DIMENSION) return InputKind.Dimension;
+                if (m == ModeEnum.LTrim) return InputKind.LTrim;
+                if (m == ModeEnum.RTrim) return InputKind.RTrim;
                 if (IsMode(m, ModeEnum.Move, ModeEnum.MOVE, ModeEnum.Copy, ModeEnum.COPY, ModeEnum.Delete, ModeEnum.DELETE, ModeEnum.Remove, ModeEnum.REMOVE)
                     && (SelectMode == SelectModeEnum.Multi || SelectMode == SelectModeEnum.Single || SelectMode == SelectModeEnum.Rectangle)) return InputKind.Group;
                 return InputKind.Pick;
