@@ -813,8 +813,8 @@ namespace RebarFactory
         public static string GetFolderName(string fileName)
         {
             string result = string.Empty;
-            // Only backslash is treated as a separator. A name with none returns empty.
-            int i = fileName.LastIndexOf("\\");
+            // Backslash and slash are both separators. A name with neither returns empty.
+            int i = fileName.LastIndexOfAny(new char[] { '\\', '/' });
             if (i != -1)
                 result = fileName.Substring(0, i);
             return result;

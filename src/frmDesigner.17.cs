@@ -106,7 +106,7 @@ namespace RebarFactory
                     m_Rbf.ReadImageInfo(info);
                     if (File.Exists(m_Rbf.ImageFile))
                     {
-                        using (Image img = Image.FromFile(m_Rbf.ImageFile)) m_Image = new Bitmap(img);
+                        using (Image img = Rbf.GetImageFromFile(m_Rbf.ImageFile)) m_Image = new Bitmap(img);
                         m_ImageFile = m_Rbf.ImageFile;
                         dp.ImageData = m_Image;
                         dp.ImageOrigin = m_Rbf.ImageOrigin;
@@ -501,8 +501,9 @@ namespace RebarFactory
             }
         }
 
-        private void ctmPolygon_Click(object sender, EventArgs e) { SelectMenuMode(rdoOutline, SelectedModeEnum.OutlinePolygon); }
-        private void ctmLine_Click(object sender, EventArgs e) { SelectMenuMode(rdoOutline, SelectedModeEnum.Outline); }
+        // The caption tells the commands whether outlines are polygons (外形(P)) or lines (外形(L)).
+        private void ctmPolygon_Click(object sender, EventArgs e) { rdoOutline.Text = "外形(P)"; SelectMenuMode(rdoOutline, SelectedModeEnum.OutlinePolygon); }
+        private void ctmLine_Click(object sender, EventArgs e) { rdoOutline.Text = "外形(L)"; SelectMenuMode(rdoOutline, SelectedModeEnum.Outline); }
         private void ctmIntegrated_Click(object sender, EventArgs e) { SelectMenuMode(rdoUnit, SelectedModeEnum.Integrated); }
         private void ctmBeam_Click(object sender, EventArgs e) { SelectMenuMode(rdoUnit, SelectedModeEnum.Beam); }
         private void ctmBase_Click(object sender, EventArgs e) { SelectMenuMode(rdoUnit, SelectedModeEnum.Base); }

@@ -737,8 +737,7 @@ namespace RebarFactory
 
 				for( int i=dp.Points.Count-1; i>=0; i-- )
 				{
-					// Only the BeamOther layer is matched here.
-					if( dp.Points[i].Layer == LayerEnum.BeamOther.ToString() )
+					if( dp.Points[i].Layer == LayerEnum.BeamOther.ToString() || dp.Points[i].Layer == LayerEnum.BaseOther.ToString() )
 					{
 						PointObject po = dp.Points[i];
 						ErasePointNumber(po);

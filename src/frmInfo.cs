@@ -126,7 +126,7 @@ namespace RebarFactory
         /// </summary>
         public string[] FootingFiles
         {
-            get { return m_FootingFiles; }
+            get { return Array.ConvertAll(m_FootingFiles, f => Path.IsPathRooted(f) ? f : Path.Combine(m_Rbf.CurrentJobFolder, f)); }
             set { m_FootingFiles = value ?? new string[0]; }
         }
 
@@ -349,8 +349,7 @@ namespace RebarFactory
                 m_SettingFile = Convert.ToString(cboSettingFile.SelectedItem);
 
                 // 使用する基礎断面：基礎断面フォルダにあるものは物件フォルダに集め（新しい時だけ写される）、
-                // FootingFiles は物件フォルダでのパス。物件フォルダにだけあるものはそのまま残す。
-                string jobFolder = m_FootingFiles.Length > 0 ? Path.GetDirectoryName(m_FootingFiles[0]) : m_Rbf.CurrentJobFolder;
+                // FootingFiles は物件フォルダでのパス（新しいものは読まれた時の物件フォルダで）。物件フォルダにだけあるものはそのまま残す。
                 List<string> names = this.CheckedFooting();
                 List<string> files = new List<string>();
                 m_CollectedFooting = new Hashtable();
@@ -360,7 +359,7 @@ namespace RebarFactory
                     if (m_Sources.TryGetValue(name, out source) && File.Exists(source))
                         m_CollectedFooting[source] = name + ".Footing.xml";
                     string file = Array.Find(m_FootingFiles, f => Rbf.GetFileNameWithoutExt(f) == name);
-                    files.Add(file ?? Path.Combine(jobFolder, name + ".Footing.xml"));
+                    files.Add(file ?? name + ".Footing.xml");
                 }
                 m_FootingFiles = files.ToArray();
                 m_FootingList = string.Join(",", names.ToArray());

@@ -79,16 +79,14 @@ namespace RebarFactory
 						m_Object.Info.Remove ("HLowerRightLength");
 						m_Object.Info.Remove ("HLowerJointLength");
 
-						// Unlike line 27, table mode removes HLowerDiameter entirely when it is
-						// "無し". On reload, the lower diameter then comes from
-						// m_Rbf.SlabLowerDiameter[0].
+						// As in MaxLength mode, "無し" stays in HLowerDiameter (set above) and only
+						// the lower pitch and start are dropped.
 						if ( cboHLowerDiameter.Text != "無し" ) {
 							m_Object.Info.Set ("HLowerDiameter", cboHLowerDiameter.Text);
 							m_Object.Info.Set ("HLowerPitch", txtHLowerPitch.Text);
 							m_Object.Info.Set ("HLowerStart", txtHLowerStart.Text);
 						}
 						else {
-							m_Object.Info.Remove ("HLowerDiameter");
 							m_Object.Info.Remove ("HLowerPitch");
 							m_Object.Info.Remove ("HLowerStart");
 						}
@@ -170,7 +168,7 @@ namespace RebarFactory
 						m_Object.Info.Remove ("VLowerStart");
 					}
 
-					// Same table-mode cleanup as for H. VLowerDiameter is removed when it is "無し".
+					// Same table-mode cleanup as for H. VLowerDiameter keeps "無し".
 					if ( rdoVSlabTable.Checked ) {
 						m_Object.Info.Set ("VAssign", "Table");
 						m_Object.Info.Set ("VTable", txtVSlabTable.Text);
@@ -199,7 +197,6 @@ namespace RebarFactory
 							m_Object.Info.Set ("VLowerStart", txtVLowerStart.Text);
 						}
 						else {
-							m_Object.Info.Remove ("VLowerDiameter");
 							m_Object.Info.Remove ("VLowerPitch");
 							m_Object.Info.Remove ("VLowerStart");
 						}

@@ -97,6 +97,7 @@ namespace RebarFactory
         {
             try
             {
+                if (!Check()) return;
                 m_Cancel = false;
                 RectangleObject obj;
                 if(m_FormDesigner != null)

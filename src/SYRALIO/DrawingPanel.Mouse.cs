@@ -10,7 +10,8 @@ namespace SYRALIO
     /// Mouse input of the drawing panel. What a click does depends on Mode:
     /// DrawLine, DrawRect, DrawPolyLine (polygon), EditPolyLine (polyline) and DrawShapeKind
     /// (point) draw an object with the pen of its collection and raise *BeforeAdd and *Drawn;
-    /// DrawHokyoArrow and StringBufferIn place StringBuffer; the measuring modes raise
+    /// DrawHokyoArrow and StringBufferIn place StringBuffer, FindHokyoArrowForMove/Copy place
+    /// the text picked before; the measuring modes raise
     /// FinishMeasuring; Move/Copy/Delete with SelectMode Multi, Single or Rectangle and the
     /// stretch modes gather a selection and raise ObjectSelected; every other command mode picks
     /// one object and raises its *Selected event. Polygons, polylines and areas end with a
@@ -218,6 +219,12 @@ namespace SYRALIO
                     else ClickGroup(e.Location);
                     break;
                 case InputKind.Pick:
+                    // Moving or copying one text: the click after the pick puts it there.
+                    if (IsMode(m_Mode, ModeEnum.FindHokyoArrowForMove, ModeEnum.FindHokyoArrowForCopy) && StringBuffer.Count > 0)
+                    {
+                        PlaceStrings(InputPoint(e.Location));
+                        break;
+                    }
                     if (SelectMode == SelectModeEnum.None || SelectMode == SelectModeEnum.Unset) break;
                     if (drag)
                     {
@@ -373,7 +380,8 @@ namespace SYRALIO
         }
 
         // Places the texts of StringBuffer with the first one at p, keeping their relative places.
-        // DrawHokyoArrow places them once; StringBufferIn keeps them for further copies.
+        // DrawHokyoArrow and FindHokyoArrowForCopy place them once; StringBufferIn keeps them for
+        // further copies; FindHokyoArrowForMove moves the texts themselves.
         private void PlaceStrings(PointF p)
         {
             if (StringBuffer.Count == 0) return;
@@ -382,8 +390,10 @@ namespace SYRALIO
             PointF first = StringBuffer[0].LeftTop;
             foreach (StringObject s in StringBuffer)
             {
+                PointF at = new PointF(p.X + s.LeftTop.X - first.X, p.Y + s.LeftTop.Y - first.Y);
+                if (m_Mode == ModeEnum.FindHokyoArrowForMove) { s.LeftTop = at; continue; }
                 StringObject c = s.Clone();
-                c.LeftTop = new PointF(p.X + s.LeftTop.X - first.X, p.Y + s.LeftTop.Y - first.Y);
+                c.LeftTop = at;
                 if (!string.IsNullOrEmpty(Strings.Layer)) c.Layer = Strings.Layer;
                 if (c.Font == null) c.Font = Strings.Font;
                 Strings.Add(c);
@@ -434,6 +444,8 @@ namespace SYRALIO
             ObjectSelectedEventArgs e = new ObjectSelectedEventArgs { Index = owner.IndexOf(o) };
             handler(this, e);
             if (e.Cancel && selection != null) selection.Remove(o);
+            // The window's move handler queues the picked text itself; a copy is queued here.
+            if (!e.Cancel && m_Mode == ModeEnum.FindHokyoArrowForCopy && o is StringObject) StringBuffer.Add((StringObject)o);
         }
 
         // A click in Move/Copy/Delete: Single toggles the object (a click beside every object
@@ -677,6 +689,7 @@ namespace SYRALIO
                 arc = new ArcObject(c, TrimR, (a1 + 360f) % 360f, (a2 + 360f) % 360f, string.Empty, l1.Color, l1.Width, l1.Style, l1.Layer);
             }
             SaveUndo();
+            if (LinesBeforeAdd != null) LinesBeforeAdd(this, EventArgs.Empty);
             SetFarEnd(l1, k1, t1);
             SetFarEnd(l2, k2, t2);
             if (arc != null) Arcs.Add(arc);

@@ -87,7 +87,8 @@ namespace RebarFactory.Tests
 
             private void Answer()
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                // A message box is answered before the dialog it stands over.
+                foreach (Form f in Application.OpenForms.Cast<Form>().OrderBy(f => f.GetType().Name.Contains("MessageBox") ? 0 : 1).ToList())
                 {
                     if (!f.Visible || m_Before.Contains(f)) continue;
                     if (f.GetType().Name.Contains("MessageBox"))
@@ -223,12 +224,12 @@ namespace RebarFactory.Tests
             return lo;
         }
 
-        /// <summary>A slab area drawn on tab 外形, its frmSlabArea answered with the defaults.</summary>
-        private static RectangleObject DrawSlab(frmDesigner f, Answers a)
+        /// <summary>A slab area drawn on tab 外形, its frmSlabArea answered with the defaults or as given.</summary>
+        private static RectangleObject DrawSlab(frmDesigner f, Answers a, Action<frmSlabArea> answer = null)
         {
             Ctl<ToolStripMenuItem>(f, "ctmSlabArea").PerformClick();
             DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
-            a.On<frmSlabArea>(d => Click(d, "btnUpdate"));
+            a.On<frmSlabArea>(answer ?? (d => Click(d, "btnUpdate")));
             RectangleObject ro = new RectangleObject(new PointF(0, 3640), new SizeF(5460, 3640), string.Empty,
                 dp.Rectangles.Color, dp.Rectangles.Width, dp.Rectangles.Style, dp.Rectangles.Layer);
             dp.Rectangles.Add(ro);
@@ -509,5 +510,227 @@ namespace RebarFactory.Tests
                 a.GoOn = true;
             }
         }
-    }
+            private static void DoubleClickAt(DrawingPanel dp, float x, float y)
+        {
+            Point p = dp.ConvertToUcs(new PointF(x, y));
+            ClickAt(dp, x, y);
+            typeof(Control).GetMethod("OnMouseDoubleClick", Priv).Invoke(dp, new object[] { new MouseEventArgs(MouseButtons.Left, 2, p.X, p.Y, 0) });
+        }
+
+        [Fact]
+        public void OutlinePolygonMenu_ClicksAndADoubleClick_DrawAPolygonWithItsLocation()
+        {
+            string root = Settings();
+            using (Answers a = new Answers())
+            {
+                bool asked = false;
+                a.On<frmLocation>(d => { asked = true; Click(d, "btnUpdate"); });
+                frmDesigner f = Open();
+                Job(f, root);
+                Ctl<RadioButton>(f, "rdoOutline").PerformClick();
+                Ctl<ToolStripMenuItem>(f, "ctmPolygon").PerformClick();
+                Ctl<Button>(f, "btnAdd").PerformClick();
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                ClickAt(dp, 0, 0);
+                ClickAt(dp, 5460, 0);
+                ClickAt(dp, 5460, 3640);
+                DoubleClickAt(dp, 0, 3640);
+
+                Assert.Empty(a.Messages);
+                Assert.True(asked);
+                Assert.Empty(dp.Lines);
+                PolygonObject outline = dp.Polygons.Cast<PolygonObject>().Single();
+                Assert.Equal(4, outline.Points.Length);
+                Assert.Equal("Outside", outline.Info["Location"].ToString());
+            }
+        }
+
+        [Fact]
+        public void TextMoveAndCopy_PickThenClick_AndUndoTakesTheCopyBack()
+        {
+            string root = Settings();
+            using (Answers a = new Answers())
+            {
+                a.On<frmText>(d => { Type(d, "txtText", "A-1"); Click(d, "btnOk"); });
+                frmDesigner f = Open();
+                Job(f, root);
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                Ctl<RadioButton>(f, "rdoText").PerformClick();
+                Ctl<Button>(f, "btnAdd").PerformClick();
+                ClickAt(dp, 0, 0);
+                StringObject text = dp.Strings.Cast<StringObject>().Single();
+                Point at = dp.ConvertToUcs(text.LeftTop);
+                PointF inside = dp.ConvertToWcs(new Point(at.X + 4, at.Y + 4));
+
+                Ctl<Button>(f, "btnMove").PerformClick();
+                ClickAt(dp, inside.X, inside.Y);
+                ClickAt(dp, 1820, 910);
+                Assert.Same(text, dp.Strings.Cast<StringObject>().Single());
+                Assert.Equal(dp.ConvertToUcs(new PointF(1820, 910)), dp.ConvertToUcs(text.LeftTop));
+
+                at = dp.ConvertToUcs(text.LeftTop);
+                inside = dp.ConvertToWcs(new Point(at.X + 4, at.Y + 4));
+                Ctl<Button>(f, "btnCopy").PerformClick();
+                ClickAt(dp, inside.X, inside.Y);
+                ClickAt(dp, 3640, 910);
+                Assert.Equal(2, dp.Strings.Count);
+                Assert.Equal("A-1", dp.Strings[1].Text);
+                Assert.Equal(dp.ConvertToUcs(new PointF(3640, 910)), dp.ConvertToUcs(dp.Strings[1].LeftTop));
+
+                Ctl<ToolStripMenuItem>(f, "mnuUndo").PerformClick();
+                Assert.Empty(a.Messages);
+                Assert.Equal(dp.ConvertToUcs(new PointF(1820, 910)), dp.ConvertToUcs(dp.Strings.Cast<StringObject>().Single().LeftTop));
+            }
+        }
+
+        [Fact]
+        public void DeleteAllCompositeParts_TakesThoseOfBothTabs()
+        {
+            Settings();
+            using (Answers a = new Answers())
+            {
+                frmDesigner f = Open();
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                foreach (LayerEnum layer in new[] { LayerEnum.BeamOther, LayerEnum.BaseOther, LayerEnum.BeamJoint })
+                    dp.Points.Add(new PointObject(new PointF(910, 0), "1", PointShapeEnum.Circle, new SizeF(50, 50), Color.Red, 1f, System.Drawing.Drawing2D.DashStyle.Solid, layer.ToString()));
+                Ctl<ToolStripMenuItem>(f, "mnuDeleteBlockParts").PerformClick();
+
+                Assert.Single(a.Messages);
+                Assert.Equal(LayerEnum.BeamJoint.ToString(), dp.Points.Cast<PointObject>().Single().Layer);
+            }
+        }
+
+        [Fact]
+        public void SlabDialog_EmptyThickness_IsMarked_AndCancelLeavesNoSlab()
+        {
+            string root = Settings();
+            using (Answers a = new Answers())
+            {
+                string error = null;
+                frmDesigner f = Open();
+                Job(f, root);
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                DrawSlab(f, a, d =>
+                {
+                    // OK is clicked outside the timer's tick, so that a message box it shows is answered.
+                    if (error == null)
+                    {
+                        error = "";
+                        Type(d, "txtThickness", "");
+                        d.BeginInvoke((Action)(() => Click(d, "btnUpdate")));
+                        return;
+                    }
+                    error = Ctl<ErrorProvider>(d, "err").GetError(d.Controls.Find("txtThickness", true)[0]);
+                    Click(d, "btnCancel");
+                });
+
+                Assert.Empty(a.Messages);
+                Assert.Equal("0より大きい数値を入力して下さい。", error);
+                Assert.Empty(dp.Rectangles);
+            }
+        }
+
+        [Fact]
+        public void AssignSlabBars_ByTheSlabTable_ThenByMaximumLength()
+        {
+            string root = Settings();
+            using (Answers a = new Answers())
+            {
+                a.On<frmLayoutSlabBar>(d => Click(d, "btnOk"));
+                frmDesigner f = Open();
+                Job(f, root);
+                File.Copy(Path.Combine(root, "table", "Default.Setting.xml"), Path.Combine(root, "job", "Default.Setting.xml"));
+                RectangleObject byTable = DrawSlab(f, a, d =>
+                {
+                    foreach (string x in new[] { "H", "V" })
+                    {
+                        ((RadioButton)d.Controls.Find("rdo" + x + "SlabTable", true)[0]).Checked = true;
+                        Type(d, "txt" + x + "SlabTable", "Default");
+                    }
+                    Click(d, "btnUpdate");
+                });
+                Assert.Equal("Table", byTable.Info["HAssign"]);
+                Assert.Equal("Table", byTable.Info["VAssign"]);
+                Assert.Equal("無し", byTable.Info["HLowerDiameter"]);
+                RectangleObject byLength = DrawSlab(f, a);
+                Ctl<ToolStripMenuItem>(f, "mnuAssignSlab").PerformClick();
+
+                Assert.Empty(a.Messages);
+                foreach (RectangleObject slab in new[] { byTable, byLength })
+                {
+                    Assert.NotEqual("", slab.Info["HorizontalBars"].ToString());
+                    Assert.NotEqual("", slab.Info["VerticalBars"].ToString());
+                }
+            }
+        }
+
+        [Fact]
+        public void JobInfo_FirstTimeOnANewJob_KeepsTheChosenSections()
+        {
+            string root = Settings();
+            string sections = Path.Combine(root, "sections");
+            Directory.CreateDirectory(sections);
+            foreach (string name in new[] { "F1", "F2" })
+                File.Copy(Shipped(Path.Combine("Template", "L.Footing.xml")), Path.Combine(sections, name + ".Footing.xml"));
+            File.WriteAllText(Path.Combine(root, "table", "FootingFolder.xml"),
+                "<Rbf><FootingFolder><F_Contractor>標準</F_Contractor><F_Nuno>" + sections + "</F_Nuno><F_Parts /></FootingFolder></Rbf>");
+            string folder = Path.Combine(root, "job", "山田邸");
+            Directory.CreateDirectory(folder);
+            using (Answers a = new Answers())
+            {
+                a.On<frmInfo>(d =>
+                {
+                    Type(d, "txtJobTitle", "山田邸");
+                    d.Controls.Find("cboContractor", true)[0].Text = "標準";
+                    ComboBox type = (ComboBox)d.Controls.Find("cboFootingType", true)[0];
+                    type.SelectedIndex = -1;
+                    type.SelectedItem = "布基礎";
+                    CheckedListBox list = (CheckedListBox)d.Controls.Find("clbFooting", true)[0];
+                    for (int i = 0; i < list.Items.Count; i++) list.SetItemChecked(i, true);
+                    Click(d, "btnOk");
+                });
+                frmDesigner f = Open();
+                a.File = Ctl<SaveFileDialog>(f, "sfd");
+                a.FileName = Path.Combine(folder, "山田邸.rbf");
+                Ctl<ToolStripMenuItem>(f, "mnuInfo").PerformClick();
+
+                Assert.Empty(a.Messages);
+                Assert.Equal(new[] { "F1.Footing.xml", "F2.Footing.xml" }, Directory.GetFiles(folder, "*.Footing.xml").Select(Path.GetFileName).OrderBy(n => n));
+            }
+        }
+
+        [Fact]
+        public void SaveAs_ThenOpen_GivesBackTheBackgroundImage()
+        {
+            string root = Settings();
+            string image = Path.Combine(root, "plan.bmp");
+            using (Bitmap bmp = new Bitmap(40, 30)) bmp.Save(image, System.Drawing.Imaging.ImageFormat.Bmp);
+            string file = Path.Combine(root, "job", "山田邸.rbf");
+            using (Answers a = new Answers())
+            {
+                frmDesigner f = Open();
+                Job(f, root);
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                Rbf rbf = Ctl<Rbf>(f, "m_Rbf");
+                // What 挿入 and the two base-point clicks leave.
+                rbf.ImageFile = image;
+                rbf.ImageOrigin = new PointF(0, 0);
+                rbf.ImageSize = new Size(9100, 6825);
+                dp.ImageData = Image.FromFile(image);
+                a.File = Ctl<SaveFileDialog>(f, "sfd");
+                a.FileName = file;
+                Ctl<ToolStripMenuItem>(f, "mnuSave").PerformClick();
+                Ctl<ToolStripMenuItem>(f, "mnuNew").PerformClick();
+                Assert.Null(dp.ImageData);
+
+                a.File = Ctl<OpenFileDialog>(f, "ofd");
+                a.FileName = file;
+                Ctl<ToolStripMenuItem>(f, "mnuOpen").PerformClick();
+
+                Assert.Empty(a.Messages);
+                Assert.Equal(new Size(40, 30), dp.ImageData.Size);
+                Assert.Equal(new Size(9100, 6825), dp.ImageSize);
+            }
+        }
+}
 }

@@ -313,5 +313,30 @@ namespace RebarFactory.Tests
                 Assert.Equal("主筋(下端筋)が重複しています。", Ctl<ErrorProvider>(form, "err").GetError(Ctl<RadioButton>(form, "rdoMainBar")));
             }
         }
-    }
+            [Fact] // Edit > L trim: the trim is one undo step, the line drawn before it stays
+        public void UndoAfterTrimKeepsTheLineDrawnBefore()
+        {
+            using (frmFooting form = Open())
+            using (Answers a = new Answers())
+            {
+                DrawingPanel dp = Ctl<DrawingPanel>(form, "dp");
+                Ctl<RadioButton>(form, "rdoOutline").PerformClick();
+                Menu(form, "ctmLine").PerformClick();
+                Click(dp, -300, 300); Click(dp, -300, 100);
+                Click(dp, -200, 0); Click(dp, 200, 0);
+                Click(dp, 0, -200); Click(dp, 0, 200);
+                PointF[] drawn = dp.Lines.Cast<LineObject>().SelectMany(l => new[] { l.Start, l.End }).ToArray();
+                Assert.Equal(6, drawn.Length);
+
+                Menu(form, "mnuLTrim").PerformClick();
+                Click(dp, 100, 0);
+                Click(dp, 0, 100);
+                Assert.NotEqual(drawn, dp.Lines.Cast<LineObject>().SelectMany(l => new[] { l.Start, l.End }).ToArray());
+                Menu(form, "mnuUndo").PerformClick();
+
+                Assert.Empty(a.Messages);
+                Assert.Equal(drawn, dp.Lines.Cast<LineObject>().SelectMany(l => new[] { l.Start, l.End }).ToArray());
+            }
+        }
+}
 }

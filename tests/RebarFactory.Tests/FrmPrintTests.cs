@@ -163,6 +163,9 @@ namespace RebarFactory.Tests
                 Assert.Equal("A", Assert.Single(tab.TabPages.Cast<TabPage>()).Text);
                 var kinds = Panels(tab.TabPages[0]).Select(Kind).ToList();
                 foreach (string k in new[] { "凡例", "断面図", "展開図", "数量表", "切断リスト" }) Assert.Contains(k, kinds);
+                // The job's path has the separators of this system; the unit's section is found beside it.
+                foreach (string k in new[] { "数量表", "切断リスト" })
+                    Assert.True(Panels(tab.TabPages[0]).Single(p => Kind(p) == k).Tables.Cast<TableObject>().Single().NofRow > 1);
                 Assert.Contains(Get<List<StringObject>>(form, "m_FrameText"), s => s.Text == "1/10");
             }
         }
