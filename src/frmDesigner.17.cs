@@ -327,7 +327,7 @@ namespace RebarFactory
 
         private void AddLabel(string text, PointF location, Color color, string layer, string tag)
         {
-            StringObject so = new StringObject(text, location, 200f, m_Font, color, layer);
+            StringObject so = new StringObject(text, location, 0f, m_Font, color, layer);
             so.Tag = tag;
             dp.Strings.Add(so);
         }

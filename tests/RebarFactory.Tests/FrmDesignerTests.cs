@@ -409,6 +409,28 @@ namespace RebarFactory.Tests
         }
 
         [Fact]
+        public void ShowCode_WritesEachUnitsCodeUpright()
+        {
+            string root = Settings();
+            using (Answers a = new Answers())
+            {
+                a.On<frmLayoutUnit>(d => Click(d, "btnOk"));
+                frmDesigner f = Open();
+                Job(f, root);
+                DrawUnit(f, a, "ctmIntegrated", new PointF(0, 0), new PointF(10920, 0));
+                Ctl<ToolStripMenuItem>(f, "mnuAssignUnit").PerformClick();
+                CheckBox code = Ctl<CheckBox>(f, "chkCode");
+                code.Checked = false;
+                code.Checked = true;
+
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                List<StringObject> codes = dp.Strings.Cast<StringObject>().Where(s => s.Tag != null && s.Tag.StartsWith("Unit:")).ToList();
+                Assert.NotEmpty(codes);
+                Assert.All(codes, s => Assert.Equal(0f, s.Angle));
+            }
+        }
+
+        [Fact]
         public void AssignSlabBars_FillsTheSlabAreaWithBars()
         {
             string root = Settings();
