@@ -687,8 +687,10 @@ namespace RebarFactory
             lstUnit.Sort(comparer);
 
             List<PointF> lstVertex = [];
-            lstVertex.Add(lstUnit[0].Left);
-            CollectVertex(lstUnit, lstVertex, lstUnit[0], lstUnit[0].Right);
+            SYRALIO.LineObject first = lstUnit[0];
+            lstVertex.Add(first.Left);
+            CollectVertex(lstUnit, lstVertex, first, first.Right);
+            lstUnit.Remove(first);
 
             PointF[] vertex = [.. lstVertex];
 
