@@ -538,11 +538,14 @@ namespace RebarFactory
                 if (!File.Exists(fileName))
                     return null;
 
-                // Image.FromStream expects its stream to stay open for the life of the Image, and
-                // this stream is closed right after loading.
+                // Image.FromStream expects its stream to stay open for the life of the Image, so
+                // the file is copied into a memory stream that stays with the Image.
                 FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
-                Image image = Image.FromStream(fs);
+                MemoryStream ms = new MemoryStream();
+                fs.CopyTo(ms);
                 fs.Close();
+                ms.Position = 0;
+                Image image = Image.FromStream(ms);
                 return image;
             }
             catch (System.Exception e)
@@ -771,7 +774,7 @@ namespace RebarFactory
             {
                 int digits = -decimals;
                 decimal na = value / (decimal)System.Math.Pow(10d, digits);
-                return decimal.Round(na, digits - 1, MidpointRounding.AwayFromZero) * (decimal)System.Math.Pow(10d, digits);
+                return decimal.Round(na, 0, MidpointRounding.AwayFromZero) * (decimal)System.Math.Pow(10d, digits);
             }
         }
 
@@ -788,7 +791,7 @@ namespace RebarFactory
                 // The value is converted to decimal before scaling, so the division and rounding
                 // avoid binary float error. Only the final result is cast back to float.
                 decimal na = (decimal)value / (decimal)System.Math.Pow(10d, digits);
-                return (float)(System.Math.Round(na, digits - 1, MidpointRounding.AwayFromZero) * (decimal)System.Math.Pow(10d, digits));
+                return (float)(System.Math.Round(na, 0, MidpointRounding.AwayFromZero) * (decimal)System.Math.Pow(10d, digits));
             }
         }
 
