@@ -877,6 +877,10 @@ namespace RebarFactory
                     nt++;
                 nt += spare;
             }
+            else
+            {
+                n += spare;
+            }
 
             if (ddd == string.Empty)
             {
@@ -1191,8 +1195,8 @@ namespace RebarFactory
         /// <summary>
         /// Gathers the chain of lines and arcs on the line's layer that are joined end to end from
         /// both ends of the line. It then looks for a line with a free end to start an ordered walk
-        /// from. The ordered list is assigned only to the local parameter, so the caller's list
-        /// keeps the unordered collection.
+        /// from. When such a start is found, the caller's list is refilled in walk order;
+        /// otherwise it keeps the unordered collection.
         /// </summary>
         public void CollectBlocks(System.Collections.ArrayList al,
             DrawingPanel dp, LineObject line)
@@ -1202,12 +1206,12 @@ namespace RebarFactory
             CollectBlocks(al, dp, line, line.Start);
             CollectBlocks(al, dp, line, line.End);
             Lines lines = new Lines();
-            // This arcs collection is never filled, so the arc checks below always see no arc.
             Arcs arcs = new Arcs();
             for (int i = 0; i < al.Count; i++)
             {
                 object o = al[i];
                 if (o is LineObject) lines.Add((LineObject)o);
+                else if (o is ArcObject) arcs.Add((ArcObject)o);
             }
             LineObject start = null;
             string[] target = new string[] { line.Layer };
@@ -1237,8 +1241,9 @@ namespace RebarFactory
                     CollectBlocks(link, dp, start, start.End);
                 else
                     CollectBlocks(link, dp, start, start.Start);
+                al.Clear();
+                al.AddRange(link);
             }
-            al = link;
         }
 
         private void CollectBlocks(System.Collections.ArrayList al,
