@@ -72,7 +72,7 @@ namespace SYRALIO
             {
                 if(dp1.Area<dp2.Area)
                     i=-1;
-                else
+                else if(dp1.Area>dp2.Area)
                     i=1;
             }
 
