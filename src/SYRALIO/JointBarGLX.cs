@@ -327,6 +327,9 @@ namespace SYRALIO
                     // unmatched C code leaves taurus null and adds nothing.
                     if (pipe != null && taurus != null)
                     {
+                        pipe[0].CloseStart = true;
+                        pipe[1].CloseEnd = true;
+
                         if(isVbo)
                         {
                             // Pipe caps go to lstEnd. The arc adds no caps because both of its
@@ -434,7 +437,7 @@ namespace SYRALIO
                         p1 = new Point3D(this.m_Points[2].X + cotValue * this.m_BendR, this.m_Points[2].Y, this.m_Points[2].Z);
                         p2 = this.m_Points[3];
                         pipe[2] = new PipeGLX(p1, p2, this.m_Diameter, this.m_Color, false, false, 24);
-                        pipe[2].CloseStart = true;
+                        pipe[2].CloseEnd = true;
                     }
                     else if (this.m_ShapeCode == "H2")
                     {
@@ -462,7 +465,7 @@ namespace SYRALIO
                         p1 = new Point3D(this.m_Points[2].X + cotValue * this.m_BendR, this.m_Points[2].Y, this.m_Points[2].Z);
                         p2 = this.m_Points[3];
                         pipe[2] = new PipeGLX(p1, p2, this.m_Diameter, this.m_Color, false, false, 24);
-                        pipe[2].CloseStart = true;
+                        pipe[2].CloseEnd = true;
                     }
                     else if (this.m_ShapeCode == "H3")
                     {
@@ -492,7 +495,7 @@ namespace SYRALIO
                         p1 = new Point3D(this.m_Points[2].X, this.m_Points[2].Y + cotValue * this.m_BendR, this.m_Points[2].Z);
                         p2 = this.m_Points[3];
                         pipe[2] = new PipeGLX(p1, p2, this.m_Diameter, this.m_Color, false, false, 24);
-                        pipe[2].CloseStart = true;
+                        pipe[2].CloseEnd = true;
                     }
                     else if (this.m_ShapeCode == "H4")
                     {
@@ -520,7 +523,7 @@ namespace SYRALIO
                         p1 = new Point3D(this.m_Points[2].X, this.m_Points[2].Y + cotValue * this.m_BendR, this.m_Points[2].Z);
                         p2 = this.m_Points[3];
                         pipe[2] = new PipeGLX(p1, p2, this.m_Diameter, this.m_Color, false, false, 24);
-                        pipe[2].CloseStart = true;
+                        pipe[2].CloseEnd = true;
                     }
 
                     // All five parts must exist. Pipes go first and then both arcs, and only the
