@@ -590,9 +590,9 @@ namespace SYRALIO{
                             start = new Point3D(m_End.X - m_HookR - m_HookL, m_End.Y, m_End.Z - 2 * m_HookR, false);
                             end = new Point3D(m_End.X - m_HookR, m_End.Y, m_End.Z - 2 * m_HookR, false);
                             pipe = new PipeGLX(start, end, m_Diameter, m_Color, false, false, 24);
-                            // The right hook starts its pipe at the free end, so CloseEnd, not
-                            // CloseStart, caps the exposed tip.
-                            pipe.CloseEnd = true;
+                            // The right hook also starts its pipe at the free end, so CloseStart
+                            // caps the exposed tip.
+                            pipe.CloseStart = true;
 
                             startAngle = 270;
                             // This range runs from 270 to 90, so the span depends on how TaurusGLX
@@ -606,7 +606,7 @@ namespace SYRALIO{
                             start = new Point3D(m_End.X, m_End.Y - m_HookR - m_HookL, m_End.Z - 2 * m_HookR, false);
                             end = new Point3D(m_End.X, m_End.Y - m_HookR, m_End.Z - 2 * m_HookR, false);
                             pipe = new PipeGLX(start, end, m_Diameter, m_Color, false, false, 24);
-                            pipe.CloseEnd = true;
+                            pipe.CloseStart = true;
 
                             startAngle = 0;
                             endAngle = 180;
@@ -621,7 +621,7 @@ namespace SYRALIO{
                             start = new Point3D(m_End.X - m_HookR - m_HookL, m_End.Y, m_End.Z + 2 * m_HookR, false);
                             end = new Point3D(m_End.X - m_HookR, m_End.Y, m_End.Z + 2 * m_HookR, false);
                             pipe = new PipeGLX(start, end, m_Diameter, m_Color, false, false, 24);
-                            pipe.CloseEnd = true;
+                            pipe.CloseStart = true;
 
                             startAngle = 270;
                             endAngle = 90;
@@ -633,7 +633,7 @@ namespace SYRALIO{
                             start = new Point3D(m_End.X, m_End.Y - m_HookR - m_HookL, m_End.Z + 2 * m_HookR, false);
                             end = new Point3D(m_End.X, m_End.Y - m_HookR, m_End.Z + 2 * m_HookR, false);
                             pipe = new PipeGLX(start, end, m_Diameter, m_Color, false, false, 24);
-                            pipe.CloseEnd = true;
+                            pipe.CloseStart = true;
 
                             startAngle = 0;
                             endAngle = 180;
