@@ -67,6 +67,11 @@ public class UnifiedUnit : IDisposable
             // The cut table must exist before the loop below, which adds rows to it for each unit
             // occurrence.
             CreateCutTable();
+            // A single plan's cut list is printed whole, so the per-house quantity columns are
+            // added only for several plans.
+            if (yscFiles.Length > 1)
+                for (int i = 0; i < yscFiles.Length; i++)
+                    this.m_CutTable.Columns.Add("F_Quantity" + i.ToString("00"), typeof(int));
 
             for (int i = 0; i < yscFiles.Length; i++)
             {
@@ -145,7 +150,7 @@ public class UnifiedUnit : IDisposable
                                     // A cut-list row is keyed by type, part and length. Single
                                     // quotes in the part name are doubled so the value can sit
                                     // inside a DataTable filter string.
-                                    string filter = "F_Type = " + type2.ToString() + @" AND F_Parts = '" + parts.Replace("'", "''") + @"' AND F_Length = " + length.ToString();
+                                    string filter = "F_Type = " + type2.ToString() + @" AND F_Parts = '" + parts.Replace("'", "''") + @"' AND F_Length = " + Rbf.RoundValue(length, 0).ToString();
                                     DataRow[] rows = this.m_CutTable.Select(filter, string.Empty, DataViewRowState.CurrentRows);
                                     if (rows.Length == 0)
                                     {
@@ -154,6 +159,7 @@ public class UnifiedUnit : IDisposable
                                         r["F_Parts"] = parts;            // 鉄筋径
                                         r["F_Length"] = Rbf.RoundValue(length, 0); // 長さ(mm)
                                         r["F_Quantity"] = quantity;      // 数量
+                                        if (yscFiles.Length > 1) r["F_Quantity" + i.ToString("00")] = quantity;
                                         this.m_CutTable.Rows.Add(r);
                                     }
                                     else
@@ -161,6 +167,13 @@ public class UnifiedUnit : IDisposable
                                         // An existing row accumulates the quantity. For example, 4
                                         // bars per unit placed 3 times gives 12.
                                         rows[0]["F_Quantity"] = Convert.ToInt32(rows[0]["F_Quantity"]) + quantity;
+                                        if (yscFiles.Length > 1)
+                                        {
+                                            string houseColumn = "F_Quantity" + i.ToString("00");
+                                            int houseQuantity = 0;
+                                            if (Information.IsNumeric(rows[0][houseColumn])) houseQuantity = Convert.ToInt32(rows[0][houseColumn]);
+                                            rows[0][houseColumn] = houseQuantity + quantity;
+                                        }
                                     }
                                 }
                             }
@@ -180,7 +193,8 @@ public class UnifiedUnit : IDisposable
                 {
                     int quantity = 0;
                     // IsNumeric guards against a DBNull quantity, which is then counted as 0.
-                    if (Information.IsNumeric(r["F_Quantity"])) quantity = Convert.ToInt32(r["F_Quantity"]);
+                    string houseColumn = yscFiles.Length > 1 ? "F_Quantity" + j.ToString("00") : "F_Quantity";
+                    if (Information.IsNumeric(r[houseColumn])) quantity = Convert.ToInt32(r[houseColumn]);
                     total += quantity;
                 }
                 r["F_Total"] = total;
@@ -1245,16 +1259,16 @@ public class UnifiedUnit : IDisposable
             float size2 = 2.5f;
             // Both lengths come from the first unit. A length of 0 drops that part from the
             // heading, and a missing diameter drops the bracketed size.
-            float LengthRound = this.m_TotalList[0].GetStirrupLength();
-            float m_Length = this.m_TotalList[0].GetBaseBarLength();
+            float LengthRound = this.m_TotalList.Count > 0 ? this.m_TotalList[0].GetStirrupLength() : 0;
+            float m_Length = this.m_TotalList.Count > 0 ? this.m_TotalList[0].GetBaseBarLength() : 0;
             string Diameter = string.Empty;
-            if (this.m_TotalList[0].Stirrup.Count > 0)
+            if (this.m_TotalList.Count > 0 && this.m_TotalList[0].Stirrup.Count > 0)
             {
                 if (this.m_TotalList[0].Stirrup[0].Info.Contains("Diameter"))
                     Diameter = this.m_TotalList[0].Stirrup[0].Info["Diameter"].ToString();
             }
             string m_Diameter = string.Empty;
-            if (this.m_TotalList[0].BaseBar.Count > 0)
+            if (this.m_TotalList.Count > 0 && this.m_TotalList[0].BaseBar.Count > 0)
             {
                 if (this.m_TotalList[0].BaseBar[0].Info.Contains("Diameter"))
                     m_Diameter = this.m_TotalList[0].BaseBar[0].Info["Diameter"].ToString();
@@ -1771,8 +1785,8 @@ public class UnifiedUnit : IDisposable
             this.m_Drawing.AddLine(layerName, penStyle, startPoint, endPoint);
 
             // 数量表
-            float height = this.m_TotalList[0].GetStirrupLength();
-            float height2 = this.m_TotalList[0].GetBaseBarLength();
+            float height = this.m_TotalList.Count > 0 ? this.m_TotalList[0].GetStirrupLength() : 0;
+            float height2 = this.m_TotalList.Count > 0 ? this.m_TotalList[0].GetBaseBarLength() : 0;
             string totalRound = "邸別ユニット数量表";
             if (height != 0 && height2 != 0) totalRound = "邸別ユニット数量表     ｽﾀｰﾗｯﾌﾟ長 = " + height.ToString("0") + "  ﾍﾞｰｽ筋長 = " + height2.ToString("0");
             else if (height != 0) totalRound = "邸別ユニット数量表     ｽﾀｰﾗｯﾌﾟ長 = " + height.ToString("0");
@@ -1826,16 +1840,16 @@ public class UnifiedUnit : IDisposable
 
             for (int i = 0; i < count; i++)
             {
-                string jobTitle = this.m_JobTitle[i];
+                string jobTitle = this.m_JobTitle[i] ?? string.Empty;
                 // House headers show at most the first 4 characters of the job title, with the
                 // order number on the line below.
                 if (jobTitle.Length > 4) jobTitle = jobTitle.Substring(0, 4);
                 width = 0.5f * size * System.Text.Encoding.GetEncoding("Shift_JIS").GetByteCount(jobTitle);
                 point = new PointF((-26.5f + 15 * i) * this.m_Scale - width / 2, 124 * this.m_Scale);
                 m_Drawing.AddText(layerName2, jobTitle, this.m_TextHeight, point, this.m_TextStyle, 0f);
-                width = 0.5f * size * System.Text.Encoding.GetEncoding("Shift_JIS").GetByteCount(this.m_OrderNumber[i]);
+                width = 0.5f * size * System.Text.Encoding.GetEncoding("Shift_JIS").GetByteCount(this.m_OrderNumber[i] ?? string.Empty);
                 point = new PointF((-26.5f + 15 * i) * this.m_Scale - width / 2, 118 * this.m_Scale);
-                m_Drawing.AddText(layerName2, this.m_OrderNumber[i], this.m_TextHeight, point, this.m_TextStyle, 0f);
+                m_Drawing.AddText(layerName2, this.m_OrderNumber[i] ?? string.Empty, this.m_TextHeight, point, this.m_TextStyle, 0f);
             }
 
             width = 0.5f * size * System.Text.Encoding.GetEncoding("Shift_JIS").GetByteCount("合  計");
@@ -2004,14 +2018,14 @@ public class UnifiedUnit : IDisposable
 
             for (int i = 0; i < count; i++)
             {
-                string jobTitle = this.m_JobTitle[i];
+                string jobTitle = this.m_JobTitle[i] ?? string.Empty;
                 if (jobTitle.Length > 4) jobTitle = jobTitle.Substring(0, 4);
                 width = 0.5f * size2 * System.Text.Encoding.GetEncoding("Shift_JIS").GetByteCount(jobTitle);
                 point = new PointF(-(26.5f - 15 * i) * this.m_Scale - width / 2, (MarginTop - 4.5f) * this.m_Scale);
                 m_Drawing.AddText(layerName2, jobTitle, this.m_TextHeight, point, this.m_TextStyle, 0f);
-                width = 0.5f * size2 * System.Text.Encoding.GetEncoding("Shift_JIS").GetByteCount(this.m_OrderNumber[i]);
+                width = 0.5f * size2 * System.Text.Encoding.GetEncoding("Shift_JIS").GetByteCount(this.m_OrderNumber[i] ?? string.Empty);
                 point = new PointF(-(26.5f - 15 * i) * this.m_Scale - width / 2, (MarginTop - 10.5f) * this.m_Scale);
-                m_Drawing.AddText(layerName2, this.m_OrderNumber[i], this.m_TextHeight, point, this.m_TextStyle, 0f);
+                m_Drawing.AddText(layerName2, this.m_OrderNumber[i] ?? string.Empty, this.m_TextHeight, point, this.m_TextStyle, 0f);
             }
 
             width = 0.5f * size2 * System.Text.Encoding.GetEncoding("Shift_JIS").GetByteCount("合  計");
