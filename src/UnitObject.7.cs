@@ -680,18 +680,18 @@ namespace RebarFactory
 					for (int j = 0; j < bar.Lines.Length; j++)
 					{
 						LineObject line = bar.Lines[j];
-						if (line.Sy > maxX)
-							maxX = line.Sy;
+						if (line.Sx > maxX)
+							maxX = line.Sx;
 
-						if (line.Ey > maxX)
-							maxX = line.Ey;
+						if (line.Ex > maxX)
+							maxX = line.Ex;
 
 						// 最小値なら入れ替える
-						if (line.Sy < minX)
-							minX = line.Sy;
+						if (line.Sx < minX)
+							minX = line.Sx;
 
-						if (line.Ey < minX)
-							minX = line.Ey;
+						if (line.Ex < minX)
+							minX = line.Ex;
 
 						// X＝0 のときのY座標が求まったら
 						float y = line.GetY(0);
