@@ -531,6 +531,12 @@ namespace RebarFactory
                         m_Length = length - m_LeftClearance - m_RightClearance;
                     }
                     //スターラップ、ベース筋の本数を求める
+                    if (m_Pitch == 0.0f && (m_Stirrup.Count + m_BaseBar.Count) > 0)
+                    {
+                        throw new ApplicationException(
+                            @"ピッチが設定されていません。(" + m_ClassName + ".Load)" + "\n" +
+                            @" " + m_Code);
+                    }
                     m_NofStirrups = (int)((m_Length - (m_StartPosition * 2)) / m_Pitch) + 1;
                     // Example: with Length 3000, StartPosition 50 and Pitch 200, (3000 - 100) /
                     // 200 = 14.5 truncates to 14, giving 15 stirrups. Remain = 3000 - 50 - 14 *
