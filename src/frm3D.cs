@@ -281,13 +281,16 @@ namespace RebarFactory
                 m_Target.X -= forward.X * step;
                 m_Target.Y -= forward.Y * step;
             }
+            else
+            {
+                return base.ProcessCmdKey(ref msg, keyData);
+            }
 
             // 視点と注視点が再計算されたので球面座標に更新して再描画
             UpdateSphericalFromEye();
             // Recomputing the spherical values keeps mouse rotation continuous after a key move.
             glc.Invalidate();  // 再描画
-            // Every key that reaches here is reported as handled, including ones not matched
-            // above.
+            // Every key that reaches here was matched above and is reported as handled.
             return true;       // このキーはここで処理した
         }
         private void glc_Resize(object sender, EventArgs e)
@@ -1448,6 +1451,8 @@ namespace RebarFactory
                                             if (rightJoints[j] == AngleEnum.L曲げ.ToString()) endJoint = AngleEnum.L曲げ.ToString();
                                             else if (rightJoints[j] == AngleEnum.ﾌｯｸ.ToString()) endJoint = AngleEnum.ﾌｯｸ.ToString();
                                         }
+                                        lstVbo.Clear();
+                                        lstVboEnd.Clear();
                                         SlabBarGLX iHori = new SlabBarGLX(p1, p2, sDiameter, startJoint, endJoint, leftLengths[j], rightLengths[j]);
                                         // Slab buffers are drawn with a 24-byte stride and
                                         // normals, so SlabBarGLX.GetVertices must return position
@@ -1688,6 +1693,8 @@ namespace RebarFactory
                                             else if (rightJoints[j] == AngleEnum.ﾌｯｸ.ToString()) endJoint = AngleEnum.ﾌｯｸ.ToString();
                                         }
 
+                                        lstVbo.Clear();
+                                        lstVboEnd.Clear();
                                         SlabBarGLX iVert = new SlabBarGLX(p1, p2, sDiameter, startJoint, endJoint, leftLengths[j], rightLengths[j]);
                                         lstVbo.AddRange(iVert.GetVertices(lstVboEnd, true));
 
@@ -1989,6 +1996,7 @@ namespace RebarFactory
 
                             // x runs along the beam before rotation, measured in plan Y from
                             // iStp.Bottom. Pitch must be positive or this loop never ends.
+                            bool isForced = false;
                             for (float x = iStp.Bottom.Y + iUo.LeftClearance + iUo.StartPosition; x < iStp.Bottom.Y + iUo.LeftClearance + iUo.Length;)
                             {
                                 // Each stirrup is placed at x along the beam before rotation, with
@@ -2073,12 +2081,11 @@ namespace RebarFactory
                                 if (x > iStp.Bottom.Y + iUo.LeftClearance + iUo.Length - iUo.StartPosition)
                                 {
                                     float remain = iStp.Bottom.Y + iUo.LeftClearance + iUo.Length - (x - pitch);
-                                    if (remain > iUo.MaxRemain)
+                                    if (remain > iUo.MaxRemain && !isForced)
                                     {
-                                        // Requires StartPosition ≤ MaxRemain. Otherwise the
-                                        // following pass finds remain equal to StartPosition
-                                        // again, resets x to the same point, and the loop never
-                                        // ends.
+                                        // The forced stirrup is placed at most once, so the loop
+                                        // ends even when StartPosition exceeds MaxRemain.
+                                        isForced = true;
                                         x = iStp.Bottom.Y + iUo.LeftClearance + iUo.Length - iUo.StartPosition;
                                     }
                                 }
@@ -2161,8 +2168,8 @@ namespace RebarFactory
                                     c = bottom.GetLength();
                             }
 
-                            // Same placement loop as the stirrups, with the same forced last bar
-                            // and the same StartPosition ≤ MaxRemain requirement.
+                            // Same placement loop as the stirrups, with the same forced last bar.
+                            bool isForced = false;
                             for (float x = iStp.Bottom.Y + iUo.LeftClearance + iUo.StartPosition; x < iStp.Bottom.Y + iUo.LeftClearance + iUo.Length;)
                             {
                                 Point3D p = new Point3D(iStp.Bottom.X, x, iUo.FootingTopLevel + zBottom);
@@ -2237,8 +2244,9 @@ namespace RebarFactory
                                 if (x > iStp.Bottom.Y + iUo.LeftClearance + iUo.Length - iUo.StartPosition)
                                 {
                                     float remain = iStp.Bottom.Y + iUo.LeftClearance + iUo.Length - (x - pitch);
-                                    if (remain > iUo.MaxRemain)
+                                    if (remain > iUo.MaxRemain && !isForced)
                                     {
+                                        isForced = true;
                                         x = iStp.Bottom.Y + iUo.LeftClearance + iUo.Length - iUo.StartPosition;
                                     }
                                 }

@@ -158,6 +158,8 @@ namespace RebarFactory.Tests
                 // Up moves eye and target 200 along the view flattened onto the ground (+Y here).
                 key.Invoke(form, new object[] { new Message(), Keys.Up });
                 Near(new Vector3(1000f, 2200f, 0f), Get<Vector3>(form, "m_Target"));
+                // A key the view does not use goes on to the form's controls.
+                Assert.False((bool)key.Invoke(form, new object[] { new Message(), Keys.Tab }));
 
                 // One wheel notch forward brings the eye to 0.9 of the distance (4123 → 3711).
                 Control glc = Ctl(form, "glc");
