@@ -529,16 +529,19 @@ namespace RebarFactory
                                 if (pslab.Layer == LayerEnum.HSlabArea.ToString() ||
                                     pslab.Layer == LayerEnum.SlabArea.ToString())
                                 {
-                                    pslab.Info.Set("HAssign", "MaxLength");
-                                    pslab.Info.Set("HDiameter", dia);
-                                    pslab.Info.Set("HPitch", pitch);
-                                    pslab.Info.Set("HStart", start);
-                                    pslab.Info.Set("HEnd", end);
-                                    pslab.Info.Set("HLeftShape", leftShape);
-                                    pslab.Info.Set("HRightShape", rightShape);
-                                    pslab.Info.Set("HLeftLength", leftLength);
-                                    pslab.Info.Set("HRightLength", rightLength);
-                                    pslab.Info.Set("HJointLength", jointLength);
+                                    if (assign != "下端筋")
+                                    {
+                                        pslab.Info.Set("HAssign", "MaxLength");
+                                        pslab.Info.Set("HDiameter", dia);
+                                        pslab.Info.Set("HPitch", pitch);
+                                        pslab.Info.Set("HStart", start);
+                                        pslab.Info.Set("HEnd", end);
+                                        pslab.Info.Set("HLeftShape", leftShape);
+                                        pslab.Info.Set("HRightShape", rightShape);
+                                        pslab.Info.Set("HLeftLength", leftLength);
+                                        pslab.Info.Set("HRightLength", rightLength);
+                                        pslab.Info.Set("HJointLength", jointLength);
+                                    }
 
                                     // Lower bar keys are written only when a lower diameter was
                                     // read on this line.
@@ -558,16 +561,19 @@ namespace RebarFactory
                                 if (pslab.Layer == LayerEnum.VSlabArea.ToString() ||
                                     pslab.Layer == LayerEnum.SlabArea.ToString())
                                 {
-                                    pslab.Info.Set("VAssign", "MaxLength");
-                                    pslab.Info.Set("VDiameter", dia);
-                                    pslab.Info.Set("VPitch", pitch);
-                                    pslab.Info.Set("VStart", start);
-                                    pslab.Info.Set("VEnd", end);
-                                    pslab.Info.Set("VLeftShape", leftShape);
-                                    pslab.Info.Set("VRightShape", rightShape);
-                                    pslab.Info.Set("VLeftLength", leftLength);
-                                    pslab.Info.Set("VRightLength", rightLength);
-                                    pslab.Info.Set("VJointLength", jointLength);
+                                    if (assign != "下端筋")
+                                    {
+                                        pslab.Info.Set("VAssign", "MaxLength");
+                                        pslab.Info.Set("VDiameter", dia);
+                                        pslab.Info.Set("VPitch", pitch);
+                                        pslab.Info.Set("VStart", start);
+                                        pslab.Info.Set("VEnd", end);
+                                        pslab.Info.Set("VLeftShape", leftShape);
+                                        pslab.Info.Set("VRightShape", rightShape);
+                                        pslab.Info.Set("VLeftLength", leftLength);
+                                        pslab.Info.Set("VRightLength", rightLength);
+                                        pslab.Info.Set("VJointLength", jointLength);
+                                    }
 
                                     if (lowerDia != string.Empty)
                                     {
