@@ -740,6 +740,8 @@ namespace RebarFactory
                                 return true;
                             }
                         }
+
+                        tempLength = DrawingPanel.GetDistanceFromPtoP(start, end);
                     }
                 }
                 else
