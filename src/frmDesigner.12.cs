@@ -78,6 +78,9 @@ namespace RebarFactory
 								else
 									epoint = new PointF(pt.X, pt.Y - minLength);
 							}
+							// Stays on the last pair, so the part left up to the final crossing is
+							// handled on the next pass.
+							i = i - 1;
 						}
 					}
 
