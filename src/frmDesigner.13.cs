@@ -246,7 +246,9 @@ namespace RebarFactory
 							{
 								barLengthA = unitLength + "L-" + lengthA.ToString() + "x" + (maxLength - lengthA - Rbf.SlabJointOffset).ToString();
 								jointCount++;
-								resLength = width - (maxLength - lengthA - Rbf.SlabJointOffset) - jointCount * (maxLength - lengthJ);
+								if (jointCount >= 2)
+									barLengthB = unitLength + "I-" + maxLength.ToString();
+								resLength = width - (maxLength - lengthA - Rbf.SlabJointOffset) - (jointCount - 1) * (maxLength - lengthJ);
 								Single bminSum = resLength + lengthJ + lengthB;
 								if (bminSum < minLength)
 									bminSum = minLength;
@@ -267,7 +269,9 @@ namespace RebarFactory
 							{
 								barLengthA = unitLength + "F-" + lengthA.ToString() + "x" + (maxLength - lengthA - Rbf.SlabJointOffset).ToString();
 								jointCount++;
-								resLength = width - (maxLength - lengthA - Rbf.SlabJointOffset) - jointCount * (maxLength - lengthJ);
+								if (jointCount >= 2)
+									barLengthB = unitLength + "I-" + maxLength.ToString();
+								resLength = width - (maxLength - lengthA - Rbf.SlabJointOffset) - (jointCount - 1) * (maxLength - lengthJ);
 								Single bminSum = resLength + lengthJ + lengthB;
 								if (bminSum < minLength)
 									bminSum = minLength;
@@ -288,7 +292,9 @@ namespace RebarFactory
 							{
 								barLengthA = unitLength + "L-" + lengthA.ToString() + "x" + (maxLength - lengthA - Rbf.SlabJointOffset).ToString();
 								jointCount++;
-								resLength = width - (maxLength - lengthA - Rbf.SlabJointOffset) - jointCount * (maxLength - lengthJ);
+								if (jointCount >= 2)
+									barLengthB = unitLength + "I-" + maxLength.ToString();
+								resLength = width - (maxLength - lengthA - Rbf.SlabJointOffset) - (jointCount - 1) * (maxLength - lengthJ);
 								Single bminSum = resLength + lengthJ + lengthB;
 								if (bminSum < minLength)
 									bminSum = minLength;
@@ -320,7 +326,9 @@ namespace RebarFactory
 							{
 								barLengthA = unitLength + "F-" + lengthA.ToString() + "x" + (maxLength - lengthA - Rbf.SlabJointOffset).ToString();
 								jointCount++;
-								resLength = width - (maxLength - lengthA - Rbf.SlabJointOffset) - jointCount * (maxLength - lengthJ);
+								if (jointCount >= 2)
+									barLengthB = unitLength + "I-" + maxLength.ToString();
+								resLength = width - (maxLength - lengthA - Rbf.SlabJointOffset) - (jointCount - 1) * (maxLength - lengthJ);
 								Single bminSum = resLength + lengthJ + lengthB;
 								if (bminSum < minLength)
 									bminSum = minLength;
@@ -346,11 +354,13 @@ namespace RebarFactory
 							{
 								barLengthA = unitLength + "I-" + (maxLength - Rbf.SlabJointOffset).ToString();
 								jointCount++;
-								resLength = width - (maxLength - lengthA - Rbf.SlabJointOffset) - jointCount * (maxLength - lengthJ);
+								if (jointCount >= 2)
+									barLengthB = unitLength + "I-" + maxLength.ToString();
+								resLength = width - (maxLength - lengthA - Rbf.SlabJointOffset) - (jointCount - 1) * (maxLength - lengthJ);
 								Single bminSum = resLength + lengthJ + lengthB;
 								if (bminSum < minLength)
 									bminSum = minLength;
-								barLengthC = unitLength + "L-" + lengthB.ToString() + "x" + (bminSum - lengthB - lengthJ).ToString();
+								barLengthC = unitLength + "L-" + lengthB.ToString() + "x" + (bminSum - lengthB).ToString();
 							}
 							else
 							{
@@ -372,11 +382,13 @@ namespace RebarFactory
 							{
 								barLengthA = unitLength + "I-" + (maxLength - Rbf.SlabJointOffset).ToString();
 								jointCount++;
-								resLength = width - (maxLength - lengthA - Rbf.SlabJointOffset) - jointCount * (maxLength - lengthJ);
+								if (jointCount >= 2)
+									barLengthB = unitLength + "I-" + maxLength.ToString();
+								resLength = width - (maxLength - lengthA - Rbf.SlabJointOffset) - (jointCount - 1) * (maxLength - lengthJ);
 								Single bminSum = resLength + lengthJ + lengthB;
 								if (bminSum < minLength)
 									bminSum = minLength;
-								barLengthC = unitLength + "F-" + lengthB.ToString() + "x" + (bminSum - lengthB - lengthJ).ToString();
+								barLengthC = unitLength + "F-" + lengthB.ToString() + "x" + (bminSum - lengthB).ToString();
 							}
 							else
 							{
@@ -398,7 +410,9 @@ namespace RebarFactory
 							{
 								barLengthA = unitLength + "I-" + (maxLength - Rbf.SlabJointOffset).ToString();
 								jointCount++;
-								resLength = width - (maxLength - lengthA - Rbf.SlabJointOffset) - jointCount * (maxLength - lengthJ);
+								if (jointCount >= 2)
+									barLengthB = unitLength + "I-" + maxLength.ToString();
+								resLength = width - (maxLength - lengthA - Rbf.SlabJointOffset) - (jointCount - 1) * (maxLength - lengthJ);
 								Single bminSum = resLength + lengthJ + lengthB;
 								if (bminSum < minLength)
 									bminSum = minLength;
@@ -566,13 +580,15 @@ namespace RebarFactory
 								Single amax = maxLength - lengthC - (resLength + lengthG);
 								if (amax < Rbf.SlabJointOffset)
 								{
-									barLengthA = unitLength + "L-" + lengthC.ToString() + "x" + (maxLength - lengthC - Rbf.SlabJointOffset).ToString();
+									barLengthA = lowerUnitLength + "L-" + lengthC.ToString() + "x" + (maxLength - lengthC - Rbf.SlabJointOffset).ToString();
 									jointCount++;
-									resLength = width - (maxLength - lengthC - Rbf.SlabJointOffset) - jointCount * (maxLength - lengthG);
+									if (jointCount >= 2)
+										barLengthB = lowerUnitLength + "I-" + maxLength.ToString();
+									resLength = width - (maxLength - lengthC - Rbf.SlabJointOffset) - (jointCount - 1) * (maxLength - lengthG);
 									Single bminSum = resLength + lengthG + lengthD;
 									if (bminSum < minLength)
 										bminSum = minLength;
-									barLengthC = unitLength + "L-" + lengthD.ToString() + "x" + (bminSum - lengthD).ToString();
+									barLengthC = lowerUnitLength + "L-" + lengthD.ToString() + "x" + (bminSum - lengthD).ToString();
 								}
 							}
 						}
@@ -587,13 +603,15 @@ namespace RebarFactory
 								Single amax = maxLength - lengthC - (resLength + lengthG);
 								if (amax < Rbf.SlabJointOffset)
 								{
-									barLengthA = unitLength + "F-" + lengthC.ToString() + "x" + (maxLength - lengthC - Rbf.SlabJointOffset).ToString();
+									barLengthA = lowerUnitLength + "F-" + lengthC.ToString() + "x" + (maxLength - lengthC - Rbf.SlabJointOffset).ToString();
 									jointCount++;
-									resLength = width - (maxLength - lengthC - Rbf.SlabJointOffset) - jointCount * (maxLength - lengthG);
+									if (jointCount >= 2)
+										barLengthB = lowerUnitLength + "I-" + maxLength.ToString();
+									resLength = width - (maxLength - lengthC - Rbf.SlabJointOffset) - (jointCount - 1) * (maxLength - lengthG);
 									Single bminSum = resLength + lengthG + lengthD;
 									if (bminSum < minLength)
 										bminSum = minLength;
-									barLengthC = unitLength + "F-" + lengthD.ToString() + "x" + (bminSum - lengthD).ToString();
+									barLengthC = lowerUnitLength + "F-" + lengthD.ToString() + "x" + (bminSum - lengthD).ToString();
 								}
 							}
 						}
@@ -608,18 +626,20 @@ namespace RebarFactory
 								Single amax = maxLength - lengthC - (resLength + lengthG);
 								if (amax < Rbf.SlabJointOffset)
 								{
-									barLengthA = unitLength + "L-" + lengthC.ToString() + "x" + (maxLength - lengthC - Rbf.SlabJointOffset).ToString();
+									barLengthA = lowerUnitLength + "L-" + lengthC.ToString() + "x" + (maxLength - lengthC - Rbf.SlabJointOffset).ToString();
 									jointCount++;
-									resLength = width - (maxLength - lengthC - Rbf.SlabJointOffset) - jointCount * (maxLength - lengthG);
+									if (jointCount >= 2)
+										barLengthB = lowerUnitLength + "I-" + maxLength.ToString();
+									resLength = width - (maxLength - lengthC - Rbf.SlabJointOffset) - (jointCount - 1) * (maxLength - lengthG);
 									Single bminSum = resLength + lengthG + lengthD;
 									if (bminSum < minLength)
 										bminSum = minLength;
-									barLengthC = unitLength + "I-" + bminSum.ToString();
+									barLengthC = lowerUnitLength + "I-" + bminSum.ToString();
 								}
 								else
 								{
-									barLengthD = unitLength + "L-" + lengthC.ToString() + "x" + (resLength + lengthG + lengthD - lengthC).ToString();
-									barLengthE = unitLength + "I-" + maxLength.ToString();
+									barLengthD = lowerUnitLength + "L-" + lengthC.ToString() + "x" + (resLength + lengthG + lengthD - lengthC).ToString();
+									barLengthE = lowerUnitLength + "I-" + maxLength.ToString();
 								}
 							}
 						}
@@ -634,18 +654,20 @@ namespace RebarFactory
 								Single amax = maxLength - lengthC - (resLength + lengthG);
 								if (amax < Rbf.SlabJointOffset)
 								{
-									barLengthA = unitLength + "F-" + lengthC.ToString() + "x" + (maxLength - lengthC - Rbf.SlabJointOffset).ToString();
+									barLengthA = lowerUnitLength + "F-" + lengthC.ToString() + "x" + (maxLength - lengthC - Rbf.SlabJointOffset).ToString();
 									jointCount++;
-									resLength = width - (maxLength - lengthC - Rbf.SlabJointOffset) - jointCount * (maxLength - lengthG);
+									if (jointCount >= 2)
+										barLengthB = lowerUnitLength + "I-" + maxLength.ToString();
+									resLength = width - (maxLength - lengthC - Rbf.SlabJointOffset) - (jointCount - 1) * (maxLength - lengthG);
 									Single bminSum = resLength + lengthG + lengthD;
 									if (bminSum < minLength)
 										bminSum = minLength;
-									barLengthC = unitLength + "I-" + bminSum.ToString();
+									barLengthC = lowerUnitLength + "I-" + bminSum.ToString();
 								}
 								else
 								{
-									barLengthD = unitLength + "F-" + lengthC.ToString() + "x" + (resLength + lengthG + lengthD - lengthC).ToString();
-									barLengthE = unitLength + "I-" + maxLength.ToString();
+									barLengthD = lowerUnitLength + "F-" + lengthC.ToString() + "x" + (resLength + lengthG + lengthD - lengthC).ToString();
+									barLengthE = lowerUnitLength + "I-" + maxLength.ToString();
 								}
 							}
 						}
@@ -660,18 +682,20 @@ namespace RebarFactory
 								Single amax = maxLength - lengthC - (resLength + lengthG);
 								if (amax < Rbf.SlabJointOffset)
 								{
-									barLengthA = unitLength + "I-" + (maxLength - Rbf.SlabJointOffset).ToString();
+									barLengthA = lowerUnitLength + "I-" + (maxLength - Rbf.SlabJointOffset).ToString();
 									jointCount++;
-									resLength = width - (maxLength - lengthC - Rbf.SlabJointOffset) - jointCount * (maxLength - lengthG);
+									if (jointCount >= 2)
+										barLengthB = lowerUnitLength + "I-" + maxLength.ToString();
+									resLength = width - (maxLength - lengthC - Rbf.SlabJointOffset) - (jointCount - 1) * (maxLength - lengthG);
 									Single bminSum = resLength + lengthG + lengthD;
 									if (bminSum < minLength)
 										bminSum = minLength;
-									barLengthC = unitLength + "L-" + lengthD.ToString() + "x" + (bminSum - lengthD - lengthG).ToString();
+									barLengthC = lowerUnitLength + "L-" + lengthD.ToString() + "x" + (bminSum - lengthD).ToString();
 								}
 								else
 								{
-									barLengthD = unitLength + "I-" + (resLength + lengthG + lengthD).ToString();
-									barLengthE = unitLength + "L-" + lengthD.ToString() + "x" + (maxLength - lengthD).ToString();
+									barLengthD = lowerUnitLength + "I-" + (resLength + lengthG + lengthD).ToString();
+									barLengthE = lowerUnitLength + "L-" + lengthD.ToString() + "x" + (maxLength - lengthD).ToString();
 								}
 							}
 						}
@@ -686,18 +710,20 @@ namespace RebarFactory
 								Single amax = maxLength - lengthC - (resLength + lengthG);
 								if (amax < Rbf.SlabJointOffset)
 								{
-									barLengthA = unitLength + "I-" + (maxLength - Rbf.SlabJointOffset).ToString();
+									barLengthA = lowerUnitLength + "I-" + (maxLength - Rbf.SlabJointOffset).ToString();
 									jointCount++;
-									resLength = width - (maxLength - lengthC - Rbf.SlabJointOffset) - jointCount * (maxLength - lengthG);
+									if (jointCount >= 2)
+										barLengthB = lowerUnitLength + "I-" + maxLength.ToString();
+									resLength = width - (maxLength - lengthC - Rbf.SlabJointOffset) - (jointCount - 1) * (maxLength - lengthG);
 									Single bminSum = resLength + lengthG + lengthD;
 									if (bminSum < minLength)
 										bminSum = minLength;
-									barLengthC = unitLength + "F-" + lengthD.ToString() + "x" + (bminSum - lengthD - lengthG).ToString();
+									barLengthC = lowerUnitLength + "F-" + lengthD.ToString() + "x" + (bminSum - lengthD).ToString();
 								}
 								else
 								{
-									barLengthD = unitLength + "I-" + (resLength + lengthG + lengthD).ToString();
-									barLengthE = unitLength + "F-" + lengthD.ToString() + "x" + (maxLength - lengthD).ToString();
+									barLengthD = lowerUnitLength + "I-" + (resLength + lengthG + lengthD).ToString();
+									barLengthE = lowerUnitLength + "F-" + lengthD.ToString() + "x" + (maxLength - lengthD).ToString();
 								}
 							}
 						}
@@ -712,13 +738,15 @@ namespace RebarFactory
 								Single amax = maxLength - lengthC - (resLength + lengthG);
 								if (amax < Rbf.SlabJointOffset)
 								{
-									barLengthA = unitLength + "I-" + (maxLength - Rbf.SlabJointOffset).ToString();
+									barLengthA = lowerUnitLength + "I-" + (maxLength - Rbf.SlabJointOffset).ToString();
 									jointCount++;
-									resLength = width - (maxLength - lengthC - Rbf.SlabJointOffset) - jointCount * (maxLength - lengthG);
+									if (jointCount >= 2)
+										barLengthB = lowerUnitLength + "I-" + maxLength.ToString();
+									resLength = width - (maxLength - lengthC - Rbf.SlabJointOffset) - (jointCount - 1) * (maxLength - lengthG);
 									Single bminSum = resLength + lengthG + lengthD;
 									if (bminSum < minLength)
 										bminSum = minLength;
-									barLengthC = unitLength + "I-" + bminSum.ToString();
+									barLengthC = lowerUnitLength + "I-" + bminSum.ToString();
 								}
 							}
 						}

@@ -441,11 +441,20 @@ namespace RebarFactory.Tests
                 Job(f, root);
                 RectangleObject slab = DrawSlab(f, a);
                 Assert.Equal(SlabTypeEnum.Both.ToString(), slab.Tag);
+                // Staggered joints whose first and last runs differ by less than the joint offset:
+                // the first bar is shortened and a full middle bar joins the two.
+                RectangleObject staggered = DrawSlab(f, a, d =>
+                {
+                    Type(d, "txtMaxLength", "3200");
+                    ((CheckBox)d.Controls.Find("chkHChidori", true)[0]).Checked = true;
+                    Click(d, "btnUpdate");
+                });
                 Ctl<ToolStripMenuItem>(f, "mnuAssignSlab").PerformClick();
 
                 Assert.Empty(a.Messages);
                 Assert.NotEqual("", slab.Info["HorizontalBars"].ToString());
                 Assert.NotEqual("", slab.Info["VerticalBars"].ToString());
+                Assert.Equal("10L-150x2600|10I-3250|10L-150x1100", staggered.Info["HorizontalBarList"].ToString());
             }
         }
 
