@@ -359,9 +359,9 @@ namespace RebarFactory
 							else
 							{
 								stirrup = s1;
-								// This branch uses SearchByLeft, not SearchByBottom, when looking
+								// This branch uses SearchByBottom when looking
 								// up the neighbouring segment.
-								LineObject lobj = dp.Lines.SearchByLeft(new string[]{layer},start);
+								LineObject lobj = dp.Lines.SearchByBottom(new string[]{layer},start);
 
 								if(lobj != null)
 								{

@@ -233,6 +233,12 @@ namespace SYRALIO
             return i == -1 ? null : this[i];
         }
 
+        public LineObject SearchByBottom(string[] layers, PointF point)
+        {
+            int i = SearchIndexByBottom(layers, point);
+            return i == -1 ? null : this[i];
+        }
+
         /// <summary>Horizontal lines lying at y (NaN: at any height).</summary>
         public Lines SearchHorizontalLines(string[] layers, float y)
         {
