@@ -558,9 +558,9 @@ namespace RebarFactory
 				}
 
 				// UnitCode
-				for( int i=0; i<dp.Rectangles.Count; i++ )
+				for( int i=0; i<dp.SelectedRectangles.Count; i++ )
 				{
-					RectangleObject ro = dp.Rectangles[i];
+					RectangleObject ro = dp.SelectedRectangles[i];
 					string id = GetSlabAreaId( ro );
 					for( int n=0; n<dp.Strings.Count; n++ )
 					{
