@@ -356,10 +356,13 @@ namespace RebarFactory
                     else if (m_ImageBase2 == System.Drawing.Point.Empty) m_ImageBase2 = new System.Drawing.Point(e.X, e.Y);
                     if (m_ImageBase1 != System.Drawing.Point.Empty && m_ImageBase2 != System.Drawing.Point.Empty)
                     {
-                        // d1 is the scale from image units to screen pixels, taken from X alone.
+                        // d1 is the scale from image units to screen pixels, taken from X, or from
+                        // Y when both image points share the same X.
                         // For example, image X 50 and 150 clicked at screen X 100 and 300 give d1
                         // = 2 and pX1 = 100 - 2*50 = 0, the screen X of image X 0.
-                        float d1 = (float)(m_ImageBase2.X - m_ImageBase1.X) / (m_ImagePoint2.X - m_ImagePoint1.X);
+                        float d1 = m_ImagePoint2.X != m_ImagePoint1.X
+                            ? (float)(m_ImageBase2.X - m_ImageBase1.X) / (m_ImagePoint2.X - m_ImagePoint1.X)
+                            : (float)(m_ImageBase2.Y - m_ImageBase1.Y) / (m_ImagePoint2.Y - m_ImagePoint1.Y);
                         float pX1 = m_ImageBase1.X - d1 * m_ImagePoint1.X;
                         // The origin's Y is taken from the second pair of points and its X from
                         // the first. The same d1 scales both axes.
