@@ -232,6 +232,8 @@ namespace RebarFactory
 					if (!m_FormLocation.Cancel)
 					{
 						m_OutlineClone = lo.Clone();
+						if (m_Urm.AfterUndo) m_Urm.ClearRedoStack();
+						else if (m_Urm.AfterRedo) m_Urm.ClearUndoStack();
 					}
 					else
 					{
