@@ -279,6 +279,7 @@ namespace RebarFactory
                                                         if (jointDetails[j].Contains(belongs0[k]))
                                                         {
                                                             newDetail = newDetail + jointDetails[j] + "|";
+                                                            break;
                                                         }
                                                     }
                                                 }
