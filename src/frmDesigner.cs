@@ -595,13 +595,12 @@ namespace RebarFactory
             {
                 dp.Shift(0, m_Delta);
             }
-            else if (keyCode == Keys.F1)
+            else
             {
-                // F1 is the only key passed on to the base handler.
+                // Keys not handled above, including F1, are passed on to the base handler.
                 return base.ProcessCmdKey(ref msg, keyData);
             }
-            // Every key other than F1 reaches this repaint, whether or not it matched a branch
-            // above.
+            // Only the keys handled above reach this repaint.
             dp.Refresh();
             
             // Returning true tells Windows Forms the key has been handled.

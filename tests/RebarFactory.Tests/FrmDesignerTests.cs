@@ -268,6 +268,20 @@ namespace RebarFactory.Tests
         }
 
         [Fact]
+        public void ZoomKeys_PageUpZoomsIn_OtherKeysGoOnToTheControls()
+        {
+            Settings();
+            using (Answers a = new Answers())
+            {
+                frmDesigner f = Open();
+                MethodInfo key = typeof(frmDesigner).GetMethod("ProcessCmdKey", Priv);
+                Assert.True((bool)key.Invoke(f, new object[] { new Message(), Keys.PageUp }));
+                Assert.Equal(1.2f, Ctl<float>(f, "m_ZoomRatio"), 3);
+                Assert.False((bool)key.Invoke(f, new object[] { new Message(), Keys.A }));
+            }
+        }
+
+        [Fact]
         public void New_AfterTheDiscardPrompt_LeavesOnlyTheFirstGridLines()
         {
             string root = Settings();
