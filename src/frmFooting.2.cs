@@ -241,6 +241,9 @@ namespace RebarFactory
                         break;
                     case ModeEnum.LineRemove:      // 削除
 
+                        u = new UndoRedo(dp.Name, "FileName");
+                        m_Urm.PushUndo(u, dp);
+
                         dp.RemoveSelectedObject();
 
                         // 鉄筋径を再作図
@@ -248,6 +251,9 @@ namespace RebarFactory
 
                         // 止筋・幅止筋の長さを再作図
                         RedrawLength(line.Layer);
+
+                        if (m_Urm.AfterUndo) m_Urm.ClearRedoStack();
+                        else if (m_Urm.AfterRedo) m_Urm.ClearUndoStack();
 
                         break;
                 }
