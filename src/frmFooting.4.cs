@@ -142,6 +142,14 @@ namespace RebarFactory
                 row["F_Value"] = "No";
                 row["F_Order"] = orderNumber.ToString("00");
                 m_Table.Rows.Add(row);
+                orderNumber++;
+                //
+                row = m_Table.NewRow();
+                row["F_Item"] = "IsOutside";
+                row["F_Name"] = "外周定着";
+                row["F_Value"] = "No";
+                row["F_Order"] = orderNumber.ToString("00");
+                m_Table.Rows.Add(row);
             }
 			catch(Exception ex)
 			{

@@ -1686,6 +1686,7 @@ namespace RebarFactory
                     case "IsDouble":
                     case "IsDual":
                     case "IsSymmetry":
+                    case "IsOutside":
                         fg.ComboList = "Yes|No";
                         break;
                 }

@@ -183,6 +183,7 @@ namespace RebarFactory.Tests
 
                 // F04: 上書き after a change, confirmed.
                 SetItem(form, "ﾋﾟｯﾁ", "150");
+                SetItem(form, "外周定着", "Yes");
                 using (Answers a = new Answers())
                 {
                     Menu(form, "mnuOverWrite").PerformClick();
@@ -191,6 +192,7 @@ namespace RebarFactory.Tests
                 DrawingPanel saved = new DrawingPanel();
                 saved.Load(file, false, false);
                 Assert.Equal("150", saved.JobInfo["Pitch"].ToString());
+                Assert.True(saved.JobInfo.ContainsKey("IsOutside"));
                 Assert.Equal("立上り", saved.JobInfo["PartsType"].ToString());
                 Assert.False(saved.JobInfo.ContainsKey("BaseWidth"));
                 Assert.Equal("D16", Assert.Single(saved.Points).Info["Diameter"].ToString());
@@ -208,6 +210,7 @@ namespace RebarFactory.Tests
                 Assert.Equal("UpperMainBar", bar.Layer);
                 Assert.Equal("D16", bar.Name);
                 Assert.Equal("150", Item(form, "ﾋﾟｯﾁ"));
+                Assert.Equal("Yes", Item(form, "外周定着"));
                 Assert.Equal("外周", Item(form, "位置"));
                 Assert.EndsWith("：T-1", form.Text);
                 Assert.False(dp.Changed);
