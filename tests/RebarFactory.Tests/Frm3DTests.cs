@@ -97,7 +97,7 @@ namespace RebarFactory.Tests
 
         private static void Near(Vector3 expected, Vector3 actual) { Assert.True((expected - actual).Length < 0.01f, $"({actual.X}, {actual.Y}, {actual.Z})"); }
 
-        [Fact] // D01
+        [Fact]
         public void OpeningBuildsTheBuffersOfEveryBarKindFromTheJob()
         {
             using (frm3D form = Open())
@@ -125,7 +125,7 @@ namespace RebarFactory.Tests
             }
         }
 
-        [Fact] // D03
+        [Fact]
         public void UncheckingABarTypeLeavesItsBuffersOutOfThePaint()
         {
             using (frm3D form = Open())
@@ -145,7 +145,7 @@ namespace RebarFactory.Tests
             }
         }
 
-        [Fact] // D02
+        [Fact]
         public void HomeArrowAndWheelMoveTheCamera()
         {
             using (frm3D form = Open())
@@ -170,7 +170,7 @@ namespace RebarFactory.Tests
             }
         }
 
-        [Fact] // D04
+        [Fact]
         public void BirdsEyeLooksDownOnThePlanCentre()
         {
             using (frm3D form = Open())

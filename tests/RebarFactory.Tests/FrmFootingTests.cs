@@ -148,7 +148,7 @@ namespace RebarFactory.Tests
             SetItem(f, "最大空寸", "100");
         }
 
-        [Fact] // F01–F04, F08
+        [Fact]
         public void NewSectionIsSavedAsFootingFileAndOpenedAgain()
         {
             string folder = Path.Combine(Path.GetTempPath(), "frmFooting_" + Path.GetRandomFileName());
@@ -158,7 +158,7 @@ namespace RebarFactory.Tests
             using (frmFooting form = Open())
             {
                 DrawingPanel dp = Ctl<DrawingPanel>(form, "dp");
-                // F01: a new section with the default 800 × 800 area and its two axes.
+                // A new section with the default 800 × 800 area and its two axes.
                 Assert.EndsWith("：新規", form.Text);
                 Assert.Equal("800", dp.JobInfo["DrawingAreaX"].ToString());
                 Assert.Equal(2, dp.BaseLines.Count);
@@ -166,13 +166,13 @@ namespace RebarFactory.Tests
                 FillRequiredItems(form);
                 using (Answers a = new Answers { Diameter = "D16" })
                 {
-                    // F08: 主筋 > 上端筋, then 追加 is the current command; a click places the bar.
+                    // 主筋 > 上端筋, then 追加 is the current command; a click places the bar.
                     Ctl<RadioButton>(form, "rdoMainBar").PerformClick();
                     Menu(form, "ctmUpperMainBar").PerformClick();
                     Assert.Equal("主筋(上)", Ctl<RadioButton>(form, "rdoMainBar").Text);
                     Click(dp, 0, -50);
 
-                    // F03: 名前を付けて保存 > 物件フォルダ.
+                    // 名前を付けて保存 > 物件フォルダ.
                     a.File = Ctl<SaveFileDialog>(form, "sfd");
                     a.FileName = file;
                     Menu(form, "mnuSaveJobFolder").PerformClick();
@@ -181,7 +181,7 @@ namespace RebarFactory.Tests
                 Assert.True(File.Exists(file));
                 Assert.EndsWith("：T-1", form.Text);
 
-                // F04: 上書き after a change, confirmed.
+                // 上書き after a change, confirmed.
                 SetItem(form, "ﾋﾟｯﾁ", "150");
                 SetItem(form, "外周定着", "Yes");
                 using (Answers a = new Answers())
@@ -197,7 +197,7 @@ namespace RebarFactory.Tests
                 Assert.False(saved.JobInfo.ContainsKey("BaseWidth"));
                 Assert.Equal("D16", Assert.Single(saved.Points).Info["Diameter"].ToString());
 
-                // F01 again, then F02: 開く > 物件フォルダ brings the bar and the items back.
+                // 新規 again, then 開く > 物件フォルダ brings the bar and the items back.
                 using (Answers a = new Answers())
                 {
                     Menu(form, "mnuNew").PerformClick();
@@ -217,7 +217,7 @@ namespace RebarFactory.Tests
             }
         }
 
-        [Fact] // F06
+        [Fact]
         public void DrawingAreaSetsTheGridTheOffsetAndTheJobInfo()
         {
             using (frmFooting form = Open())
@@ -237,7 +237,7 @@ namespace RebarFactory.Tests
             }
         }
 
-        [Fact] // F09
+        [Fact]
         public void DrawnPolylineBarGetsItsDiameterLengthAndLabels()
         {
             using (frmFooting form = Open())

@@ -127,7 +127,7 @@ namespace RebarFactory.Tests
             return t;
         }
 
-        [Fact] // P01
+        [Fact]
         public void LayoutDrawingBuildsOneSheetPerPartWithItsPanels()
         {
             using (frmPrint form = Open(false))
@@ -154,7 +154,7 @@ namespace RebarFactory.Tests
             }
         }
 
-        [Fact] // P02
+        [Fact]
         public void ProductDrawingBuildsASheetPerUnitType()
         {
             using (frmPrint form = Open(true))
@@ -170,7 +170,7 @@ namespace RebarFactory.Tests
             }
         }
 
-        [Fact] // P03
+        [Fact]
         public void SavedLayoutOpensWithTheSamePagesAndPanels()
         {
             using (frmPrint form = Open(false))
@@ -191,7 +191,7 @@ namespace RebarFactory.Tests
             }
         }
 
-        [Fact] // P04 (no printer here: the page handler draws on an A3 bitmap at 96 dpi)
+        [Fact] // No printer here: the page handler draws on an A3 bitmap at 96 dpi.
         public void PrintingDrawsTheSheetOnThePage()
         {
             using (frmPrint form = Open(false))
@@ -215,7 +215,7 @@ namespace RebarFactory.Tests
             }
         }
 
-        [Fact] // P05
+        [Fact]
         public void EditTextModeChangesThePickedString()
         {
             using (frmPrint form = Open(false))
@@ -232,7 +232,7 @@ namespace RebarFactory.Tests
             }
         }
 
-        [Fact] // P05: the panel menu's 寸法線>追加, two clicks on the panel, the value from the dialog
+        [Fact] // The panel menu's 寸法線>追加, two clicks on the panel, the value from the dialog
         public void AddDimensionTakesTwoClicksAndTheEnteredText()
         {
             using (frmPrint form = Open(false))

@@ -66,7 +66,7 @@ namespace RebarFactory.Tests
             return dp.Points.Search(new[] { "BeamJoint" }, new PointF(x, y));
         }
 
-        [Fact] // M49
+        [Fact]
         public void TwoCrossingUnitsGetOneTeeJointWithAnchoredCornerBars()
         {
             var (rbf, dp) = Job();
