@@ -1,7 +1,7 @@
 namespace RebarFactory
 {
     /// <summary>
-    /// A part name with its quantity, as the parts lists of frmDesigner.12.cs count them.
+    /// A part name with its quantity, as the parts lists of frmDesigner.SlabBarsByTable.cs count them.
     /// </summary>
     public class Parts
     {
