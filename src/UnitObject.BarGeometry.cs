@@ -656,8 +656,8 @@ namespace RebarFactory
 					// X＝0 のときのY座標が求まったら
 					float y = bar.GetY(0);
 
-					// A NaN compares unequal to itself, so this test is always true and NaN values
-					// are added to the list.
+					// float.Equals treats NaN as equal to NaN, so a NaN value is left out of the
+					// list.
 					if (!y.Equals(float.NaN))
 					{
 						if (!listY.Contains(y))

@@ -536,8 +536,8 @@ namespace RebarFactory
                     }
                     if (drawDiameter && point.Info.ContainsKey("Diameter"))
                     {
-                        // The diameter label is given the unscaled point and base, so label
-                        // placement does not apply ratio.
+                        // The diameter label is given the unscaled point and base; DrawDiameterInSection
+                        // applies the ratio itself.
                         DrawDiameterInSection(point, basePoint);
                     }
                 }
@@ -573,7 +573,7 @@ namespace RebarFactory
                     }
                     if (drawLength)
                     {
-                        // Length labels also get unscaled lines, like the diameter labels.
+                        // Length labels also get unscaled lines, and DrawLength applies the ratio.
                         DrawLength(line, basePoint);
                     }
                 }
