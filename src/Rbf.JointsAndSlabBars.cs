@@ -629,8 +629,11 @@ namespace RebarFactory
                         sb.Append(left + "," + n.ToString());
                         if (mid != string.Empty)
                         {
-                            sb.Append("|");
-                            sb.Append(mid + "," + n.ToString());
+                            for (int w = 0; w < nofMax - 1; w++)
+                            {
+                                sb.Append("|");
+                                sb.Append(mid + "," + n.ToString());
+                            }
                         }
                         sb.Append("|");
                         sb.Append(right + "," + n.ToString());
@@ -647,6 +650,8 @@ namespace RebarFactory
                             }
                         }
                         sb.Append("|");
+                        sb.Append(right + "," + nt.ToString());
+                        sb.Append("|");
                         sb.Append(lb2 + "," + ni.ToString());
 
                         if (mb2 != string.Empty)
@@ -657,6 +662,8 @@ namespace RebarFactory
                                 sb.Append(mb2 + "," + ni.ToString());
                             }
                         }
+                        sb.Append("|");
+                        sb.Append(rb2 + "," + ni.ToString());
                     }
                 }
             }

@@ -115,11 +115,6 @@ namespace RebarFactory
 				if (lastPitch > endPitch)
 					pitchCount++;
 
-				// Spare rows are added to the count only when the diameter string is exactly three
-				// characters long.
-				if (diameter.Length == 3)
-					pitchCount += spareCount;
-
 				// unitLength is the diameter without "D", so "D13" gives "13". Strings longer than
 				// three characters take everything from index 4 on instead. unitLength prefixes
 				// every bar string and is parsed as a number in the L/L and F/F cases.
@@ -480,9 +475,6 @@ namespace RebarFactory
 					Single lastlowerPitch = (height - lowerStartPitch) - ((lowerPitchCount - 1) * lowerPitch);
 					if (lastlowerPitch > endPitch)
 						lowerPitchCount++;
-
-					if (lowerDiameter.Length == 3)
-						lowerPitchCount += spareCount;
 
 					String lowerUnitLength = lowerDiameter.Replace("D", string.Empty);
 					if (lowerDiameter.Length > 3)

@@ -344,15 +344,8 @@ namespace RebarFactory
 				// ---------- 下段筋 ----------
 				if (lowerBar != "無し")
 				{
-					// The lower layer is looked up with the same span and uses the same pitch,
-					// begin, end and spare as the upper layer.
-					string[] lowerSlabBars = GetSlabBars(settingFile, lowerBar, spanLength);
-					if (lowerSlabBars.Length == 0)
-					{
-						string msg = "ｽﾗﾌﾞ筋設定ﾌｧｲﾙに合致するﾚｺｰﾄﾞがありません。鉄筋径, ｽﾊﾟﾝを確認して下さい。";
-						throw new ApplicationException(msg);
-					}
-					
+					// The lower layer is looked up with the same span and counted with its own
+					// pitch and begin, but the same end and spare as the upper layer.
 					// The lists are cleared so the lower layer's counts are not merged with the
 					// upper layer's.
 					barNames.Clear();
@@ -370,7 +363,16 @@ namespace RebarFactory
 						thickness = lowerBar.Substring(0, 3);
 						lowerBar = lowerBar.Substring(3);
 					}
+					string[] lowerSlabBars = GetSlabBars(settingFile, lowerBar, spanLength);
+					if (lowerSlabBars.Length == 0)
+					{
+						string msg = "ｽﾗﾌﾞ筋設定ﾌｧｲﾙに合致するﾚｺｰﾄﾞがありません。鉄筋径, ｽﾊﾟﾝを確認して下さい。";
+						throw new ApplicationException(msg);
+					}
 
+					string lower = isHorizontal ? "HLower" : "VLower";
+					pitch = Convert.ToSingle(((Hashtable)slabArea.Info)[lower + "Pitch"]);
+					begin = Convert.ToSingle(((Hashtable)slabArea.Info)[lower + "Start"]);
 					total = (int)((lengthBorder - begin) / pitch) + 1;
 					if_remainder = lengthBorder - begin - (total - 1) * pitch;
 					if (if_remainder > end) total++;

@@ -463,12 +463,23 @@ namespace RebarFactory.Tests
                     ((CheckBox)d.Controls.Find("chkHChidori", true)[0]).Checked = true;
                     Click(d, "btnUpdate");
                 });
+                // Equal first and last bars with middle bars between: one diameter across, two down.
+                RectangleObject equalEnds = DrawSlab(f, a, d =>
+                {
+                    Type(d, "txtMaxLength", "1280");
+                    ((CheckBox)d.Controls.Find("chkHChidori", true)[0]).Checked = false;
+                    ((ComboBox)d.Controls.Find("cboVDiameter", true)[0]).Text = "D10D13";
+                    Click(d, "btnUpdate");
+                });
                 Ctl<ToolStripMenuItem>(f, "mnuAssignSlab").PerformClick();
 
                 Assert.Empty(a.Messages);
                 Assert.NotEqual("", slab.Info["HorizontalBars"].ToString());
-                Assert.NotEqual("", slab.Info["VerticalBars"].ToString());
+                // 28 rows and the spare, counted once.
+                Assert.Equal("10L-150x2350,29|10L-150x2350,29", slab.Info["VerticalBars"].ToString());
                 Assert.Equal("10L-150x2600|10I-3250|10L-150x1100", staggered.Info["HorizontalBarList"].ToString());
+                Assert.Equal("10L-150x1350,20|" + string.Concat(Enumerable.Repeat("10I-1500,20|", 4)) + "10L-150x1350,20", equalEnds.Info["HorizontalBars"].ToString());
+                Assert.Equal("13L-150x1350,15|13I-1500,15|13I-1500,15|13L-150x1350,15|10L-150x1350,14|10I-1500,14|10I-1500,14|10L-150x1350,14", equalEnds.Info["VerticalBars"].ToString());
             }
         }
 
@@ -697,6 +708,15 @@ namespace RebarFactory.Tests
                 Assert.Equal("Table", byTable.Info["HAssign"]);
                 Assert.Equal("Table", byTable.Info["VAssign"]);
                 Assert.Equal("無し", byTable.Info["HLowerDiameter"]);
+                // Lower layers: one diameter at its own pitch across, two diameters down.
+                RectangleObject lower = DrawSlab(f, a, d =>
+                {
+                    ((ComboBox)d.Controls.Find("cboHLowerDiameter", true)[0]).Text = "D13";
+                    ((ComboBox)d.Controls.Find("cboVLowerDiameter", true)[0]).Text = "D10D13";
+                    foreach (var (box, text) in new[] { ("HLowerPitch", "400"), ("HLowerStart", "100"), ("VLowerPitch", "200"), ("VLowerStart", "100") })
+                        Type(d, "txt" + box, text);
+                    Click(d, "btnUpdate");
+                });
                 RectangleObject byLength = DrawSlab(f, a);
                 Ctl<ToolStripMenuItem>(f, "mnuAssignSlab").PerformClick();
 
@@ -706,6 +726,8 @@ namespace RebarFactory.Tests
                     Assert.NotEqual("", slab.Info["HorizontalBars"].ToString());
                     Assert.NotEqual("", slab.Info["VerticalBars"].ToString());
                 }
+                Assert.Equal("10I-5900,20%13I-6000,11", lower.Info["HorizontalBars"].ToString());
+                Assert.Equal("10I-4050,29%13I-4200,15$10I-4200,14", lower.Info["VerticalBars"].ToString());
             }
         }
 
