@@ -140,6 +140,7 @@ namespace RebarFactory
 					else if( control == chkOutline ) mnuShowOutline.Checked = chkOutline.Checked;
 					else if( control == chkUnit ) mnuShowUnit.Checked = chkUnit.Checked;
 					else if( control == chkJoint ) mnuShowJoint.Checked = chkJoint.Checked;
+					else if( control == chkHokyo ) mnuShowHokyo.Checked = chkHokyo.Checked;
 					else if( control == chkSlab ) mnuShowSlab.Checked = chkSlab.Checked;
 					else if( control == chkBlockParts ) mnuShowBlockParts.Checked = chkBlockParts.Checked;
 					else if( control == chkText ) mnuShowText.Checked = chkText.Checked;
@@ -165,6 +166,7 @@ namespace RebarFactory
 					else if( item == mnuShowOutline ) chkOutline.Checked = mnuShowOutline.Checked;
 					else if( item == mnuShowUnit ) chkUnit.Checked = mnuShowUnit.Checked;
 					else if( item == mnuShowJoint ) chkJoint.Checked = mnuShowJoint.Checked;
+					else if( item == mnuShowHokyo ) chkHokyo.Checked = mnuShowHokyo.Checked;
 					else if( item == mnuShowSlab ) chkSlab.Checked = mnuShowSlab.Checked;
 					else if( item == mnuShowBlockParts ) chkBlockParts.Checked = mnuShowBlockParts.Checked;
 					else if( item == mnuShowText ) chkText.Checked = mnuShowText.Checked;

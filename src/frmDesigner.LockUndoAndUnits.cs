@@ -83,7 +83,7 @@ namespace RebarFactory
                         {
                             for (int j = 0; j < dp.Points.Count; j++)
                             {
-                                if (dp.Points[j].Layer == LayerEnum.BeamOther.ToString()) dp.Points[j].Locked = true;
+                                if (dp.Points[j].Layer == LayerEnum.BeamOther.ToString() || dp.Points[j].Layer == LayerEnum.BaseOther.ToString()) dp.Points[j].Locked = true;
                             }
                         }
                         else
@@ -180,7 +180,7 @@ namespace RebarFactory
                         {
                             for (int j = 0; j < dp.Points.Count; j++)
                             {
-                                if (dp.Points[j].Layer == LayerEnum.BeamOther.ToString()) dp.Points[j].Locked = false;
+                                if (dp.Points[j].Layer == LayerEnum.BeamOther.ToString() || dp.Points[j].Layer == LayerEnum.BaseOther.ToString()) dp.Points[j].Locked = false;
                             }
                         }
                         else

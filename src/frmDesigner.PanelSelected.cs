@@ -127,6 +127,11 @@ namespace RebarFactory
 							}
 
 							dp.MoveSelectedObjects(x, y);
+							for(int i=0;i<dp.SelectedPoints.Count;i++){
+								if(dp.SelectedPoints[i].Layer != LayerEnum.StandAlone.ToString())
+									DrawPointNumber(dp.SelectedPoints[i]);
+							}
+							if(chkCode.Checked) DrawUnitCode();
 							if(m_Urm.AfterUndo)
 								m_Urm.ClearRedoStack();
 							else if(m_Urm.AfterRedo)

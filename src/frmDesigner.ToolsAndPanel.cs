@@ -582,6 +582,7 @@ namespace RebarFactory
                 {
                     MessageBox.Show("物件情報の設定が行われていません。", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     dp.Points.Remove(pt);
+                    m_Urm.PopUndo();
                     return;
                 }
                 dp.SelectedPoints.Add(pt);

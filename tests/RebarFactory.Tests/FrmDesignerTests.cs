@@ -777,5 +777,95 @@ namespace RebarFactory.Tests
                 Assert.Equal(new Size(9100, 6825), dp.ImageSize);
             }
         }
+
+        private static PointObject AddPoint(DrawingPanel dp, LayerEnum layer, float x, float y, string name)
+        {
+            PointObject pt = new PointObject(new PointF(x, y), name, PointShapeEnum.Circle, new SizeF(50, 50), Color.Red, 1f, System.Drawing.Drawing2D.DashStyle.Solid, layer.ToString());
+            dp.Points.Add(pt);
+            return pt;
+        }
+
+        [Fact]
+        public void HokyoLayer_MenuAndCheckBoxFollowEachOther_AndHideThePoints()
+        {
+            Settings();
+            using (Answers a = new Answers())
+            {
+                frmDesigner f = Open();
+                PointObject pt = AddPoint(Ctl<DrawingPanel>(f, "dp"), LayerEnum.BeamHokyo, 910, 0, "1");
+                ToolStripMenuItem menu = Ctl<ToolStripMenuItem>(f, "mnuShowHokyo");
+                CheckBox box = Ctl<CheckBox>(f, "chkHokyo");
+                menu.PerformClick();
+                Assert.False(box.Checked);
+                Assert.False(pt.Visible);
+                box.Checked = true;
+                Assert.True(menu.Checked);
+                Assert.True(pt.Visible);
+            }
+        }
+
+        [Fact]
+        public void LockAndRelease_TakeTheCompositePartsOfBothTabs()
+        {
+            Settings();
+            using (Answers a = new Answers())
+            {
+                a.On<frmLock>(d => Click(d, "btnOk"));
+                frmDesigner f = Open();
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                AddPoint(dp, LayerEnum.BeamOther, 910, 0, "1");
+                AddPoint(dp, LayerEnum.BaseOther, 910, 0, "1");
+                Ctl<ToolStripMenuItem>(f, "mnuSetLock").PerformClick();
+                Assert.All(dp.Points.Cast<PointObject>(), p => Assert.True(p.Locked));
+                Ctl<ToolStripMenuItem>(f, "mnuReleaseLock").PerformClick();
+                Assert.All(dp.Points.Cast<PointObject>(), p => Assert.False(p.Locked));
+                Assert.Empty(a.Messages);
+            }
+        }
+
+        [Fact]
+        public void AreaMove_WritesTheMovedPointsNumberAndUnitCodeAgain()
+        {
+            Settings();
+            using (Answers a = new Answers())
+            {
+                a.On<frmDistance>(d => { Type(d, "txtX", "910"); Type(d, "txtY", "0"); Click(d, "btnOk"); });
+                frmDesigner f = Open();
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                Call(f, "DrawPointNumber", AddPoint(dp, LayerEnum.BeamJoint, 910, 0, "1"));
+                AddPoint(dp, LayerEnum.StandAlone, 910, 910, "S1");
+                CheckBox code = Ctl<CheckBox>(f, "chkCode");
+                code.Checked = false;
+                code.Checked = true;
+                Ctl<ToolStripMenuItem>(f, "mnuAreaMove").PerformClick();
+                Point from = dp.ConvertToUcs(new PointF(700, -200)), to = dp.ConvertToUcs(new PointF(1200, 1200));
+                typeof(Control).GetMethod("OnMouseDown", Priv).Invoke(dp, new object[] { new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0) });
+                foreach (string m in new[] { "OnMouseMove", "OnMouseUp" })
+                    typeof(Control).GetMethod(m, Priv).Invoke(dp, new object[] { new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0) });
+
+                Assert.Empty(a.Messages);
+                Assert.Equal(new[] { "1:Point:BeamJoint:1820,0", "S1:Unit:1820,910" },
+                    dp.Strings.Cast<StringObject>().Select(s => s.Text + ":" + s.Tag).OrderBy(t => t));
+            }
+        }
+
+        [Fact]
+        public void PointWithoutJobInfo_IsRefused_AndLeavesNoUndo()
+        {
+            Settings();
+            using (Answers a = new Answers())
+            {
+                frmDesigner f = Open();
+                DrawingPanel dp = Ctl<DrawingPanel>(f, "dp");
+                Ctl<TabControl>(f, "tab").SelectedIndex = 1;
+                Ctl<RadioButton>(f, "rdoJoint").PerformClick();
+                Ctl<Button>(f, "btnAdd").PerformClick();
+                ClickAt(dp, 910, 0);
+
+                Assert.Equal(new[] { "物件情報の設定が行われていません。" }, a.Messages);
+                Assert.Empty(dp.Points);
+                Assert.False(Ctl<ToolStripButton>(f, "tbtUndo").Enabled);
+            }
+        }
 }
 }
