@@ -288,7 +288,7 @@ namespace RebarFactory
                             if (leWith.Layer == LayerEnum.Stirrup.ToString())
                                 err.SetError(rdoStirrup, "ｽﾀｰﾗｯﾌﾟが重複しています。");
                             else if (leWith.Layer == LayerEnum.BaseBar.ToString())
-                                err.SetError(rdoStirrup, "ﾍﾞｰｽ筋が重複しています。");
+                                err.SetError(rdoBaseBar, "ﾍﾞｰｽ筋が重複しています。");
                         }
                     }
                 }

@@ -294,7 +294,7 @@ namespace RebarFactory.Tests
             }
         }
 
-        [Fact] // Check(): bars closer than 10 mm are duplicates
+        [Fact] // Check(): bars closer than 10 mm, or lines sharing a stretch, are duplicates
         public void SavingMarksDuplicatedMainBars()
         {
             using (frmFooting form = Open())
@@ -308,12 +308,18 @@ namespace RebarFactory.Tests
                     Click(dp, 0, -550);
                     Click(dp, 100, -550);
                     Click(dp, 108, -550);
+                    // Two base bars sharing a stretch.
+                    Ctl<RadioButton>(form, "rdoBaseBar").PerformClick();
+                    Menu(form, "ctmLinear").PerformClick();
+                    Click(dp, -200, -560); Click(dp, 200, -560);
+                    Click(dp, 0, -560); Click(dp, 300, -560);
                     Menu(form, "mnuOverWrite").PerformClick();
                     Assert.Equal(new[] { "設定に不備があります。" }, a.Messages);
                 }
                 Assert.Equal(3, dp.Points.Count);
                 Assert.Equal(new[] { false, false, true }, dp.Points.Cast<PointObject>().Select(p => p.HighLight));
                 Assert.Equal("主筋(下端筋)が重複しています。", Ctl<ErrorProvider>(form, "err").GetError(Ctl<RadioButton>(form, "rdoMainBar")));
+                Assert.Equal("ﾍﾞｰｽ筋が重複しています。", Ctl<ErrorProvider>(form, "err").GetError(Ctl<RadioButton>(form, "rdoBaseBar")));
             }
         }
             [Fact] // Edit > L trim: the trim is one undo step, the line drawn before it stays
