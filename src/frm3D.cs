@@ -1446,7 +1446,7 @@ namespace RebarFactory
                                             if (leftJoints[j] == AngleEnum.L曲げ.ToString()) startJoint = AngleEnum.L曲げ.ToString();
                                             else if (leftJoints[j] == AngleEnum.ﾌｯｸ.ToString()) startJoint = AngleEnum.ﾌｯｸ.ToString();
                                         }
-                                        else if (k == lstMax[j].Count - 1)
+                                        if (k == lstMax[j].Count - 1)
                                         {
                                             if (rightJoints[j] == AngleEnum.L曲げ.ToString()) endJoint = AngleEnum.L曲げ.ToString();
                                             else if (rightJoints[j] == AngleEnum.ﾌｯｸ.ToString()) endJoint = AngleEnum.ﾌｯｸ.ToString();
@@ -1687,7 +1687,7 @@ namespace RebarFactory
                                             if (leftJoints[j] == AngleEnum.L曲げ.ToString()) startJoint = AngleEnum.L曲げ.ToString();
                                             else if (leftJoints[j] == AngleEnum.ﾌｯｸ.ToString()) startJoint = AngleEnum.ﾌｯｸ.ToString();
                                         }
-                                        else if (k == lstMax[j].Count - 1)
+                                        if (k == lstMax[j].Count - 1)
                                         {
                                             if (rightJoints[j] == AngleEnum.L曲げ.ToString()) endJoint = AngleEnum.L曲げ.ToString();
                                             else if (rightJoints[j] == AngleEnum.ﾌｯｸ.ToString()) endJoint = AngleEnum.ﾌｯｸ.ToString();

@@ -59,9 +59,13 @@ namespace RebarFactory.Tests
                 unit.Info[key] = value;
             dp.Lines.Add(unit);
             RectangleObject slab = new RectangleObject(new PointF(100f, 2900f), new SizeF(1000f, 1000f), "S1", Color.Black, 1f, DashStyle.Solid, "SlabArea");
-            foreach (var (key, value) in new[] { ("HorizontalBarList", "A-970"), ("HDiameter", "D10"), ("HAssign", "Pitch"), ("HStart", "100"), ("HPitch", "200"),
-                ("VerticalBarList", "A-970"), ("VDiameter", "D10"), ("VAssign", "Pitch"), ("VStart", "100"), ("VPitch", "200"), ("Level", "0"), ("Thickness", "150") })
+            foreach (var (key, value) in new[] { ("HorizontalBarList", "A-970"), ("HDiameter", "D10"), ("HAssign", "MaxLength"), ("HStart", "100"), ("HPitch", "200"),
+                ("VerticalBarList", "A-970"), ("VDiameter", "D10"), ("VAssign", "MaxLength"), ("VStart", "100"), ("VPitch", "200"), ("Level", "0"), ("Thickness", "150") })
                 slab.Info[key] = value;
+            // One-piece bars, 左 ｽﾄﾚｰﾄ and 右 L曲げ each way.
+            foreach (string d in new[] { "H", "V" })
+                foreach (var (key, value) in new[] { ("LeftShape", "ｽﾄﾚｰﾄ"), ("RightShape", "L曲げ"), ("LeftLength", "0"), ("RightLength", "100"), ("JointLength", "0") })
+                    slab.Info[d + key] = value;
             dp.Rectangles.Add(slab);
 
             Rbf rbf = new Rbf();
@@ -117,6 +121,8 @@ namespace RebarFactory.Tests
                 var slab = Get<List<BufferGLX>>(form, "m_SlabBar");
                 Assert.Equal(10, slab.Count(b => b.Name == "HSlabBar"));
                 Assert.Equal(10, slab.Count(b => b.Name == "VSlabBar"));
+                // Each one-piece body keeps its right-end L: straight run + bend + leg.
+                Assert.All(slab.Where(b => b.PrimitiveType == PrimitiveType.Quads), b => Assert.Equal(2 * 24 * 4 * 6 + 24 * 24 * 4 * 6, b.NofVertices));
                 // Four grid lines, each with its line, two bubbles and two labels.
                 var grid = Get<List<BufferGLX>>(form, "m_BaseLine");
                 Assert.Equal(4 * 5, grid.Count);
