@@ -10,7 +10,7 @@ namespace RebarFactory
         {
             try
             {
-                DialogResult res= MessageBox.Show("南北方向割付ﾊﾟﾗﾒｰﾀを南北方向にｺﾋﾟｰします。\nよろしいですか？", Application.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                DialogResult res= MessageBox.Show("東西方向割付ﾊﾟﾗﾒｰﾀを南北方向にｺﾋﾟｰします。\nよろしいですか？", Application.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                 if(res == DialogResult.Cancel) return;
                 this.cboVDiameter.SelectedIndex      = this.cboHDiameter.SelectedIndex;
                 this.cboVLowerDiameter.SelectedIndex = this.cboHLowerDiameter.SelectedIndex;
@@ -53,7 +53,7 @@ namespace RebarFactory
         {
             try
             {
-                DialogResult res= MessageBox.Show("南北方向割付ﾊﾟﾗﾒｰﾀを南北方向にｺﾋﾟｰします。\nよろしいですか？", Application.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+                DialogResult res= MessageBox.Show("南北方向割付ﾊﾟﾗﾒｰﾀを東西方向にｺﾋﾟｰします。\nよろしいですか？", Application.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
                 if(res == DialogResult.Cancel) return;
                 this.cboHDiameter.SelectedIndex      = this.cboVDiameter.SelectedIndex;
                 this.cboHLowerDiameter.SelectedIndex = this.cboVLowerDiameter.SelectedIndex;

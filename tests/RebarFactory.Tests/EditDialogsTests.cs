@@ -205,6 +205,30 @@ namespace RebarFactory.Tests
         }
 
         [Fact]
+        public void SlabArea_EachCopyLinkNamesItsOwnDirections()
+        {
+            RectangleObject slab = new RectangleObject(new PointF(0f, 1000f), new SizeF(1000f, 1000f), "", Color.Green, 1f, System.Drawing.Drawing2D.DashStyle.Solid, "SlabArea");
+            slab.Tag = SlabTypeEnum.Both.ToString();
+            var prompts = new System.Collections.Generic.List<string>();
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            using (frmSlabArea f = new frmSlabArea(new Rbf(), null, new DrawingPanel()))
+            {
+                // The prompt is read and cancelled.
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form m in Application.OpenForms.Cast<Form>().Where(m => m.GetType().Name.Contains("MessageBox")).ToList())
+                    { prompts.Add((string)m.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m)); m.Close(); }
+                };
+                timer.Start();
+                f.Object = slab;
+                f.Show();
+                foreach (string link in new[] { "lnkCopyToVertical", "lnkCopyToHorizontal" })
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<LinkLabel>(f, link), new object[] { EventArgs.Empty });
+            }
+            Assert.Equal(new[] { "東西方向割付ﾊﾟﾗﾒｰﾀを南北方向にｺﾋﾟｰします。\nよろしいですか？", "南北方向割付ﾊﾟﾗﾒｰﾀを東西方向にｺﾋﾟｰします。\nよろしいですか？" }, prompts);
+        }
+
+        [Fact]
         public void LayoutJoint_OkReadsBarsAndDistances()
         {
             using (frmLayoutJoint f = new frmLayoutJoint())
