@@ -1481,7 +1481,7 @@ public class UnifiedUnit : IDisposable
                 {
                     txt = b_BaseBar;
                     width = 0.5f * size2 * this.m_Scale * System.Text.Encoding.GetEncoding("Shift_JIS").GetByteCount(txt);
-                    point = new PointF(112.0f * this.m_Scale - width, (81.0f - fz * i) * this.m_Scale);
+                    point = new PointF(122.0f * this.m_Scale - width, (81.0f - fz * i) * this.m_Scale);
                     this.m_Drawing.AddText(layerName2, txt, size2, point, style2, 0.0f, penColor);
                 }
 

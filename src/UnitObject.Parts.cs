@@ -575,6 +575,7 @@ namespace RebarFactory
 					horizontalLines.AddRange(diagonalLines);
 					LineSortComparer comparer = new LineSortComparer();
 					comparer.CompareY = false;
+					horizontalLines.Sort(comparer);
 					
 					for (int i = 0; i < horizontalLines.Count; i++)
 					{
@@ -811,7 +812,7 @@ namespace RebarFactory
 
 					if (xList2.Count > 1)
 					{
-						DimLayoutEnum layout = DimLayoutEnum.Horizontal;
+						DimLayoutEnum layout = DimLayoutEnum.Vertical;
 						DimTextLocationEnum cenPos = DimTextLocationEnum.Next;
 
 						xList2.Sort();

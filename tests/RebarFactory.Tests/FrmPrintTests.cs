@@ -42,7 +42,9 @@ namespace RebarFactory.Tests
                 bar.Info["Diameter"] = "D13";
                 sec.Points.Add(bar);
             }
-            foreach (LineObject lo in new[] { Line(0, -30, 0, -580, "Stirrup"), Line(0, -580, 150, -580, "Stirrup") })
+            // The stirrup steps up by a diagonal to its right end at 250; a base bar lies below it.
+            foreach (LineObject lo in new[] { Line(0, -30, 0, -580, "Stirrup"), Line(0, -580, 150, -580, "Stirrup"), Line(200, -500, 250, -500, "Stirrup"),
+                Line(150, -580, 200, -500, "Stirrup"), Line(0, -600, 150, -600, "BaseBar") })
             { lo.Info["Diameter"] = "D10"; sec.Lines.Add(lo); }
             sec.Save(Rbf.GetFootingFile(folder, "A"));
 
@@ -167,6 +169,20 @@ namespace RebarFactory.Tests
                 foreach (string k in new[] { "数量表", "切断リスト" })
                     Assert.True(Panels(tab.TabPages[0]).Single(p => Kind(p) == k).Tables.Cast<TableObject>().Single().NofRow > 1);
                 Assert.Contains(Get<List<StringObject>>(form, "m_FrameText"), s => s.Text == "1/10");
+
+                // The section's dimensions measure what they read, and the bottom chain reaches the stirrup's right end.
+                var dims = Panels(tab.TabPages[0]).Single(p => Kind(p) == "断面図").Dimensions.Cast<DimensionObject>().ToList();
+                Assert.All(dims, d => Assert.Equal(d.Text, d.Value.ToString()));
+                Assert.Contains(dims, d => d.Layout == DimLayoutEnum.HorizontalMirror && d.Point2.X == 250f);
+
+                // The unit's DXF product drawing, on the job and unit type AddUnitList reads: the ﾍﾞｰｽ数 16 stands
+                // in its own column (lines at 114.5 and 126.5), the STP数 16 in the one before it.
+                Drawing dxf = new Drawing();
+                new UnifiedUnit(Get<Rbf>(form, "m_Rbf"), dxf, new[] { Get<string>(form, "m_PlanFileName") }, "A").DrawProducts();
+                var row = dxf.Entities.Where(t => t.Text == "16" && t.Points[0].Y == 81f).Select(t => t.Points[0].X).OrderBy(x => x).ToList();
+                Assert.Equal(2, row.Count);
+                Assert.InRange(row[0], 102.5f, 114.5f);
+                Assert.InRange(row[1], 114.5f, 126.5f);
             }
         }
 
