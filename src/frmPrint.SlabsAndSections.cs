@@ -45,10 +45,10 @@ namespace RebarFactory
                 {
                     string[] wk = horsList[j].Split('$');
                     string[] wkSum = horsSum[j].Split('$');
-                    // cnt is set only when there are at least two groups, and it takes the bar
-                    // count of the second group. It stays -1 otherwise, and then labels get no 上/下
-                    // prefix.
-                    if (j == 1) cnt = (int)wk.Length;
+                    // cnt is set only when there are at least two groups, and it takes the row
+                    // count of the first (upper) group. It stays -1 otherwise, and then labels get
+                    // no 上/下 prefix.
+                    if (j == 1) cnt = barList.Count;
                     for (int i = 0; i < wk.Length; i++)
                     {
                         barList.Add(wk[i]);
@@ -91,17 +91,19 @@ namespace RebarFactory
                     // overlap.
                     if (hSums > 1) left1 = (int)((hSum - (slabArea.BottomSide.GetLength() - 2 * rightW)) / (hSums - 1));
 
-                    // Shape, pitch and palette come from the area, so they are the same for every
-                    // row. They are still read again for each row.
+                    // Shape and pitch come from the area's upper-mat keys for rows before cnt and
+                    // from its lower-mat keys (HLower...) for the rest, as frm3D reads them; the
+                    // palette is the same for every row.
+                    string h = cnt != -1 && cy >= cnt ? "HLower" : "H";
                     string leftShape = String.Empty;
-                    if (((Hashtable)slabArea.Info).ContainsKey("HLeftShape"))
-                        leftShape = ((Hashtable)slabArea.Info)["HLeftShape"].ToString();
+                    if (((Hashtable)slabArea.Info).ContainsKey(h + "LeftShape"))
+                        leftShape = ((Hashtable)slabArea.Info)[h + "LeftShape"].ToString();
                     string rightShape = String.Empty;
-                    if (((Hashtable)slabArea.Info).ContainsKey("HRightShape"))
-                        rightShape = ((Hashtable)slabArea.Info)["HRightShape"].ToString();
+                    if (((Hashtable)slabArea.Info).ContainsKey(h + "RightShape"))
+                        rightShape = ((Hashtable)slabArea.Info)[h + "RightShape"].ToString();
                     string pitchs = String.Empty;
-                    if (((Hashtable)slabArea.Info).ContainsKey("HPitch"))
-                        pitchs = "@" + ((Hashtable)slabArea.Info)["HPitch"].ToString();
+                    if (((Hashtable)slabArea.Info).ContainsKey(h + "Pitch"))
+                        pitchs = "@" + ((Hashtable)slabArea.Info)[h + "Pitch"].ToString();
 
                     Color color = Color.Black;
                     DashStyle lType = DashStyle.Solid;
@@ -287,9 +289,9 @@ namespace RebarFactory
                 {
                     string[] wk = horsList[j].Split('$');
                     string[] wkSum = horsSum[j].Split('$');
-                    // As in the horizontal case, cnt is the bar count of the second '%' group, or
+                    // As in the horizontal case, cnt is the row count of the first '%' group, or
                     // -1 when there is only one group.
-                    if (j == 1) cnt = (int)wk.Length;
+                    if (j == 1) cnt = barList.Count;
                     for (int i = 0; i < wk.Length; i++)
                     {
                         barList.Add(wk[i]);
@@ -323,15 +325,16 @@ namespace RebarFactory
                     // side's length.
                     if (vSums > 1) left1 = (int)((vSum - (slabArea.RightSide.GetLength() - 2 * rightW)) / (vSums - 1));
 
+                    string v = cnt != -1 && cx >= cnt ? "VLower" : "V";
                     string leftShape = String.Empty;
-                    if (((Hashtable)slabArea.Info).ContainsKey("VLeftShape"))
-                        leftShape = ((Hashtable)slabArea.Info)["VLeftShape"].ToString();
+                    if (((Hashtable)slabArea.Info).ContainsKey(v + "LeftShape"))
+                        leftShape = ((Hashtable)slabArea.Info)[v + "LeftShape"].ToString();
                     string rightShape = String.Empty;
-                    if (((Hashtable)slabArea.Info).ContainsKey("VRightShape"))
-                        rightShape = ((Hashtable)slabArea.Info)["VRightShape"].ToString();
+                    if (((Hashtable)slabArea.Info).ContainsKey(v + "RightShape"))
+                        rightShape = ((Hashtable)slabArea.Info)[v + "RightShape"].ToString();
                     string pitchs = String.Empty;
-                    if (((Hashtable)slabArea.Info).ContainsKey("VPitch"))
-                        pitchs = "@" + ((Hashtable)slabArea.Info)["VPitch"].ToString();
+                    if (((Hashtable)slabArea.Info).ContainsKey(v + "Pitch"))
+                        pitchs = "@" + ((Hashtable)slabArea.Info)[v + "Pitch"].ToString();
 
                     Color color = Color.Black;
                     DashStyle lType = DashStyle.Solid;

@@ -13,7 +13,7 @@ namespace RebarFactory.Tests
     /// <summary>
     /// frmPrint (出図 &gt; 割付図 / 製品図) opened as frmDesigner opens it, on a small saved job: one
     /// beam unit "A-1" of type "A" (0,0)–(0,3000) with its section file A.Footing.xml, one joint
-    /// point "1" on BeamJoint, one slab area with horizontal bars and four grid lines.
+    /// point "1" on BeamJoint, one slab area with bars both ways and four grid lines.
     /// </summary>
     public class FrmPrintTests
     {
@@ -61,9 +61,12 @@ namespace RebarFactory.Tests
             PointObject joint = new PointObject(new PointF(0f, 1500f), "1", PointShapeEnum.Circle, new SizeF(50f, 50f), Color.Red, 1f, DashStyle.Solid, "BeamJoint");
             joint.Info["JointParts"] = "D13-1000,2";
             dp.Points.Add(joint);
-            RectangleObject slab = new RectangleObject(new PointF(100f, 2900f), new SizeF(1000f, 1000f), "S1", Color.Black, 1f, DashStyle.Solid, "HSlabArea");
-            foreach (var (key, value) in new[] { ("HorizontalBars", "10I-970,5"), ("HorizontalBarList", "10I-970"), ("HorizontalBarSum", "10I-970×5"), ("HPitch", "200") })
-                slab.Info[key] = value;
+            // Both directions: an upper mat of two rows (D10D13; left end L曲げ) over a lower one bent at its right end only.
+            RectangleObject slab = new RectangleObject(new PointF(100f, 2900f), new SizeF(1000f, 1000f), "S1", Color.Black, 1f, DashStyle.Solid, "SlabArea");
+            foreach (var (d, dir) in new[] { ("H", "Horizontal"), ("V", "Vertical") })
+                foreach (var (key, value) in new[] { (dir + "Bars", "10I-970,5"), (dir + "BarList", "10I-970$13I-970%13L-150x970"), (dir + "BarSum", "10I-970×5$13I-970×5%13L-150x970×5"),
+                    (d + "Pitch", "200"), (d + "LeftShape", "L曲げ"), (d + "LowerPitch", "250"), (d + "LowerLeftShape", "ｽﾄﾚｰﾄ"), (d + "LowerRightShape", "L曲げ") })
+                    slab.Info[key] = value;
             dp.Rectangles.Add(slab);
             string plan = Path.Combine(folder, "job.rbf");
             dp.SaveZip(plan);
@@ -135,7 +138,7 @@ namespace RebarFactory.Tests
             using (frmPrint form = Open(false))
             {
                 TabControl tab = Tab(form);
-                Assert.Equal(new[] { "ユニット(立上り)", "継手筋(立上り)", "スラブ(横筋)" }, tab.TabPages.Cast<TabPage>().Select(p => p.Text));
+                Assert.Equal(new[] { "ユニット(立上り)", "継手筋(立上り)", "スラブ(横筋)", "スラブ(縦筋)" }, tab.TabPages.Cast<TabPage>().Select(p => p.Text));
 
                 // Drawing area unset → A3 plan scale 1/40.
                 DrawingPanel plan = Panels(tab.TabPages[0]).Single(p => Kind(p) == "割付図");
@@ -149,6 +152,16 @@ namespace RebarFactory.Tests
                 Assert.Single(joint.Single(p => Kind(p) == "割付図").Points);
                 Assert.Contains(joint, p => Kind(p) == "数量表" && Title(p) == "1 × 1箇所");
                 Assert.Contains(Panels(tab.TabPages[2]), p => Kind(p) == "数量表" && Title(p) == "H1 数量表(予備を含む)");
+
+                // Slab rows both ways: the upper mat's two rows 上 at its pitch, the lower row 下 at the lower pitch,
+                // and the lower bar's one bend at its far end (HLowerRightShape), where the bar before it ends.
+                foreach (TabPage tp in tab.TabPages.Cast<TabPage>().Skip(2))
+                {
+                    DrawingPanel slabs = Panels(tp).Single(p => Kind(p) == "割付図");
+                    Assert.Equal(new[] { "上：10I-970×5 @200", "上：13I-970×5 @200", "下：13L-150x970×5 @250" }, slabs.Strings.Cast<StringObject>().Select(s => s.Text).Where(t => t.Contains("：")));
+                    List<LineObject> bars = slabs.Lines.Cast<LineObject>().ToList();
+                    Assert.Equal(bars[bars.Count - 2].End, bars.Last().Start);
+                }
 
                 // Title block read from Frame.xml for A3.
                 Assert.NotEmpty(Get<List<LineObject>>(form, "m_FrameLine"));
@@ -202,7 +215,7 @@ namespace RebarFactory.Tests
                 var after = tab.TabPages.Cast<TabPage>().Select(p => p.Text + ":" + string.Join("|",
                     Panels(p).Select(d => Kind(d) + "@" + d.JobInfo["Location"]).OrderBy(x => x))).ToList();
                 Assert.Equal(before, after);
-                Assert.Equal(3, Get<List<Layout>>(form, "m_Layouts").Count);
+                Assert.Equal(4, Get<List<Layout>>(form, "m_Layouts").Count);
                 Assert.EndsWith(Path.GetFileNameWithoutExtension(file), form.Text);
             }
         }
