@@ -13,7 +13,7 @@ namespace RebarFactory.Tests
     /// <summary>
     /// frmPrint (出図 &gt; 割付図 / 製品図) opened as frmDesigner opens it, on a small saved job: one
     /// beam unit "A-1" of type "A" (0,0)–(0,3000) with its section file A.Footing.xml, one joint
-    /// point "1" on BeamJoint, one slab area with horizontal bars and four grid lines.
+    /// point "1" on BeamJoint, one slab area with bars both ways and four grid lines.
     /// </summary>
     public class FrmPrintTests
     {
@@ -42,7 +42,9 @@ namespace RebarFactory.Tests
                 bar.Info["Diameter"] = "D13";
                 sec.Points.Add(bar);
             }
-            foreach (LineObject lo in new[] { Line(0, -30, 0, -580, "Stirrup"), Line(0, -580, 150, -580, "Stirrup") })
+            // The stirrup steps up by a diagonal to its right end at 250; a base bar lies below it.
+            foreach (LineObject lo in new[] { Line(0, -30, 0, -580, "Stirrup"), Line(0, -580, 150, -580, "Stirrup"), Line(200, -500, 250, -500, "Stirrup"),
+                Line(150, -580, 200, -500, "Stirrup"), Line(0, -600, 150, -600, "BaseBar") })
             { lo.Info["Diameter"] = "D10"; sec.Lines.Add(lo); }
             sec.Save(Rbf.GetFootingFile(folder, "A"));
 
@@ -59,9 +61,12 @@ namespace RebarFactory.Tests
             PointObject joint = new PointObject(new PointF(0f, 1500f), "1", PointShapeEnum.Circle, new SizeF(50f, 50f), Color.Red, 1f, DashStyle.Solid, "BeamJoint");
             joint.Info["JointParts"] = "D13-1000,2";
             dp.Points.Add(joint);
-            RectangleObject slab = new RectangleObject(new PointF(100f, 2900f), new SizeF(1000f, 1000f), "S1", Color.Black, 1f, DashStyle.Solid, "HSlabArea");
-            foreach (var (key, value) in new[] { ("HorizontalBars", "10I-970,5"), ("HorizontalBarList", "10I-970"), ("HorizontalBarSum", "10I-970×5"), ("HPitch", "200") })
-                slab.Info[key] = value;
+            // Both directions: an upper mat of two rows (D10D13; left end L曲げ) over a lower one bent at its right end only.
+            RectangleObject slab = new RectangleObject(new PointF(100f, 2900f), new SizeF(1000f, 1000f), "S1", Color.Black, 1f, DashStyle.Solid, "SlabArea");
+            foreach (var (d, dir) in new[] { ("H", "Horizontal"), ("V", "Vertical") })
+                foreach (var (key, value) in new[] { (dir + "Bars", "10I-970,5"), (dir + "BarList", "10I-970$13I-970%13L-150x970"), (dir + "BarSum", "10I-970×5$13I-970×5%13L-150x970×5"),
+                    (d + "Pitch", "200"), (d + "LeftShape", "L曲げ"), (d + "LowerPitch", "250"), (d + "LowerLeftShape", "ｽﾄﾚｰﾄ"), (d + "LowerRightShape", "L曲げ") })
+                    slab.Info[key] = value;
             dp.Rectangles.Add(slab);
             string plan = Path.Combine(folder, "job.rbf");
             dp.SaveZip(plan);
@@ -133,7 +138,7 @@ namespace RebarFactory.Tests
             using (frmPrint form = Open(false))
             {
                 TabControl tab = Tab(form);
-                Assert.Equal(new[] { "ユニット(立上り)", "継手筋(立上り)", "スラブ(横筋)" }, tab.TabPages.Cast<TabPage>().Select(p => p.Text));
+                Assert.Equal(new[] { "ユニット(立上り)", "継手筋(立上り)", "スラブ(横筋)", "スラブ(縦筋)" }, tab.TabPages.Cast<TabPage>().Select(p => p.Text));
 
                 // Drawing area unset → A3 plan scale 1/40.
                 DrawingPanel plan = Panels(tab.TabPages[0]).Single(p => Kind(p) == "割付図");
@@ -147,6 +152,16 @@ namespace RebarFactory.Tests
                 Assert.Single(joint.Single(p => Kind(p) == "割付図").Points);
                 Assert.Contains(joint, p => Kind(p) == "数量表" && Title(p) == "1 × 1箇所");
                 Assert.Contains(Panels(tab.TabPages[2]), p => Kind(p) == "数量表" && Title(p) == "H1 数量表(予備を含む)");
+
+                // Slab rows both ways: the upper mat's two rows 上 at its pitch, the lower row 下 at the lower pitch,
+                // and the lower bar's one bend at its far end (HLowerRightShape), where the bar before it ends.
+                foreach (TabPage tp in tab.TabPages.Cast<TabPage>().Skip(2))
+                {
+                    DrawingPanel slabs = Panels(tp).Single(p => Kind(p) == "割付図");
+                    Assert.Equal(new[] { "上：10I-970×5 @200", "上：13I-970×5 @200", "下：13L-150x970×5 @250" }, slabs.Strings.Cast<StringObject>().Select(s => s.Text).Where(t => t.Contains("：")));
+                    List<LineObject> bars = slabs.Lines.Cast<LineObject>().ToList();
+                    Assert.Equal(bars[bars.Count - 2].End, bars.Last().Start);
+                }
 
                 // Title block read from Frame.xml for A3.
                 Assert.NotEmpty(Get<List<LineObject>>(form, "m_FrameLine"));
@@ -167,6 +182,20 @@ namespace RebarFactory.Tests
                 foreach (string k in new[] { "数量表", "切断リスト" })
                     Assert.True(Panels(tab.TabPages[0]).Single(p => Kind(p) == k).Tables.Cast<TableObject>().Single().NofRow > 1);
                 Assert.Contains(Get<List<StringObject>>(form, "m_FrameText"), s => s.Text == "1/10");
+
+                // The section's dimensions measure what they read, and the bottom chain reaches the stirrup's right end.
+                var dims = Panels(tab.TabPages[0]).Single(p => Kind(p) == "断面図").Dimensions.Cast<DimensionObject>().ToList();
+                Assert.All(dims, d => Assert.Equal(d.Text, d.Value.ToString()));
+                Assert.Contains(dims, d => d.Layout == DimLayoutEnum.HorizontalMirror && d.Point2.X == 250f);
+
+                // The unit's DXF product drawing, on the job and unit type AddUnitList reads: the ﾍﾞｰｽ数 16 stands
+                // in its own column (lines at 114.5 and 126.5), the STP数 16 in the one before it.
+                Drawing dxf = new Drawing();
+                new UnifiedUnit(Get<Rbf>(form, "m_Rbf"), dxf, new[] { Get<string>(form, "m_PlanFileName") }, "A").DrawProducts();
+                var row = dxf.Entities.Where(t => t.Text == "16" && t.Points[0].Y == 81f).Select(t => t.Points[0].X).OrderBy(x => x).ToList();
+                Assert.Equal(2, row.Count);
+                Assert.InRange(row[0], 102.5f, 114.5f);
+                Assert.InRange(row[1], 114.5f, 126.5f);
             }
         }
 
@@ -186,7 +215,7 @@ namespace RebarFactory.Tests
                 var after = tab.TabPages.Cast<TabPage>().Select(p => p.Text + ":" + string.Join("|",
                     Panels(p).Select(d => Kind(d) + "@" + d.JobInfo["Location"]).OrderBy(x => x))).ToList();
                 Assert.Equal(before, after);
-                Assert.Equal(3, Get<List<Layout>>(form, "m_Layouts").Count);
+                Assert.Equal(4, Get<List<Layout>>(form, "m_Layouts").Count);
                 Assert.EndsWith(Path.GetFileNameWithoutExtension(file), form.Text);
             }
         }
