@@ -593,27 +593,26 @@ namespace RebarFactory
                     if (ddd == string.Empty)
                     {
                         // With left and right equal and no second group, they merge into one entry
-                        // of 2n. The mid count stays at n and is not multiplied by nofMax - 1
-                        // here, unlike the two-group branch.
+                        // of 2n, followed by nofMax - 1 middles.
                         sb.Append(left + "," + (2 * n).ToString());
                         if (mid != string.Empty)
                         {
                             sb.Append("|");
-                            sb.Append(mid + "," + n.ToString());
+                            sb.Append(mid + "," + (n * (nofMax - 1)).ToString());
                         }
                     }
                     else
                     {
                         // When left equals right in the two-group case, right is not written
-                        // separately and left is not doubled.
-                        sb.Append(left + "," + nt.ToString());
+                        // separately, so left and lb2 each stand for both ends.
+                        sb.Append(left + "," + (2 * nt).ToString());
                         if (mid != string.Empty)
                         {
                             sb.Append("|");
                             sb.Append(mid + "," + (nt * (nofMax - 1)).ToString());
                         }
                         sb.Append("|");
-                        sb.Append(lb2 + "," + ni.ToString());
+                        sb.Append(lb2 + "," + (2 * ni).ToString());
 
                         if (mb2 != string.Empty)
                         {

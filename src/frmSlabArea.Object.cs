@@ -417,8 +417,8 @@ namespace RebarFactory
 						else txtHLowerStart.Text = m_Rbf.SlabLowerStart[0].ToString ();
 					}
 
-					// With no HAssign key, neither radio button is set here, so the radios keep
-					// their prior state and the end-shape fields stay empty.
+					// With no HAssign key, the stored default assignment is loaded.
+					if ( !m_Object.Info.ContainsKey ("HAssign") ) m_Object.Info.Set ("HAssign", m_Rbf.SlabAssign[0]);
 					if ( m_Object.Info.ContainsKey ("HAssign") ) {
 						if ( m_Object.Info["HAssign"].ToString ()  == "Table" ) {
 							rdoHSlabTable.Checked = true;
@@ -480,7 +480,8 @@ namespace RebarFactory
 						else txtVLowerStart.Text = m_Rbf.SlabLowerStart[1].ToString ();
 					}
 
-					// With no VAssign key, the radios keep their prior state.
+					// With no VAssign key, the stored default assignment is loaded.
+					if ( !m_Object.Info.ContainsKey ("VAssign") ) m_Object.Info.Set ("VAssign", m_Rbf.SlabAssign[1]);
 					if ( m_Object.Info.ContainsKey ("VAssign") ) {
 						if ( m_Object.Info["VAssign"].ToString ()  == "Table" ) {
 							rdoVSlabTable.Checked = true;

@@ -205,7 +205,7 @@ namespace RebarFactory.Tests
         }
 
         [Fact]
-        public void SlabArea_EachCopyLinkNamesItsOwnDirections()
+        public void SlabArea_EachCopyLinkNamesItsOwnDirections_AndAnAreaWithNoAssignmentUpdates()
         {
             RectangleObject slab = new RectangleObject(new PointF(0f, 1000f), new SizeF(1000f, 1000f), "", Color.Green, 1f, System.Drawing.Drawing2D.DashStyle.Solid, "SlabArea");
             slab.Tag = SlabTypeEnum.Both.ToString();
@@ -224,7 +224,11 @@ namespace RebarFactory.Tests
                 f.Show();
                 foreach (string link in new[] { "lnkCopyToVertical", "lnkCopyToHorizontal" })
                     typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<LinkLabel>(f, link), new object[] { EventArgs.Empty });
+                // The area has no HAssign/VAssign: the default assignment and its end shapes are loaded.
+                Click(f, "btnUpdate");
             }
+            Assert.Equal("MaxLength", slab.Info["VAssign"]);
+            Assert.Equal("L曲げ", slab.Info["HLeftShape"]);
             Assert.Equal(new[] { "東西方向割付ﾊﾟﾗﾒｰﾀを南北方向にｺﾋﾟｰします。\nよろしいですか？", "南北方向割付ﾊﾟﾗﾒｰﾀを東西方向にｺﾋﾟｰします。\nよろしいですか？" }, prompts);
         }
 

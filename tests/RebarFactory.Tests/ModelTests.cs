@@ -1,6 +1,7 @@
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using RebarFactory;
 using SYRALIO;
 using Xunit;
@@ -29,6 +30,21 @@ namespace RebarFactory.Tests
         public void GetFootingFile_DropsMarkAndNumericTail(string name, string expected)
         {
             Assert.Equal(@"job\" + expected + ".Footing.xml", Rbf.GetFootingFile("job", name));
+        }
+
+        [Fact]
+        public void GetSlabBars_SumCountsAsManyBarsAsTheList()
+        {
+            // Four bars across with equal ends: one diameter, and two alternating ones.
+            foreach (string diameter in new[] { "D13", "D10D13" })
+                Assert.Equal(Totals(Rbf.GetSlabBars("13L1000", "13S2000", "13L1000", diameter, 7, 3, 1, false)),
+                             Totals(Rbf.GetSlabBars("13L1000", "13S2000", "13L1000", diameter, 7, 3, 1, true)));
+        }
+
+        private static string Totals(string bars)
+        {
+            return string.Join(" ", bars.Split(new[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries)
+                .GroupBy(b => b.Split(',')[0]).Select(g => g.Key + "=" + g.Sum(b => int.Parse(b.Split(',')[1]))));
         }
 
         [Fact]
